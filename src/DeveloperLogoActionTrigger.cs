@@ -170,7 +170,7 @@ public class DeveloperLogoActionTrigger : MonoBehaviour
 		yield return StartCoroutine (ShowTalsazoLogo ());
 
 		// English counts as the unset language here, so those players choose one first.
-		if (PlayerState.Instance.language == SmartCultureSettings.Language.English)
+		if (PlayerState.Instance.language == Language.ENGLISH)
 		{
 			Transition.Instance.FadeLoad ("LanguageSetting", 0.75f, 0.75f, 0.0f);
 		}

@@ -1,5 +1,3 @@
-using Rewired;
-using SmartLocalization;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

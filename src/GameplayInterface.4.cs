@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using Rewired;
 
 public partial class GameplayInterface {
 	public IEnumerator HideHelp() {

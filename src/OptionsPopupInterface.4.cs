@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using SmartLocalization;
-using Rewired;
 
 public partial class OptionsPopupInterface {
 

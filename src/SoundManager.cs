@@ -142,7 +142,7 @@ public class SoundManager : MonoBehaviour
 		cameraHeroOtherTransform = GameObject.FindGameObjectWithTag(TagList.CAMERA_HERO_OTHER).transform;
 	}
 	
-	public void PlayNormal(SoundEffect soundEffect, Vector3 position, float delay, int playerIndex = 0) {
+	public void PlayNormal(SoundEffect soundEffect, Vector3 position, float delay = 0f, int playerIndex = 0) {
 		if (normalSoundCounter[(int)soundEffect] < MAX_SOUND_PLAYING) {
 			if (playerIndex == 1f) {
 				// Takes the position relative to the second player's camera and re-bases it on the

@@ -52,7 +52,7 @@ public class Transition : MonoBehaviour
 		StartCoroutine(FadeProcedure(length, delay, isBlackColor));
 	}
 	
-	public void FadeLoad(string sceneName, float length1, float length2, float delay) {
+	public void FadeLoad(string sceneName, float length1, float length2, float delay = 0f) {
 		StartCoroutine(FadeLoadProcedure(sceneName, length1, length2, delay));
 	}
 	

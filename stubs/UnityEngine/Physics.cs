@@ -1,0 +1,84 @@
+// Stand-in for the engine's physics (not the engine): box colliders and ray casts against them, through
+// the whole transform hierarchy (position, rotation and scale).
+namespace UnityEngine
+{
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+	}
+
+	/// <summary>Added to an object with a renderer, it fits the renderer's local bounds, as in the engine.</summary>
+	public class BoxCollider : Collider
+	{
+		public Vector3 center;
+		public Vector3 size = Vector3.one;
+
+		internal override void OnAdded()
+		{
+			Renderer renderer = GetComponent<Renderer>();
+			if (renderer != null)
+			{
+				Bounds local = renderer.localBounds;
+				center = local.center;
+				size = local.size;
+			}
+		}
+
+		/// <summary>The distance along the ray to the box's surface, or -1 when the ray misses it.</summary>
+		internal float Intersect(Ray ray)
+		{
+			Vector3 origin = transform.InverseTransformPoint(ray.origin);
+			Vector3 direction = transform.InverseTransformPoint(ray.origin + ray.direction) - origin;
+			Vector3 min = center - size * 0.5f;
+			Vector3 max = center + size * 0.5f;
+			float near = float.MinValue;
+			float far = float.MaxValue;
+			for (int axis = 0; axis < 3; axis++)
+			{
+				float o = axis == 0 ? origin.x : (axis == 1 ? origin.y : origin.z);
+				float d = axis == 0 ? direction.x : (axis == 1 ? direction.y : direction.z);
+				float low = axis == 0 ? min.x : (axis == 1 ? min.y : min.z);
+				float high = axis == 0 ? max.x : (axis == 1 ? max.y : max.z);
+				if (System.Math.Abs(d) < 1E-12f)
+				{
+					if (!(o >= low && o <= high)) return -1f;
+					continue;
+				}
+				float t1 = (low - o) / d;
+				float t2 = (high - o) / d;
+				near = System.Math.Max(near, System.Math.Min(t1, t2));
+				far = System.Math.Min(far, System.Math.Max(t1, t2));
+			}
+			return near <= far && near >= 0f ? near : -1f;
+		}
+	}
+
+	public static class Physics
+	{
+		/// <summary>The nearest enabled box collider of an active object within maxDistance.</summary>
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		{
+			hitInfo = new RaycastHit();
+			float nearest = float.MaxValue;
+			foreach (GameObject gameObject in Engine.objects)
+			{
+				if (gameObject.isDestroyed || !gameObject.activeInHierarchy) continue;
+				foreach (Component component in gameObject.components)
+				{
+					BoxCollider collider = component as BoxCollider;
+					if (collider == null || !collider.enabled) continue;
+					float distance = collider.Intersect(ray);
+					if (distance >= 0f && distance <= maxDistance && distance < nearest)
+					{
+						nearest = distance;
+						hitInfo.collider = collider;
+						hitInfo.distance = distance;
+						hitInfo.point = ray.GetPoint(distance);
+					}
+				}
+			}
+			return hitInfo.collider != null;
+		}
+	}
+}

@@ -1,0 +1,97 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The boot scenes: PublisherLogo, then DeveloperLogo, then the language choice or the cover.</summary>
+public class BootTests
+{
+	[Fact]
+	public void FirstStartShowsBothLogosThenAsksForTheLanguage()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play("PublisherLogo", "wait 20");
+
+			Assert.Equal(new[] { "PublisherLogo", "DeveloperLogo", "LanguageSetting" }, run.Scenes());
+			Assert.Contains("   4.25 scene DeveloperLogo", run.lines);
+		}
+	}
+
+	[Fact]
+	public void SavedLanguageGoesStraightToTheCover()
+	{
+		using (GameRun run = new GameRun())
+		{
+			PlayerState.Instance.language = Language.GERMAN;
+			PlayerState.Instance.SaveLanguageData();
+			PlayerPrefs.Save();
+			run.Restart();
+
+			run.Play("PublisherLogo", "wait 20");
+
+			Assert.Equal(new[] { "PublisherLogo", "DeveloperLogo", "Cover" }, run.Scenes());
+			Assert.False(Engine.isRunning);
+		}
+	}
+
+	[Fact]
+	public void MissingMainExpansionFileIsFetchedAndPolledFor()
+	{
+		using (GameRun run = new GameRun(withMainExpansionFile: false))
+		{
+			run.Play("PublisherLogo", "wait 3", "wait 2");
+
+			Assert.True(run.Printed("fetch expansion"));
+			Assert.Single(Directory.GetFiles(run.expansionFolder, "main.*.obb"));
+			Assert.Contains("   4.75 scene DeveloperLogo", run.lines);
+		}
+	}
+
+	[Fact]
+	public void NoExpansionFolderQuits()
+	{
+		using (GameRun run = new GameRun())
+		{
+			Directory.Delete(run.expansionFolder, true);
+
+			run.Play("PublisherLogo", "wait 10");
+
+			Assert.Contains("   3.50 quit", run.lines);
+			Assert.Equal(new[] { "PublisherLogo" }, run.Scenes());
+			Assert.False(Engine.isRunning);
+		}
+	}
+
+	[Fact]
+	public void BothShiftKeysInTheDeveloperLogoWipeTheSavedData()
+	{
+		using (GameRun run = new GameRun())
+		{
+			PlayerState.Instance.language = Language.GERMAN;
+			PlayerState.Instance.SaveLanguageData();
+			PlayerPrefs.Save();
+			run.Restart();
+
+			run.Play("PublisherLogo", "wait 6", "hold LeftShift RightShift 0.5", "wait 14");
+
+			Assert.Equal("Cover", run.Scenes()[2]);
+			Assert.Equal("", run.Prefs());
+		}
+	}
+
+	[Fact]
+	public void OneShiftKeyWipesNothing()
+	{
+		using (GameRun run = new GameRun())
+		{
+			PlayerState.Instance.language = Language.GERMAN;
+			PlayerState.Instance.SaveLanguageData();
+			PlayerPrefs.Save();
+			run.Restart();
+
+			run.Play("PublisherLogo", "wait 6", "hold LeftShift 0.5", "wait 14");
+
+			Assert.Contains("Language", run.Prefs());
+		}
+	}
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// One fresh start of the game in its own folder (prefs file and expansion folder), with the lines the
+/// engine prints. The expansion's main file is there unless a test says otherwise.
+/// </summary>
+public sealed class GameRun : IDisposable
+{
+	public readonly List<string> lines = new List<string>();
+	public readonly string folder = Directory.CreateTempSubdirectory("game-test").FullName;
+
+	public GameRun(bool withMainExpansionFile = true, string screen = null)
+	{
+		Directory.CreateDirectory(expansionFolder);
+		if (withMainExpansionFile) File.WriteAllBytes(Path.Combine(expansionFolder, "main.1.obb"), new byte[0]);
+		Environment.SetEnvironmentVariable("GAME_PREFS_FILE", prefsFile);
+		Environment.SetEnvironmentVariable("GAME_EXPANSION_FOLDER", expansionFolder);
+		Environment.SetEnvironmentVariable("GAME_SCREEN", screen);
+		Restart();
+	}
+
+	public string prefsFile { get { return Path.Combine(folder, "prefs.txt"); } }
+	public string expansionFolder { get { return Path.Combine(folder, "Expansion"); } }
+
+	/// <summary>The program starts again with what was saved.</summary>
+	public void Restart()
+	{
+		Engine.Reset();
+		lines.Clear();
+		Engine.output = lines.Add;
+	}
+
+	public void Play(string scene, params string[] script)
+	{
+		Player.Run(scene, script);
+		Assert.Empty(Engine.errors);
+	}
+
+	public void Do(params string[] script)
+	{
+		foreach (string line in script) Player.Execute(line);
+		Assert.Empty(Engine.errors);
+	}
+
+	/// <summary>The scene loads printed, in order.</summary>
+	public List<string> Scenes()
+	{
+		return lines.FindAll(line => line.Contains(" scene ")).ConvertAll(line => line.Substring(line.IndexOf(" scene ") + 7));
+	}
+
+	public bool Printed(string text)
+	{
+		return lines.Exists(line => line.EndsWith(" " + text));
+	}
+
+	public string Prefs()
+	{
+		return File.Exists(prefsFile) ? File.ReadAllText(prefsFile) : null;
+	}
+
+	public void Dispose()
+	{
+		Engine.output = Console.WriteLine;
+		Environment.SetEnvironmentVariable("GAME_SCREEN", null);
+		Directory.Delete(folder, true);
+	}
+}
