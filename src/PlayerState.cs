@@ -10,6 +10,15 @@ public class PlayerState
 
 	public Language language;
 	public bool isSoundOn;
+	public Difficulty difficulty;
+	/// <summary>
+	/// How many gallery items are unlocked.
+	/// </summary>
+	public int galleryCompleted;
+	/// <summary>
+	/// The stage being played, from 0; its scene is "Stage" + (indexStage + 1).
+	/// </summary>
+	public int indexStage;
 
 	public static PlayerState Instance {
 		get {
@@ -23,6 +32,8 @@ public class PlayerState
 	private PlayerState() {
 		LoadLanguageData();
 		isSoundOn = PlayerPrefs.GetInt("IsSoundOn", 1) == 1;
+		difficulty = (Difficulty)PlayerPrefs.GetInt("Difficulty", (int)Difficulty.NONE);
+		galleryCompleted = PlayerPrefs.GetInt("GalleryCompleted", 0);
 	}
 
 	/// <summary>
@@ -34,5 +45,13 @@ public class PlayerState
 
 	public void SaveLanguageData() {
 		PlayerPrefs.SetInt("Language", (int)language);
+	}
+
+	public void SaveDifficultyData() {
+		PlayerPrefs.SetInt("Difficulty", (int)difficulty);
+	}
+
+	public void SaveGalleryData() {
+		PlayerPrefs.SetInt("GalleryCompleted", galleryCompleted);
 	}
 }
