@@ -12,4 +12,12 @@ public static class AssetLibrary
 		"Gallery/Gallery05", "Gallery/Gallery06", "Gallery/Gallery07", "Gallery/Gallery08",
 		"Gallery/Gallery09", "Gallery/Gallery10", "Gallery/Gallery11"
 	};
+
+	/// <summary>
+	/// Help images per stage, one per help part of StageSettingConfig; null for a stage without help.
+	/// </summary>
+	public static readonly string[][] HELP = {
+		new string[] { "Help/Help1-1", "Help/Help1-2" }, new string[] { "Help/Help2-1" }, null, new string[] { "Help/Help4-1" },
+		null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, null
+	};
 }

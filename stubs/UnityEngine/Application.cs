@@ -80,7 +80,11 @@ namespace UnityEngine
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
 		RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
 		JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4,
-		JoystickButton5, JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9
+		JoystickButton5, JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9,
+		Joystick1Button0 = 350, Joystick1Button1, Joystick1Button2, Joystick1Button3, Joystick1Button4,
+		Joystick1Button5, Joystick1Button6, Joystick1Button7, Joystick1Button8, Joystick1Button9,
+		Joystick2Button0 = 370, Joystick2Button1, Joystick2Button2, Joystick2Button3, Joystick2Button4,
+		Joystick2Button5, Joystick2Button6, Joystick2Button7, Joystick2Button8, Joystick2Button9
 	}
 
 	public static class Input

@@ -1,0 +1,10 @@
+/// <summary>
+/// What a stage challenge counts (HeroStatus).
+/// </summary>
+public enum ChallengeType
+{
+	SCORE,
+	SUNSPHERE,
+	PLANTSPORTATION,
+	INJURY
+}
