@@ -352,14 +352,19 @@ namespace UnityEngine
 		public AudioRolloffMode rolloffMode;
 		public float minDistance = 1f;
 		public float maxDistance = 500f;
-		public bool isPlaying { get; private set; }
+		bool isStarted;
+		double startTime;
+
+		/// <summary>Until the clip's length has passed, or until stopped when it loops.</summary>
+		public bool isPlaying { get { return isStarted && (loop || Engine.time - startTime < clip.length); } }
 
 		public void Play()
 		{
-			isPlaying = clip != null;
+			isStarted = clip != null;
+			startTime = Engine.time;
 			if (clip != null) Engine.Print("sound " + clip.name + (mute ? " (muted)" : ""));
 		}
 
-		public void Stop() { isPlaying = false; }
+		public void Stop() { isStarted = false; }
 	}
 }
