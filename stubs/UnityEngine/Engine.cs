@@ -299,9 +299,17 @@ namespace UnityEngine
 			foreach (Transform child in gameObject.transform.children.ToArray()) AwakeHierarchy(child.gameObject);
 		}
 
+		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+
 		static void Call(MonoBehaviour behaviour, string method, params object[] arguments)
 		{
-			MethodInfo info = behaviour.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+			MethodInfo info;
+			string key = behaviour.GetType().FullName + "." + method;
+			if (!methods.TryGetValue(key, out info))
+			{
+				info = behaviour.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+				methods[key] = info;
+			}
 			if (info == null || info.GetParameters().Length != arguments.Length) return;
 			try
 			{
