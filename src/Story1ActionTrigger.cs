@@ -292,7 +292,7 @@ public class Story1ActionTrigger : MonoBehaviour
 			QualitySettings.shadowDistance = Camera.main.farClipPlane;
 
 			// only mobile shader calculates shadow, no more light source settings required
-			if (ShaderManager.Instance.GetCurrentMainMaterialShaderType() == ShaderType.MINILIGHT_LIGHTMAP)
+			if (ShaderManager.Instance.GetCurrentMainMaterialShaderType() == ShaderManager.Type.VERTEX_LIT)
 			{
 				globalLight.intensity = 0.9f;
 				globalLight.shadowStrength = 1.0f;															// shadow strength

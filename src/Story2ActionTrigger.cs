@@ -127,7 +127,7 @@ public class Story2ActionTrigger : MonoBehaviour {
 		else {
 			QualitySettings.shadowDistance = Camera.main.farClipPlane;
 			
-			if ( ShaderManager.Instance.GetCurrentMainMaterialShaderType() == ShaderManager.ShaderType.NORMAL_MAPPED ) {
+			if ( ShaderManager.Instance.GetCurrentMainMaterialShaderType() == ShaderManager.Type.VERTEX_LIT ) {
 				globalLight.intensity = 0.9f;
 				globalLight.shadowStrength = 1.0f;
 				globalLight.shadows = LightShadows.Soft;
