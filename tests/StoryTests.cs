@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The Story1 and Story2 cutscenes, through the player's scene loading and input.</summary>
+public class StoryTests
+{
+	static T Active<T>(string name) where T : Component
+	{
+		return Engine.Find<T>().Find(component => component.name == name);
+	}
+
+	[Fact]
+	public void Story1UnlocksTheFirstGalleryItemThenAsksForTheDifficultyOrGoesToTheMenu()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play("Story1", "wait 16");
+			Assert.Equal(new Vector3(76f, 1f, 50f), Active<Transform>("PlantsportedWoodBlock").localPosition);
+			Assert.Equal("Break", Active<Animation>("PlantsportationTarget").currentClip);
+
+			run.Do("wait 13");
+			Assert.True(Engine.Find<GUITexture>()[0].color.a > 0.5f);
+			run.Do("wait 2");
+			Assert.NotNull(Active<Renderer>("DreamLayer"));
+
+			run.Do("wait 20");
+			Assert.Equal(new[] { "Story1", "DifficultySetting" }, run.Scenes());
+			Assert.Equal(1, PlayerState.Instance.galleryCompleted);
+			Assert.Equal(Difficulty.NONE, PlayerState.Instance.difficulty);
+			Assert.Contains("GalleryCompleted\tint\t1", run.Prefs());
+
+			PlayerState.Instance.difficulty = Difficulty.EASY;
+			PlayerState.Instance.SaveDifficultyData();
+			PlayerPrefs.Save();
+			run.Restart();
+			run.Play("Story1", "wait 55");
+			Assert.Equal(new[] { "Story1", "Menu" }, run.Scenes());
+			Assert.Equal(1, PlayerState.Instance.galleryCompleted);
+		}
+	}
+
+	[Fact]
+	public void Story1EventsFireOnceEachInOrderAtTheirConfigTimes()
+	{
+		string[] config = File.ReadAllLines(Path.Combine(Engine.folder, "Resources", "Config", "Story1EventConfig.txt"));
+		int[] expressionEvent = { 1, 3, 4, 6, 7, 9, 10, 11, 15, 16, 17, 18, 19, 21, 27, 35, 36, 37, 38 };
+		string[] expression = { "LOOK_BEHIND", "ACTION", "LOW_PAIN_RIGHT", "LOOK_BEHIND", "RUN", "CONFUSED", "ACTION", "RUN", "LOW_PAIN_LEFT", "NORMAL", "SLEEP", "MEDIUM_PAIN", "LOW_PAIN_RIGHT", "SERIOUS", "BAD_DREAM", "ACTION", "LOOK_RIGHT", "LOOK_LEFT", "SERIOUS" };
+		using (GameRun run = new GameRun())
+		{
+			run.Play("Story1");
+			Renderer face = Active<Renderer>("Face");
+			List<string> changes = new List<string>();
+			List<float> changeTime = new List<float>();
+			for (Material shown = face.sharedMaterial; Engine.isRunning && run.Scenes().Count == 1; run.Do("wait 0.0167"))
+			{
+				if (face.sharedMaterial == shown) continue;
+				shown = face.sharedMaterial;
+				changes.Add(shown.name);
+				changeTime.Add(Time.time);
+			}
+
+			Assert.Equal(expression, changes);
+			for (int i = 0; i < expressionEvent.Length; i++)
+			{
+				float eventTime = float.Parse(config[expressionEvent[i] + 1].Split('\t')[0], System.Globalization.CultureInfo.InvariantCulture);
+				Assert.InRange(changeTime[i] - eventTime, -0.001f, Engine.FRAME_DURATION + 0.001f);
+			}
+			run.Do("wait 5");
+			Assert.Equal(new[] { "Story1", "DifficultySetting" }, run.Scenes());
+		}
+	}
+
+	[Fact]
+	public void Story2EndsAtTheMenuAndUnlocksTheLastGalleryItemOnlyWhenItIsDue()
+	{
+		using (GameRun run = new GameRun())
+		{
+			PlayerState.Instance.galleryCompleted = 10;
+			run.Play("Story2", "wait 1");
+			Assert.Equal("A bell rang out over the broken world.", Active<TextMesh>("Subtitle").text);
+
+			run.Do("wait 24");
+			Assert.Equal("RUN", Active<Renderer>("Face").sharedMaterial.name);
+			Assert.Null(Active<Transform>("WoodBlock"));
+			Assert.Null(Active<Transform>("StageDecoration"));
+
+			run.Do("wait 1");
+			Assert.Equal(new[] { "Story2", "Menu" }, run.Scenes());
+			Assert.Equal(11, PlayerState.Instance.galleryCompleted);
+			Assert.Contains("GalleryCompleted\tint\t11", run.Prefs());
+
+			run.Restart();
+			run.Play("Story2", "wait 30");
+			Assert.Equal("Menu", run.Scenes()[1]);
+			Assert.Equal(11, PlayerState.Instance.galleryCompleted);
+		}
+	}
+
+	[Fact]
+	public void SkipOnceShownTapsFadesTheMusicAndLoadsTheNextSceneOnce()
+	{
+		using (GameRun run = new GameRun())
+		{
+			run.Play("Story1", "wait 0.2", "tap Skip", "wait 0.5");
+			Assert.False(run.Printed("sound InterfaceTap"));
+
+			run.Do("tap Skip", "wait 0.75");
+			Assert.True(run.Printed("sound InterfaceTap"));
+			AudioSource music = Active<AudioSource>("StoryMusic");
+			Assert.Equal(0f, music.volume);
+			Assert.False(music.isPlaying);
+
+			run.Do("wait 60");
+			Assert.Equal(new[] { "Story1", "DifficultySetting" }, run.Scenes());
+			Assert.Equal(1, PlayerState.Instance.galleryCompleted);
+
+			run.Restart();
+			run.Play("Story2", "wait 1", "key Escape", "wait 30");
+			Assert.Equal(new[] { "Story2", "Menu" }, run.Scenes());
+		}
+	}
+}
