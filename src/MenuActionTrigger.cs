@@ -34,7 +34,7 @@ public class MenuActionTrigger : MonoBehaviour
 
     OptionsPopupInterface optionsPopupInterface;
 
-    OtherPopupInterface otherPopupInterface;
+    PopupInterface otherPopupInterface;
 
     MenuMusic menuMusic;
 
@@ -198,7 +198,7 @@ public class MenuActionTrigger : MonoBehaviour
         optionsPopupInterface = new OptionsPopupInterface();
         optionsPopupInterface.CreateInterface();
 
-        otherPopupInterface = new OtherPopupInterface();
+        otherPopupInterface = new PopupInterface();
         otherPopupInterface.CreateInterface();
 
         menuMusic = new MenuMusic();
@@ -272,9 +272,9 @@ public class MenuActionTrigger : MonoBehaviour
         {
             // Shadows are drawn out to the far clip plane so nothing visible loses its shadow.
             QualitySettings.shadowDistance = Camera.main.farClipPlane;
-            // The diffuse material shader gets a bright light with strong soft shadows. Any other
+            // The vertex-lit (diffuse) material shader gets a bright light with strong soft shadows. Any other
             // shader type gets a dim light with weak hard shadows.
-            if (ShaderManager.Instance.GetCurrentMainMaterialShaderType() == CurrentMaterialShaderType.DIFFUSE)
+            if (ShaderManager.Instance.GetCurrentMainMaterialShaderType() == ShaderManager.Type.VERTEX_LIT)
             {
                 globalLight.intensity = 0.9f;
                 globalLight.shadowStrength = 1.0f;

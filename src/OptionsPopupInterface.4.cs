@@ -692,4 +692,29 @@ public partial class OptionsPopupInterface {
 			controlsJoystickTransform.localScale = Vector3.one * textButtonScale;
 		}
 	}
+	
+	/// <summary>
+	/// Same pulse as TwitchDifficultySelect, over the twelve language labels (in the Language enum's
+	/// order): the chosen one pulses, and at the peak it turns white and the other eleven grey.
+	/// </summary>
+	public IEnumerator TwitchLanguageSelect(Language language) {
+		Transform[] languageTransform = { languageEnglishTransform, languageGermanTransform, languageDutchTransform, languageFrenchTransform, languageItalianTransform, languageSpanishTransform, languageBrazilianPortugueseTransform, languageRussianTransform, languageJapaneseTransform, languageKoreanTransform, languageSimplifiedChineseTransform, languageTraditionalChineseTransform };
+		TextMesh[] languageTextMesh = { languageEnglishTextMesh, languageGermanTextMesh, languageDutchTextMesh, languageFrenchTextMesh, languageItalianTextMesh, languageSpanishTextMesh, languageBrazilianPortugueseTextMesh, languageRussianTextMesh, languageJapaneseTextMesh, languageKoreanTextMesh, languageSimplifiedChineseTextMesh, languageTraditionalChineseTextMesh };
+		Transform selectedTransform = languageTransform[(int)language];
+		for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			selectedTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
+			yield return new WaitForSeconds(0.01f);
+		}
+		
+		for(int j = 0; j < languageTextMesh.Length; j++) {
+			languageTextMesh[j].color = j == (int)language ? Color.white : new Color(0.5f, 0.5f, 0.5f);
+		}
+		
+		for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			selectedTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
+			yield return new WaitForSeconds(0.01f);
+		}
+		
+		selectedTransform.localScale = Vector3.one * textButtonScale;
+	}
 }
