@@ -12,7 +12,7 @@ public class CameraBackgroundRotate : MonoBehaviour {
 	public void Awake() {
 		cameraTransform = transform;
 		
-		if ( PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE ) {
+		if ( PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE ) {
 			cameraGameplayTransform = Camera.main.transform;
 		}
 		else if ( PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE ) {

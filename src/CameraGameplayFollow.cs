@@ -64,7 +64,7 @@ public class CameraGameplayFollow : MonoBehaviour {
 		smoothTimePosition = GAMEPLAY_SMOOTH_TIME_POSITION;
 		smoothTimeRotation = GAMEPLAY_SMOOTH_TIME_ROTATION;
 		
-		if ( PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE ) {
+		if ( PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE ) {
 			playerIndex = 0;
 		}
 		else if ( PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE ) {

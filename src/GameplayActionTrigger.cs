@@ -18,7 +18,7 @@ public class GameplayActionTrigger : MonoBehaviour
 	// Other component variable.
 	private HeroAction[] heroAction;
 	private GameplayInterface gameplayInterface;
-	private OtherPopupInterface otherPopupInterface;
+	private PopupInterface otherPopupInterface;
 	private CameraGameplayFollow[] cameraGameplayFollow; // Immediately assign.
 	private PlantsportationHelper plantsportationHelper;
 	private UndoManager[] undoManager;
@@ -183,7 +183,7 @@ public class GameplayActionTrigger : MonoBehaviour
 		if (!RatePopupState.Instance.isRatePopupDone &&
 			RatePopupState.Instance.popupIndexStage == PlayerState.Instance.indexStage)
 		{
-			otherPopupInterface = new OtherPopupInterface();
+			otherPopupInterface = new PopupInterface();
 			otherPopupInterface.CreateInterface();
 			
 			isEnableRatePopup = true;
@@ -284,7 +284,7 @@ public class GameplayActionTrigger : MonoBehaviour
 		{
 			// Shadows reach as far as the main camera can see.
 			QualitySettings.shadowDistance = Camera.main.farClipPlane;
-			if (ShaderManager.Instance.GetCurrentMainMaterialShaderType() == MainMaterial.Setting.DIFFUSE)
+			if (ShaderManager.Instance.GetCurrentMainMaterialShaderType() == ShaderManager.Type.VERTEX_LIT)
 			{
 				mainLight.intensity = 0.9f;
 				mainLight.shadowStrength = 1f;

@@ -22,7 +22,7 @@ public partial class GameplayInterface
 		
 		// Instantiate up, right, down, and left button
 		switch (PlayerState.Instance.controlType)
-		{ case ControlType.BUTTON:
+		{ case ControlType.DIRECTIONAL_PAD:
 		  	// Instantiate up button
 			  upButton = (GameObject)GameObject.Instantiate(actionButtonAsset);
 			  upButton.name = "UpButton";
@@ -329,9 +329,9 @@ public partial class GameplayInterface
 		mapTransform.parent = cameraInterface.transform;
 		mapTransform.localRotation = Quaternion.Euler(180, 0, 90);
 		mapTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 1.0f, 1.0f, 1.0f);
-		// Only story, online speedrace and local speedrace set map positions. Any other mode
+		// Only single player, online speedrace and local speedrace set map positions. Any other mode
 		// leaves mapInPosition and mapOutPosition at earlier values.
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ mapInPosition = MultiresolutionUtility.CalculatePosition(395, new Vector2(0.225f, 0.915f), cameraInterface.GetComponent<Camera>());
 		  mapOutPosition = mapInPosition + new Vector3(-0.3f, 0.3f, 0.0f) * Screen.width;
 		}
@@ -364,9 +364,9 @@ public partial class GameplayInterface
 		// soon as the map is activated.
 		miniMap.SetActive(true);
 
-			// The number of hero markers follows the mode: one for story or online, one per player
+			// The number of hero markers follows the mode: one for single player or online, one per player
 			// in local speedrace.
-			if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+			if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 			{ miniHero = new GameObject[1];
 			  miniHeroTransform = new Transform[1];
 			  miniHero[0] = (GameObject)GameObject.Instantiate(actionButtonAsset);
@@ -656,7 +656,7 @@ public partial class GameplayInterface
 		beginningStageNumberTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
 		// One-player modes right-align the title card at the right edge (x 0.975). Local speedrace
 		// centres it.
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ beginningStageNumberTextMesh.anchor = TextAnchor.MiddleRight;
 		}
 		else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
@@ -670,7 +670,7 @@ public partial class GameplayInterface
 		((Renderer)beginningStageNumber.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		Transform beginningStageNumberTransform = beginningStageNumber.transform;
 		beginningStageNumberTransform.parent = cameraInterface.transform;
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ beginningStageNumberTransform.localPosition = MultiresolutionUtility.CalculatePosition(395, new Vector2(0.975f, 0.4f), cameraInterface.GetComponent<Camera>());
 		}
 		else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
@@ -695,7 +695,7 @@ public partial class GameplayInterface
 		beginningStageNumberOutlineTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
 		// This anchor is overwritten by the mode check just below.
 		beginningStageNumberOutlineTextMesh.anchor = TextAnchor.MiddleRight;
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ beginningStageNumberOutlineTextMesh.anchor = TextAnchor.MiddleRight;
 		}
 		else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
@@ -728,7 +728,7 @@ public partial class GameplayInterface
 		beginningStageName = new GameObject("BeginningStageName");
 		TextMesh beginningStageNameTextMesh = beginningStageName.AddComponent<TextMesh>();
 		beginningStageNameTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ beginningStageNameTextMesh.anchor = TextAnchor.MiddleRight;
 		}
 		else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
@@ -741,7 +741,7 @@ public partial class GameplayInterface
 		((Renderer)beginningStageName.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		Transform beginningStageNameTransform = beginningStageName.transform;
 		beginningStageNameTransform.parent = cameraInterface.transform;
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ beginningStageNameTransform.localPosition = MultiresolutionUtility.CalculatePosition(395, new Vector2(0.975f, 0.325f), cameraInterface.GetComponent<Camera>());
 		}
 		else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
@@ -763,7 +763,7 @@ public partial class GameplayInterface
 		beginningStageNameOutline = new GameObject("BeginningStageNameOutline");
 		TextMesh beginningStageNameOutlineTextMesh = beginningStageNameOutline.AddComponent<TextMesh>();
 		beginningStageNameOutlineTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ beginningStageNameOutlineTextMesh.anchor = TextAnchor.MiddleRight;
 		}
 		else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
@@ -1431,7 +1431,7 @@ public partial class GameplayInterface
 		}
 		// In local speedrace the trophy is centred and somewhat lower (y 0.8), matching the
 		// centred victory titles.
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ trophyInPosition = MultiresolutionUtility.CalculatePosition(200, new Vector2(TWITCH_DURATION, 0.84f), cameraInterface.GetComponent<Camera>());
 		  trophyOutPosition = trophyInPosition + new Vector3(0.0f, 0.3f, 0.0f) * Screen.width;
 		}
@@ -1446,7 +1446,7 @@ public partial class GameplayInterface
 		victoryStageNumber = new GameObject("VictoryStageNumber");
 		victoryStageNumberTextMesh = victoryStageNumber.AddComponent<TextMesh>();
 		victoryStageNumberTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ victoryStageNumberTextMesh.anchor = TextAnchor.MiddleLeft;
 		}
 		else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
@@ -1469,7 +1469,7 @@ public partial class GameplayInterface
 		tempColor = victoryStageNumberMaterial.color;
 		tempColor.a = 0.0f;
 		victoryStageNumberMaterial.color = tempColor;
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ victoryStageNumberInPosition = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.15f, 0.865f), cameraInterface.GetComponent<Camera>());
 		  victoryStageNumberOutPosition = victoryStageNumberInPosition + new Vector3(-0.7f, 0, 0) * Screen.width;
 		}
@@ -1484,7 +1484,7 @@ public partial class GameplayInterface
 		victoryStageName = new GameObject("VictoryStageName");
 		victoryStageNameTextMesh = victoryStageName.AddComponent<TextMesh>();
 		victoryStageNameTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ victoryStageNameTextMesh.anchor = TextAnchor.MiddleLeft;
 		}
 		else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
@@ -1507,7 +1507,7 @@ public partial class GameplayInterface
 		tempColor = victoryStageNameMaterial.color;
 		tempColor.a = 0.0f;
 		victoryStageNameMaterial.color = tempColor;
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ victoryStageNameInPosition = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.15f, 0.815f), cameraInterface.GetComponent<Camera>());
 		  victoryStageNameOutPosition = victoryStageNameInPosition + new Vector3(-0.7f, 0, 0) * Screen.width;
 		}
@@ -1550,7 +1550,7 @@ public partial class GameplayInterface
 		tempColor.a = 0.0f;
 		resumeMaterial.color = tempColor;
 		// Resume sits higher in local speedrace (y 0.32) than in one-player modes (0.24).
-		if (PlayerState.Instance.gameMode == GameMode.STORY || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{ resumeInPosition = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.975f, 0.24f), cameraInterface.GetComponent<Camera>());
 		}
 		else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)

@@ -249,7 +249,7 @@ public partial class GameplayInterface {
 		helpInfoTextMesh.text = helpInfoString[currentAlignIndex];
 	}
 	
-	public IEnumerator AlignHelp(Vector2 newSwipePosition, int alignSign) {
+	public IEnumerator AlignHelp(Vector2 newSwipePosition, int alignSign = 0) {
 		finishSwipeTime = Time.time;
 		isSwipeGoing = false;
 		if (alignSign == 0) {
@@ -581,9 +581,9 @@ public partial class GameplayInterface {
 					PlayerState.Instance.isChallengeCompleted[PlayerState.Instance.indexStage][index] = true;
 					PlayerState.Instance.challengeCompleted[PlayerState.Instance.indexStage]++;
 					
-					// Achievements are checked only in practice mode, and only on the call that
+					// Achievements are checked only in single player, and only on the call that
 					// first completes the challenge.
-					if (PlayerState.Instance.gameMode == GameMode.PRACTICE) {
+					if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER) {
 						AchievementReportManager.Instance.CheckTryinToBeHardcore();
 						AchievementReportManager.Instance.CheckKindaHardcore();
 					}

@@ -256,8 +256,8 @@ public partial class GameplayInterface{
 		almightreeSeedling.SetActive(true);
 		resurrected.SetActive(true);
 
-		if(PlayerState.Instance.gameMode == PlayerState.GameMode.Campaign) {
-			// This check runs only in campaign mode, and it runs before any animation, so skipping
+		if(PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER) {
+			// This check runs only in single player, and it runs before any animation, so skipping
 			// cannot prevent it.
 			AchievementReportManager.Instance.CheckCloseEnough(miniBlockCount);
 		}
@@ -581,9 +581,9 @@ public partial class GameplayInterface{
 
 			scoreTitleTextMesh.text = LocalizationManager.Instance.GetText("GameplayNewBestScore");
 
-			if(PlayerState.Instance.gameMode == PlayerState.GameMode.Campaign) {
+			if(PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER) {
 				// These achievement checks run only after a new best has been written into
-				// PlayerState, and only in campaign mode.
+				// PlayerState, and only in single player.
 				AchievementReportManager.Instance.CheckAgileDreamer();
 				AchievementReportManager.Instance.CheckRunningSage();
 			}

@@ -280,7 +280,7 @@ public partial class GameplayInterface : MonoBehaviour {
 	public void MoveMiniHero (float position, int playerIndex) {
 		// In solo and online races only marker 0 moves and playerIndex is ignored; other modes
 		// move nothing.
-		if (PlayerState.Instance.gameMode == GameMode.SINGLE || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE) {
+		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE) {
 			// Maps position from [bound.x, bound.y] of the current stage onto a 0.34-unit span
 			// below miniHeroScreenRatioOffset; e.g. bounds (0, 100) and position 50 give offset −
 			// 0.17. bound.y must differ from bound.x. x is kept and z is fixed at 2.

@@ -53,6 +53,13 @@ namespace UnityEngine
 			else obj.isDestroyed = true;
 		}
 
+		/// <summary>The first such component on an active object, or null.</summary>
+		public static T FindObjectOfType<T>() where T : Component
+		{
+			List<T> found = Engine.Find<T>();
+			return found.Count > 0 ? found[0] : null;
+		}
+
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject gameObject = target as GameObject;

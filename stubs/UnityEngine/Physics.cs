@@ -25,28 +25,30 @@ namespace UnityEngine
 			}
 		}
 
-		/// <summary>The distance along the ray to the box's surface, or -1 when the ray misses it.</summary>
+		/// <summary>
+		/// The distance along the ray to the box's surface, or -1 when the ray misses it. Worked out in the
+		/// box's world axes, so a box scaled flat (0 on an axis) is still hit where the ray crosses it.
+		/// </summary>
 		internal float Intersect(Ray ray)
 		{
-			Vector3 origin = transform.InverseTransformPoint(ray.origin);
-			Vector3 direction = transform.InverseTransformPoint(ray.origin + ray.direction) - origin;
-			Vector3 min = center - size * 0.5f;
-			Vector3 max = center + size * 0.5f;
+			Vector3 scale = transform.lossyScale;
+			Vector3 offset = ray.origin - transform.TransformPoint(center);
 			float near = float.MinValue;
 			float far = float.MaxValue;
 			for (int axis = 0; axis < 3; axis++)
 			{
-				float o = axis == 0 ? origin.x : (axis == 1 ? origin.y : origin.z);
-				float d = axis == 0 ? direction.x : (axis == 1 ? direction.y : direction.z);
-				float low = axis == 0 ? min.x : (axis == 1 ? min.y : min.z);
-				float high = axis == 0 ? max.x : (axis == 1 ? max.y : max.z);
+				Vector3 unit = axis == 0 ? Vector3.right : (axis == 1 ? Vector3.up : Vector3.forward);
+				Vector3 worldAxis = transform.rotation * unit;
+				float half = System.Math.Abs(Vector3.Dot(Vector3.Scale(scale, size), unit)) * 0.5f;
+				float o = Vector3.Dot(offset, worldAxis);
+				float d = Vector3.Dot(ray.direction, worldAxis);
 				if (System.Math.Abs(d) < 1E-12f)
 				{
-					if (!(o >= low && o <= high)) return -1f;
+					if (!(o >= -half && o <= half)) return -1f;
 					continue;
 				}
-				float t1 = (low - o) / d;
-				float t2 = (high - o) / d;
+				float t1 = (-half - o) / d;
+				float t2 = (half - o) / d;
 				near = System.Math.Max(near, System.Math.Min(t1, t2));
 				far = System.Math.Min(far, System.Math.Max(t1, t2));
 			}

@@ -1,0 +1,252 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// One player's hero on a stage: turns and steps him cell by cell on the player's input, plays his
+/// animations and sounds, and tells GameplayActionTrigger when help is due, when he fell and when he
+/// reached the goal. Added to the hero by GameplayActionTrigger; its setup runs in Start, after the
+/// gameplay state is reset and its references are set.
+/// </summary>
+public class HeroAction : MonoBehaviour
+{
+	private const float MOVE_CELL_DURATION = 0.25f;
+	private const float FALL_SPEED = 8.0f;
+	private const float FALL_DISTANCE = 10.0f;
+	private const float SUNSPHERE_DOCK_HOLD_DURATION = 2.0f;
+
+	private int playerIndex;
+	private Transform heroTransform;
+	private Animation heroAnimation;
+	private GameplayActionTrigger gameplayActionTrigger;
+	private Direction heroDirection;
+
+	private bool isShowHelp;
+	private bool isMoveCellAnimation;
+	private Vector3 sourceMovePosition;
+	private Vector3 targetMovePosition;
+	private float moveProgress;
+	private bool isHeroDeath;
+	private float fallDistance;
+	private bool isHeroVictory;
+	private int sunsphereCounter;
+
+	public void Start() {
+		heroTransform = transform;
+		for (int i = 0; i < GameplayState.Instance.heroTransform.Length; i++) {
+			if (GameplayState.Instance.heroTransform[i] == heroTransform) {
+				playerIndex = i;
+			}
+		}
+		heroAnimation = GetComponent<Animation>();
+		gameplayActionTrigger = FindObjectOfType<GameplayActionTrigger>();
+		// The hero's turn picks his direction: 0 degrees is north, 90 east, and so on.
+		heroDirection = (Direction)(Mathf.RoundToInt(heroTransform.localRotation.eulerAngles.y / 90.0f) % 4);
+
+		// Help is due while the parts of the stages up to this one are not all counted as shown.
+		int totalHelp = 0;
+		for (int i = 0; i <= PlayerState.Instance.indexStage; i++) {
+			if (StageSetting.Instance.helpData[i] != null) {
+				totalHelp += StageSetting.Instance.helpData[i].GetPartCount();
+			}
+		}
+		isShowHelp = StageSetting.Instance.helpData[PlayerState.Instance.indexStage] != null && PlayerState.Instance.helpCompleted < totalHelp;
+		GameplayState.Instance.isHelpDone = !isShowHelp;
+
+		GameplayState.Instance.gameplayInterface.MoveMiniHero(GetProgress(), playerIndex);
+		if (!isShowHelp && playerIndex == 0) {
+			StartCoroutine(ShowSideInterface());
+		}
+	}
+
+	private IEnumerator ShowSideInterface() {
+		yield return StartCoroutine(GameplayState.Instance.gameplayInterface.ShowSideInterface());
+		GameplayState.Instance.isEnableInputSideTopInterface[playerIndex] = true;
+		GameplayState.Instance.isEnableInputSideBottomInterface[playerIndex] = true;
+	}
+
+	public void Update() {
+		if (GameplayState.Instance.isGamePause) {
+			return;
+		}
+
+		if (isHeroDeath) {
+			// He keeps falling a while, then the fall stops out of sight.
+			if (fallDistance < FALL_DISTANCE) {
+				fallDistance += FALL_SPEED * Time.deltaTime;
+				heroTransform.localPosition += Vector3.down * (FALL_SPEED * Time.deltaTime);
+			}
+		} else if (isMoveCellAnimation) {
+			moveProgress += Time.deltaTime / MOVE_CELL_DURATION;
+			if (moveProgress < 1.0f) {
+				heroTransform.localPosition = Vector3.Lerp(sourceMovePosition, targetMovePosition, moveProgress);
+			} else {
+				heroTransform.localPosition = targetMovePosition;
+				isMoveCellAnimation = false;
+				ArriveCell();
+			}
+		} else if (!isHeroVictory && !GameplayState.Instance.stage.IsGround(heroTransform.localPosition)) {
+			// The block under him is gone.
+			isHeroDeath = true;
+		}
+	}
+
+	/// <summary>
+	/// A held direction turns the hero at once; once the run delay has passed he steps that way, one
+	/// cell after another while it is held.
+	/// </summary>
+	public void HandleRun(Direction runDirection, Direction inputDirection) {
+		if (isMoveCellAnimation || isHeroDeath || isHeroVictory) {
+			return;
+		}
+
+		heroDirection = runDirection;
+		heroTransform.localRotation = Quaternion.Euler(0.0f, (int)runDirection * 90.0f, 0.0f);
+		GameplayState.Instance.cameraGameplayFollow[playerIndex].SubtleRotate(inputDirection);
+
+		if (GameplayState.Instance.currentRunDurationDelay[playerIndex] > 0.0f) {
+			GameplayState.Instance.currentRunDurationDelay[playerIndex] -= Time.deltaTime;
+			return;
+		}
+		if (!GameplayState.Instance.stage.IsValidMove(heroTransform.localPosition, runDirection)) {
+			return;
+		}
+
+		sourceMovePosition = heroTransform.localPosition;
+		targetMovePosition = GameplayState.Instance.stage.GetMovePosition(sourceMovePosition, runDirection);
+		moveProgress = 0.0f;
+		isMoveCellAnimation = true;
+		GameplayState.Instance.heroStatus[playerIndex].AddScoreValue();
+		heroAnimation.CrossFade("Run");
+
+		if (targetMovePosition.y > sourceMovePosition.y) {
+			SoundManager.Instance.PlayNormal(SoundEffect.HERO_CLIMB, sourceMovePosition);
+		} else if (targetMovePosition.y < sourceMovePosition.y) {
+			SoundManager.Instance.PlayNormal(SoundEffect.HERO_DROP, sourceMovePosition);
+		} else if (!SoundManager.Instance.IsFootstepPlaying()) {
+			StartCoroutine(SoundManager.Instance.PlayFootstep(sourceMovePosition, 0.0f));
+		}
+	}
+
+	private void ArriveCell() {
+		Vector3 position = heroTransform.localPosition;
+		GameplayState.Instance.gameplayInterface.MoveMiniHero(GetProgress(), playerIndex);
+		if (GameplayState.Instance.stage.TakeSunsphere(position)) {
+			StartCoroutine(CollectSunsphere());
+		}
+
+		if (GameplayState.Instance.stage.IsGoal(position)) {
+			isHeroVictory = true;
+		} else if (!GameplayState.Instance.stage.IsGround(position)) {
+			isHeroDeath = true;
+		} else if (GameplayState.Instance.isRunDiagonal[playerIndex]) {
+			// A diagonal run takes its two halves in turn.
+			GameplayState.Instance.isCurrentUpperDiagonal[playerIndex] = !GameplayState.Instance.isCurrentUpperDiagonal[playerIndex];
+		}
+	}
+
+	private IEnumerator CollectSunsphere() {
+		SoundManager.Instance.PlayNormal(SoundEffect.SUNSPHERE_GET, heroTransform.localPosition);
+		int counter = ++sunsphereCounter;
+		if (!GameplayState.Instance.gameplayInterface.IsSunsphereDockIn()) {
+			yield return StartCoroutine(GameplayState.Instance.gameplayInterface.ShowSunsphereDock());
+		}
+		GameplayState.Instance.gameplayInterface.AddSunsphere();
+
+		// The dock leaves when no other sunsphere came in the meantime.
+		yield return new WaitForSeconds(SUNSPHERE_DOCK_HOLD_DURATION);
+		if (counter == sunsphereCounter) {
+			yield return StartCoroutine(GameplayState.Instance.gameplayInterface.HideSunsphereDock());
+		}
+	}
+
+	/// <summary>
+	/// Where the hero is along the stage, toward its up direction.
+	/// </summary>
+	private float GetProgress() {
+		return StageSetting.Instance.stageUpDirection[PlayerState.Instance.indexStage] == Direction.EAST ? heroTransform.localPosition.x : heroTransform.localPosition.z;
+	}
+
+	public void HandleIdle() {
+		if (!isMoveCellAnimation && !isHeroDeath && !isHeroVictory) {
+			heroAnimation.CrossFade("Idle");
+		}
+	}
+
+	/// <summary>
+	/// The keyboard and gamepad: a held move key runs the hero; true when a key was used.
+	/// </summary>
+	public bool HandleTrigger() {
+		if (!GameplayState.Instance.isEnableInputSideBottomInterface[playerIndex]) {
+			return false;
+		}
+
+		Direction direction;
+		if (IsKey(ControlsState.Instance.moveUpKeyCode)) {
+			direction = Direction.NORTH;
+		} else if (IsKey(ControlsState.Instance.moveRightKeyCode)) {
+			direction = Direction.EAST;
+		} else if (IsKey(ControlsState.Instance.moveDownKeyCode)) {
+			direction = Direction.SOUTH;
+		} else if (IsKey(ControlsState.Instance.moveLeftKeyCode)) {
+			direction = Direction.WEST;
+		} else {
+			return false;
+		}
+		HandleRun(gameplayActionTrigger.ConvertToCameraDirection(direction), direction);
+		return true;
+	}
+
+	private bool IsKey(KeyCode[] keyCode) {
+		foreach (KeyCode key in keyCode) {
+			if (key != KeyCode.None && Input.GetKey(key)) {
+				return true;
+			}
+		}
+		return false;
+	}
+
+	public bool HandleRunAction() {
+		return false;
+	}
+
+	public bool HandleRunActionUnable() {
+		return false;
+	}
+
+	public void HandleRunCancelAction() {
+	}
+
+	public void HandleUndo() {
+	}
+
+	public bool IsHeroAligned() {
+		return !isMoveCellAnimation && !isHeroDeath;
+	}
+
+	public bool IsPauseWhileInMoveCellAnimation() {
+		return isMoveCellAnimation;
+	}
+
+	public bool IsShowHelp() {
+		return isShowHelp;
+	}
+
+	public void SetShowHelpFalse() {
+		isShowHelp = false;
+	}
+
+	public bool IsHeroDeath() {
+		return isHeroDeath;
+	}
+
+	public bool IsHeroVictory() {
+		return isHeroVictory;
+	}
+
+	public void SetHeroVictory(bool isHeroVictory) {
+		this.isHeroVictory = isHeroVictory;
+		if (isHeroVictory) {
+			heroAnimation.CrossFade("Victory");
+		}
+	}
+}
