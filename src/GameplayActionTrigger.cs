@@ -1231,7 +1231,7 @@ public class GameplayActionTrigger : MonoBehaviour
 	/// <summary>
 	/// Show undo screen. 
 	/// </summary>
-	private IEnumerator ShowHideUndoScreen(int playerIndex = 0)
+	public IEnumerator ShowHideUndoScreen(int playerIndex = 0)
 	{
 		// Get off from screen interface input until animation end.
 		GameplayState.Instance.isEnableInputSideTopInterface[playerIndex] = false;

@@ -18,6 +18,8 @@ public class HeroAction : MonoBehaviour
 	private Transform heroTransform;
 	private Animation heroAnimation;
 	private GameplayActionTrigger gameplayActionTrigger;
+	private HeroEffectGameplay heroEffectGameplay;
+	private UndoManager undoManager;
 	private Direction heroDirection;
 
 	private bool isShowHelp;
@@ -41,6 +43,12 @@ public class HeroAction : MonoBehaviour
 		gameplayActionTrigger = FindObjectOfType<GameplayActionTrigger>();
 		// The hero's turn picks his direction: 0 degrees is north, 90 east, and so on.
 		heroDirection = (Direction)(Mathf.RoundToInt(heroTransform.localRotation.eulerAngles.y / 90.0f) % 4);
+		heroEffectGameplay = new HeroEffectGameplay();
+		heroEffectGameplay.CreateEffect(playerIndex);
+		undoManager = GameplayState.Instance.undoManager[playerIndex];
+		if (undoManager != null) {
+			GameplayState.Instance.gameplayInterface.HandleAlphaUndoButton(false);
+		}
 
 		// Help is due while the parts of the stages up to this one are not all counted as shown.
 		int totalHelp = 0;
@@ -53,6 +61,7 @@ public class HeroAction : MonoBehaviour
 		GameplayState.Instance.isHelpDone = !isShowHelp;
 
 		GameplayState.Instance.gameplayInterface.MoveMiniHero(GetProgress(), playerIndex);
+		UpdateAlphaAction();
 		if (!isShowHelp && playerIndex == 0) {
 			StartCoroutine(ShowSideInterface());
 		}
@@ -99,8 +108,9 @@ public class HeroAction : MonoBehaviour
 			return;
 		}
 
-		heroDirection = runDirection;
-		heroTransform.localRotation = Quaternion.Euler(0.0f, (int)runDirection * 90.0f, 0.0f);
+		if (heroDirection != runDirection) {
+			Turn(runDirection);
+		}
 		GameplayState.Instance.cameraGameplayFollow[playerIndex].SubtleRotate(inputDirection);
 
 		if (GameplayState.Instance.currentRunDurationDelay[playerIndex] > 0.0f) {
@@ -115,6 +125,7 @@ public class HeroAction : MonoBehaviour
 		targetMovePosition = GameplayState.Instance.stage.GetMovePosition(sourceMovePosition, runDirection);
 		moveProgress = 0.0f;
 		isMoveCellAnimation = true;
+		AddUndoData(sourceMovePosition, sourceMovePosition);
 		GameplayState.Instance.heroStatus[playerIndex].AddScoreValue();
 		heroAnimation.CrossFade("Run");
 
@@ -127,9 +138,16 @@ public class HeroAction : MonoBehaviour
 		}
 	}
 
+	private void Turn(Direction direction) {
+		heroDirection = direction;
+		heroTransform.localRotation = Quaternion.Euler(0.0f, (int)direction * 90.0f, 0.0f);
+		UpdateAlphaAction();
+	}
+
 	private void ArriveCell() {
 		Vector3 position = heroTransform.localPosition;
 		GameplayState.Instance.gameplayInterface.MoveMiniHero(GetProgress(), playerIndex);
+		UpdateAlphaAction();
 		if (GameplayState.Instance.stage.TakeSunsphere(position)) {
 			StartCoroutine(CollectSunsphere());
 		}
@@ -180,6 +198,23 @@ public class HeroAction : MonoBehaviour
 			return false;
 		}
 
+		if (IsActionEnabled() && IsKeyDown(ControlsState.Instance.plantsportationKeyCode)) {
+			if (!HandleRunAction() && HandleRunActionUnable()) {
+				StartCoroutine(GameplayState.Instance.gameplayInterface.TwitchActionButton(false));
+			}
+			return true;
+		}
+		if (IsKeyDown(ControlsState.Instance.plantsportationCancelKeyCode)) {
+			HandleRunCancelAction();
+			return true;
+		}
+		if (IsKeyDown(ControlsState.Instance.plantsportationUndoKeyCode)) {
+			if (GameplayState.Instance.isEnableInputSideTopInterface[playerIndex] && undoManager != null && undoManager.IsEnableUndo()) {
+				StartCoroutine(gameplayActionTrigger.ShowHideUndoScreen(playerIndex));
+			}
+			return true;
+		}
+
 		Direction direction;
 		if (IsKey(ControlsState.Instance.moveUpKeyCode)) {
 			direction = Direction.NORTH;
@@ -196,6 +231,22 @@ public class HeroAction : MonoBehaviour
 		return true;
 	}
 
+	/// <summary>
+	/// As the action button: not on the first stage, and on the second only once its help is done.
+	/// </summary>
+	private bool IsActionEnabled() {
+		return PlayerState.Instance.indexStage != 0 && (PlayerState.Instance.indexStage != 1 || GameplayState.Instance.isHelpDone);
+	}
+
+	private bool IsKeyDown(KeyCode[] keyCode) {
+		foreach (KeyCode key in keyCode) {
+			if (key != KeyCode.None && Input.GetKeyDown(key)) {
+				return true;
+			}
+		}
+		return false;
+	}
+
 	private bool IsKey(KeyCode[] keyCode) {
 		foreach (KeyCode key in keyCode) {
 			if (key != KeyCode.None && Input.GetKey(key)) {
@@ -205,18 +256,129 @@ public class HeroAction : MonoBehaviour
 		return false;
 	}
 
+	/// <summary>
+	/// The action button's turn: first the wood block in front is picked (the target), then the free
+	/// cell in front gets it (the source). True when it acted.
+	/// </summary>
 	public bool HandleRunAction() {
-		return false;
+		if (!IsHeroAligned() || isHeroVictory) {
+			return false;
+		}
+		Vector3 position = heroTransform.localPosition;
+		GameplayInterface gameplayInterface = GameplayState.Instance.gameplayInterface;
+
+		if (!GameplayState.Instance.isPlantsportationSourceTurn[playerIndex]) {
+			if (!GameplayState.Instance.stage.IsValidPlantsportationTarget(position, heroDirection)) {
+				return false;
+			}
+			heroEffectGameplay.ShowArmPlant();
+			StartCoroutine(heroEffectGameplay.InvokePlantsportationTarget(position, heroDirection));
+			GameplayState.Instance.isPlantsportationSourceTurn[playerIndex] = true;
+			SoundManager.Instance.PlayNormal(SoundEffect.PLANTSPORTATION_TARGET, position);
+			StartCoroutine(gameplayInterface.TwitchActionButton(true));
+			StartCoroutine(gameplayInterface.ShowCancelButton());
+			return true;
+		}
+
+		if (!GameplayState.Instance.stage.IsValidPlantsportationSource(position, heroDirection)) {
+			return false;
+		}
+		StartCoroutine(heroEffectGameplay.InvokePlantsportationSource(position, heroDirection));
+		Vector3 targetPosition = heroEffectGameplay.GetPlantsportationTargetPosition();
+		Vector3 sourcePosition = heroEffectGameplay.GetPlantsportationSourcePosition();
+		GameplayState.Instance.stage.MovePlantsportationBlock(targetPosition, sourcePosition);
+		heroEffectGameplay.BreakPlantsportationTarget();
+		heroEffectGameplay.BreakPlantsportationSource();
+		heroEffectGameplay.HideArmPlant();
+		GameplayState.Instance.isPlantsportationSourceTurn[playerIndex] = false;
+		GameplayState.Instance.heroStatus[playerIndex].AddPlantsportation();
+		AddUndoData(targetPosition, sourcePosition);
+		SoundManager.Instance.PlayNormal(SoundEffect.PLANTSPORTATION_SOURCE, position);
+		StartCoroutine(gameplayInterface.TwitchActionButton(true));
+		gameplayInterface.HideCancelButton(false);
+		return true;
 	}
 
+	/// <summary>
+	/// A refused action press, while the hero stands on his cell: true, with the unable sound.
+	/// </summary>
 	public bool HandleRunActionUnable() {
-		return false;
+		if (!IsHeroAligned() || isHeroVictory) {
+			return false;
+		}
+		SoundManager.Instance.PlayNormal(SoundEffect.PLANTSPORTATION_UNABLE, heroTransform.localPosition);
+		return true;
 	}
 
+	/// <summary>
+	/// Drops the picked target.
+	/// </summary>
 	public void HandleRunCancelAction() {
+		if (!GameplayState.Instance.isPlantsportationSourceTurn[playerIndex]) {
+			return;
+		}
+		RemovePlantsportation();
+		SoundManager.Instance.PlayNormal(SoundEffect.PLANTSPORTATION_CANCEL, heroTransform.localPosition);
+		StartCoroutine(GameplayState.Instance.gameplayInterface.TwitchHideCancelButton());
 	}
 
+	private void RemovePlantsportation() {
+		heroEffectGameplay.RemovePlantsportation();
+		heroEffectGameplay.HideArmPlant();
+		GameplayState.Instance.isPlantsportationSourceTurn[playerIndex] = false;
+	}
+
+	/// <summary>
+	/// Each step and each plantsportation can be taken back: the hero's cell and direction before
+	/// it, and where the block went from and to (the same cell for a step).
+	/// </summary>
+	private void AddUndoData(Vector3 targetPosition, Vector3 sourcePosition) {
+		if (undoManager != null) {
+			undoManager.AddUndoData(heroTransform.localPosition, heroDirection, targetPosition, sourcePosition);
+			GameplayState.Instance.gameplayInterface.HandleAlphaUndoButton(true);
+		}
+	}
+
+	/// <summary>
+	/// Puts the hero, and the block of a plantsportation, back as they were before the last step.
+	/// </summary>
 	public void HandleUndo() {
+		if (undoManager == null || undoManager.IsUndoDataEmpty()) {
+			return;
+		}
+		if (GameplayState.Instance.isPlantsportationSourceTurn[playerIndex]) {
+			RemovePlantsportation();
+			GameplayState.Instance.gameplayInterface.HideCancelButton(true);
+		}
+
+		UndoData undoData = undoManager.GetLastUndoData();
+		if (undoData.GetPlantsportationTargetPosition() != undoData.GetPlantsportationSourcePosition()) {
+			GameplayState.Instance.stage.MovePlantsportationBlock(undoData.GetPlantsportationSourcePosition(), undoData.GetPlantsportationTargetPosition());
+		}
+		isMoveCellAnimation = false;
+		heroTransform.localPosition = undoData.GetHeroPosition();
+		Turn(undoData.GetHeroDirection());
+		GameplayState.Instance.gameplayInterface.MoveMiniHero(GetProgress(), playerIndex);
+
+		undoManager.RemoveLastUndoData();
+		GameplayState.Instance.gameplayInterface.HandleAlphaUndoButton(!undoManager.IsUndoDataEmpty());
+	}
+
+	/// <summary>
+	/// Keeps the cell and direction that the action buttons' look is judged by, and that look.
+	/// </summary>
+	private void UpdateAlphaAction() {
+		if (playerIndex != 0) {
+			return;
+		}
+		Vector3 position = heroTransform.localPosition;
+		GameplayState.Instance.targetPositionForAlphaAction = position;
+		GameplayState.Instance.targetDirectionForAlphaAction = heroDirection;
+		if (GameplayState.Instance.isPlantsportationSourceTurn[playerIndex]) {
+			GameplayState.Instance.gameplayInterface.HandleAlphaActionSourceButton(GameplayState.Instance.stage.IsValidPlantsportationSource(position, heroDirection));
+		} else {
+			GameplayState.Instance.gameplayInterface.HandleAlphaActionTargetButton(GameplayState.Instance.stage.IsValidPlantsportationTarget(position, heroDirection));
+		}
 	}
 
 	public bool IsHeroAligned() {

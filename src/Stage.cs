@@ -79,12 +79,30 @@ public class Stage
 		return true;
 	}
 
+	/// <summary>
+	/// The cell in front holds a block that can be plantsported: a wood block.
+	/// </summary>
 	public bool IsValidPlantsportationTarget(Vector3 position, Direction direction) {
-		return false;
+		Transform blockTransform;
+		return block.TryGetValue(Key(GetCell(position) + GetDirectionVector(direction)), out blockTransform) && blockTransform.CompareTag(TagList.WOOD_BLOCK);
 	}
 
+	/// <summary>
+	/// The cell in front is free for a block to arrive: no block there, and not the goal.
+	/// </summary>
 	public bool IsValidPlantsportationSource(Vector3 position, Direction direction) {
-		return false;
+		Vector3 cell = GetCell(position) + GetDirectionVector(direction);
+		return !IsBlock(cell) && !IsGoal(cell);
+	}
+
+	/// <summary>
+	/// Moves the block of one cell to another.
+	/// </summary>
+	public void MovePlantsportationBlock(Vector3 fromPosition, Vector3 toPosition) {
+		Transform blockTransform = block[Key(fromPosition)];
+		block.Remove(Key(fromPosition));
+		blockTransform.localPosition = GetCell(toPosition);
+		block[Key(toPosition)] = blockTransform;
 	}
 
 	public static Vector3 GetDirectionVector(Direction direction) {
