@@ -57,10 +57,10 @@ public class HeroAction : MonoBehaviour
 				totalHelp += StageSetting.Instance.helpData[i].GetPartCount();
 			}
 		}
-		isShowHelp = StageSetting.Instance.helpData[PlayerState.Instance.indexStage] != null && PlayerState.Instance.helpCompleted < totalHelp;
+		isShowHelp = PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER && StageSetting.Instance.helpData[PlayerState.Instance.indexStage] != null && PlayerState.Instance.helpCompleted < totalHelp;
 		GameplayState.Instance.isHelpDone = !isShowHelp;
 
-		GameplayState.Instance.gameplayInterface.MoveMiniHero(GetProgress(), playerIndex);
+		GameplayState.Instance.gameplayInterface.MoveMiniHero(GameplayState.Instance.stage.GetProgress(heroTransform.localPosition), playerIndex);
 		UpdateAlphaAction();
 		if (!isShowHelp && playerIndex == 0) {
 			StartCoroutine(ShowSideInterface());
@@ -146,7 +146,7 @@ public class HeroAction : MonoBehaviour
 
 	private void ArriveCell() {
 		Vector3 position = heroTransform.localPosition;
-		GameplayState.Instance.gameplayInterface.MoveMiniHero(GetProgress(), playerIndex);
+		GameplayState.Instance.gameplayInterface.MoveMiniHero(GameplayState.Instance.stage.GetProgress(heroTransform.localPosition), playerIndex);
 		UpdateAlphaAction();
 		if (GameplayState.Instance.stage.TakeSunsphere(position)) {
 			StartCoroutine(CollectSunsphere());
@@ -175,13 +175,6 @@ public class HeroAction : MonoBehaviour
 		if (counter == sunsphereCounter) {
 			yield return StartCoroutine(GameplayState.Instance.gameplayInterface.HideSunsphereDock());
 		}
-	}
-
-	/// <summary>
-	/// Where the hero is along the stage, toward its up direction.
-	/// </summary>
-	private float GetProgress() {
-		return StageSetting.Instance.stageUpDirection[PlayerState.Instance.indexStage] == Direction.EAST ? heroTransform.localPosition.x : heroTransform.localPosition.z;
 	}
 
 	public void HandleIdle() {
@@ -358,7 +351,7 @@ public class HeroAction : MonoBehaviour
 		isMoveCellAnimation = false;
 		heroTransform.localPosition = undoData.GetHeroPosition();
 		Turn(undoData.GetHeroDirection());
-		GameplayState.Instance.gameplayInterface.MoveMiniHero(GetProgress(), playerIndex);
+		GameplayState.Instance.gameplayInterface.MoveMiniHero(GameplayState.Instance.stage.GetProgress(heroTransform.localPosition), playerIndex);
 
 		undoManager.RemoveLastUndoData();
 		GameplayState.Instance.gameplayInterface.HandleAlphaUndoButton(!undoManager.IsUndoDataEmpty());

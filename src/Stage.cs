@@ -96,13 +96,39 @@ public class Stage
 	}
 
 	/// <summary>
-	/// Moves the block of one cell to another.
+	/// Moves the block of one cell to another; nothing when that block has fallen.
 	/// </summary>
 	public void MovePlantsportationBlock(Vector3 fromPosition, Vector3 toPosition) {
-		Transform blockTransform = block[Key(fromPosition)];
+		Transform blockTransform;
+		if (!block.TryGetValue(Key(fromPosition), out blockTransform)) {
+			return;
+		}
 		block.Remove(Key(fromPosition));
 		blockTransform.localPosition = GetCell(toPosition);
 		block[Key(toPosition)] = blockTransform;
+	}
+
+	/// <summary>
+	/// How far along the stage a position lies, toward the stage's up direction.
+	/// </summary>
+	public float GetProgress(Vector3 position) {
+		return StageSetting.Instance.stageUpDirection[PlayerState.Instance.indexStage] == Direction.EAST ? position.x : position.z;
+	}
+
+	/// <summary>
+	/// Takes the blocks whose progress lies from fromProgress up to toProgress off the grid, and
+	/// returns them to fall.
+	/// </summary>
+	public List<Transform> RemoveBlocks(float fromProgress, float toProgress) {
+		List<Transform> removed = new List<Transform>();
+		foreach (KeyValuePair<string, Transform> pair in new List<KeyValuePair<string, Transform>>(block)) {
+			float progress = GetProgress(pair.Value.localPosition);
+			if (progress >= fromProgress && progress < toProgress) {
+				removed.Add(pair.Value);
+				block.Remove(pair.Key);
+			}
+		}
+		return removed;
 	}
 
 	public static Vector3 GetDirectionVector(Direction direction) {
