@@ -131,7 +131,7 @@ public class Stage
 		return removed;
 	}
 
-	public static Vector3 GetDirectionVector(Direction direction) {
+	private static Vector3 GetDirectionVector(Direction direction) {
 		switch (direction) {
 			case Direction.NORTH: return Vector3.forward;
 			case Direction.EAST: return Vector3.right;

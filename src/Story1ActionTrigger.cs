@@ -601,8 +601,7 @@ public class Story1ActionTrigger : MonoBehaviour
 			heroExpression.ChangeExpression(HeroFace.SERIOUS);
 			break;
 		case 39:
-			// Last event of the timeline; it also runs after a skip if the timeline is still
-			// going, since nothing stops it.
+			// Last event of the timeline; a skip stops the timeline before it.
 			NextScene();
 			break;
 		}
@@ -678,6 +677,7 @@ public class Story1ActionTrigger : MonoBehaviour
 		isSkipPressed = true;
 
 		isEnableInput = false;
+		isEventDone = true;
 
 		// sound
 		SoundManager.Instance.PlayNormal(SoundEffect.INTERFACE_TAP, Camera.main.transform.localPosition, 0.0f, 0);
@@ -692,6 +692,8 @@ public class Story1ActionTrigger : MonoBehaviour
 
 	private void NextScene()
 	{
+		isEnableInput = false;
+
 		// unlock gallery when watching story 1 for the first time
 		if (PlayerState.Instance.galleryCompleted == 0)
 		{

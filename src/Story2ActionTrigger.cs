@@ -328,8 +328,10 @@ public class Story2ActionTrigger : MonoBehaviour {
 	}
 	
 	private IEnumerator SkipAction() {
-		// Input is turned off first so repeated taps or presses cannot start a second skip.
+		// Input is turned off first so repeated taps or presses cannot start a second skip, and the
+		// timeline stops so its last event cannot load the next scene too.
 		isEnableInput = false;
+		isEventDone = true;
 		
 		SoundManager.Instance.PlayNormal(SoundEffect.INTERFACE_TAP, Camera.main.transform.localPosition, 0.0f, 0);
 		
@@ -341,6 +343,7 @@ public class Story2ActionTrigger : MonoBehaviour {
 	}
 	
 	private void NextScene() {	
+		isEnableInput = false;
 		// Gallery progress advances only when this story is the next one due, so replays never
 		// advance it twice.
 		if ( PlayerState.Instance.galleryCompleted == (int) GalleryData.STORY_2 ) {

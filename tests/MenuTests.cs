@@ -67,8 +67,7 @@ public class MenuTests
 		{
 			run.Play("Menu", TITLE, "tap Options", "wait 2", "tap Music", "wait 1", "tap MusicOff", "wait 1",
 				"tap Difficulty", "wait 1", "tap DifficultyHard", "wait 1",
-				// the joystick label's right half: its collider's centre also lies in the wider directional pad's
-				"tap Controls", "wait 1", "tap 880 360", "wait 1");
+				"tap Controls", "wait 1", "tap ControlsJoystick", "wait 1");
 			AudioSource[] music = Engine.Find<AudioSource>().Where(source => source.clip != null && source.clip.name.StartsWith("Menu")).ToArray();
 			Assert.NotEmpty(music);
 			Assert.All(music, source => Assert.True(source.mute));

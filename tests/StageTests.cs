@@ -137,22 +137,6 @@ public class StageTests
 	}
 
 	[Fact]
-	public void TheSunroseGivesOneSunsphereToTheDockCounter()
-	{
-		using (GameRun run = Playing())
-		{
-			run.Play("Stage1", "wait 1");
-			run.Do(Steps("UpArrow", 6));
-			run.Do(Steps("RightArrow", 2));
-			run.Do("dump");
-			Assert.Equal(new Vector3(2f, 1f, 6f), Hero());
-			Assert.True(run.Printed("sound SunsphereGet"));
-			Assert.True(run.Printed("text SunsphereNumber: 1"));
-			Assert.Equal(1, GameplayState.Instance.heroStatus[0].GetChallengeCurrentValue(ChallengeType.SUNSPHERE));
-		}
-	}
-
-	[Fact]
 	public void SavedJoystickControlWalksWithATouchHeldInTheLowerLeftAndResolvesDiagonals()
 	{
 		using (GameRun run = new GameRun())
@@ -168,6 +152,21 @@ public class StageTests
 
 			run.Do("press 1000 300 0.6", "wait 1");
 			Assert.Equal(new Vector3(0f, 2f, 3f), Hero());
+		}
+	}
+
+	[Fact]
+	public void HeldJoystickDiagonalTakesItsTwoHalvesInTurn()
+	{
+		using (GameRun run = new GameRun())
+		{
+			PlayerPrefs.SetInt("ControlType", (int)ControlType.JOYSTICK);
+			PlayerState.Instance.helpCompleted = 99;
+			run.Play("Stage1", "wait 1", "press 275 248 0.6", "wait 0.3");
+
+			// one step north and one east, into the gap at (1, 1)
+			Assert.Equal(1f, Hero().x);
+			Assert.Equal(1f, Hero().z);
 		}
 	}
 

@@ -64,6 +64,9 @@ public class StageVictoryTests
 			run.Play("Stage1", "wait 1");
 			run.Do(StageTests.Steps("UpArrow", 6));
 			run.Do(StageTests.Steps("RightArrow", 2));
+			run.Do("dump");
+			Assert.True(run.Printed("sound SunsphereGet"));
+			Assert.True(run.Printed("text SunsphereNumber: 1"));
 			run.Do(StageTests.Steps("LeftArrow", 2));
 			run.Do(StageTests.Steps("UpArrow", 2));
 			run.Do("wait 40", "dump");

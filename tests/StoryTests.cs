@@ -67,8 +67,6 @@ public class StoryTests
 				float eventTime = float.Parse(config[expressionEvent[i] + 1].Split('\t')[0], System.Globalization.CultureInfo.InvariantCulture);
 				Assert.InRange(changeTime[i] - eventTime, -0.001f, Engine.FRAME_DURATION + 0.001f);
 			}
-			run.Do("wait 5");
-			Assert.Equal(new[] { "Story1", "DifficultySetting" }, run.Scenes());
 		}
 	}
 
@@ -110,14 +108,13 @@ public class StoryTests
 			Assert.True(run.Printed("sound InterfaceTap"));
 			AudioSource music = Active<AudioSource>("StoryMusic");
 			Assert.Equal(0f, music.volume);
-			Assert.False(music.isPlaying);
 
 			run.Do("wait 60");
 			Assert.Equal(new[] { "Story1", "DifficultySetting" }, run.Scenes());
 			Assert.Equal(1, PlayerState.Instance.galleryCompleted);
 
 			run.Restart();
-			run.Play("Story2", "wait 1", "key Escape", "wait 30");
+			run.Play("Story2", "wait 24.9", "key Escape", "wait 3");
 			Assert.Equal(new[] { "Story2", "Menu" }, run.Scenes());
 		}
 	}

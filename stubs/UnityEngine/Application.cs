@@ -94,11 +94,9 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> heldBefore = new HashSet<KeyCode>();
 
 		public static Touch[] touches { get { return (Touch[])currentTouches.Clone(); } }
-		public static int touchCount { get { return currentTouches.Length; } }
 
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return held.Contains(key) && !heldBefore.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return !held.Contains(key) && heldBefore.Contains(key); }
 
 		internal static void Set(Touch[] frameTouches, IEnumerable<KeyCode> frameKeys)
 		{
@@ -122,10 +120,10 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Preferences kept in one text file (key, tab, kind, tab, value a line), written by Save.</summary>
+	/// <summary>Preferences kept in one text file (key, tab, "int", tab, value a line), written by Save.</summary>
 	public static class PlayerPrefs
 	{
-		static readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		static readonly Dictionary<string, int> values = new Dictionary<string, int>();
 
 		public static string path {
 			get {
@@ -141,24 +139,16 @@ namespace UnityEngine
 			foreach (string line in File.ReadAllLines(path))
 			{
 				string[] parts = line.Split('\t');
-				if (parts.Length != 3) continue;
-				string text = Uri.UnescapeDataString(parts[2]);
-				switch (parts[1])
-				{
-					case "int": values[parts[0]] = int.Parse(text, CultureInfo.InvariantCulture); break;
-					case "float": values[parts[0]] = float.Parse(text, CultureInfo.InvariantCulture); break;
-					default: values[parts[0]] = text; break;
-				}
+				if (parts.Length == 3) values[parts[0]] = int.Parse(parts[2], CultureInfo.InvariantCulture);
 			}
 		}
 
 		public static void Save()
 		{
 			List<string> lines = new List<string>();
-			foreach (KeyValuePair<string, object> pair in values)
+			foreach (KeyValuePair<string, int> pair in values)
 			{
-				string kind = pair.Value is int ? "int" : (pair.Value is float ? "float" : "string");
-				lines.Add(pair.Key + "\t" + kind + "\t" + Uri.EscapeDataString(string.Format(CultureInfo.InvariantCulture, "{0}", pair.Value)));
+				lines.Add(pair.Key + "\tint\t" + pair.Value.ToString(CultureInfo.InvariantCulture));
 			}
 			string directory = Path.GetDirectoryName(Path.GetFullPath(path));
 			Directory.CreateDirectory(directory);
@@ -168,11 +158,7 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
 		public static void DeleteAll() { values.Clear(); }
 		public static void SetInt(string key, int value) { values[key] = value; }
-		public static void SetFloat(string key, float value) { values[key] = value; }
-		public static void SetString(string key, string value) { values[key] = value; }
-		public static int GetInt(string key, int defaultValue = 0) { object value; return values.TryGetValue(key, out value) && value is int ? (int)value : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { object value; return values.TryGetValue(key, out value) && value is float ? (float)value : defaultValue; }
-		public static string GetString(string key, string defaultValue = "") { object value; return values.TryGetValue(key, out value) && value is string ? (string)value : defaultValue; }
+		public static int GetInt(string key, int defaultValue = 0) { int value; return values.TryGetValue(key, out value) ? value : defaultValue; }
 	}
 
 	public class TextAsset : Object

@@ -393,14 +393,6 @@ namespace UnityEngine
 			return coroutine;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			foreach (Coroutine coroutine in coroutines)
-			{
-				if (coroutine.owner == owner) coroutine.isDone = true;
-			}
-		}
-
 		static void Step(Coroutine coroutine)
 		{
 			try

@@ -45,14 +45,6 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-		public static void Destroy(Object obj)
-		{
-			if (obj == null) return;
-			GameObject gameObject = obj as GameObject;
-			if (gameObject != null) gameObject.DestroyHierarchy();
-			else obj.isDestroyed = true;
-		}
-
 		/// <summary>The first such component on an active object, or null.</summary>
 		public static T FindObjectOfType<T>() where T : Component
 		{
@@ -92,8 +84,6 @@ namespace UnityEngine
 
 		public string tag = "Untagged";
 		public int layer;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name) : this(name, Engine.isBuildingAsset) { }
 
@@ -278,8 +268,6 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
-
 		internal override void OnCloned()
 		{
 			isAwakeCalled = false;
@@ -333,7 +321,6 @@ namespace UnityEngine
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 position {
@@ -346,8 +333,7 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 
 		public Vector3 lossyScale {
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
@@ -378,11 +364,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles)
 		{
 			localRotation = localRotation * Quaternion.Euler(eulerAngles);
-		}
-
-		public void Translate(Vector3 translation)
-		{
-			position = position + rotation * translation;
 		}
 
 		public Transform Find(string name)

@@ -75,8 +75,6 @@ namespace UnityEngine
 					{
 						nearest = distance;
 						hitInfo.collider = collider;
-						hitInfo.distance = distance;
-						hitInfo.point = ray.GetPoint(distance);
 					}
 				}
 			}

@@ -27,9 +27,8 @@ namespace UnityEngine
 	public static class QualitySettings
 	{
 		public static float shadowDistance = 150f;
-		static int qualityLevel = 5;
+		public static int qualityLevel { get; private set; }
 
-		public static int GetQualityLevel() { return qualityLevel; }
 		public static void SetQualityLevel(int index) { qualityLevel = index; }
 	}
 
