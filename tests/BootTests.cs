@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The boot scenes: PublisherLogo, then DeveloperLogo, then the language choice or the cover.</summary>
+/// <summary>The boot scenes: PublisherLogo, then DeveloperLogo, then the language choice or the cover, then the first story or the menu.</summary>
 public class BootTests
 {
 	[Fact]
@@ -18,7 +18,7 @@ public class BootTests
 	}
 
 	[Fact]
-	public void SavedLanguageGoesStraightToTheCover()
+	public void SavedLanguageGoesToTheCoverThenTheFirstStoryOrOnceItIsSeenTheMenu()
 	{
 		using (GameRun run = new GameRun())
 		{
@@ -29,8 +29,15 @@ public class BootTests
 
 			run.Play("PublisherLogo", "wait 20");
 
-			Assert.Equal(new[] { "PublisherLogo", "DeveloperLogo", "Cover" }, run.Scenes());
-			Assert.False(Engine.isRunning);
+			Assert.Equal(new[] { "PublisherLogo", "DeveloperLogo", "Cover", "Story1" }, run.Scenes());
+
+			PlayerState.Instance.galleryCompleted = 1;
+			PlayerState.Instance.SaveGalleryData();
+			PlayerPrefs.Save();
+			run.Restart();
+			run.Play("PublisherLogo", "wait 20");
+
+			Assert.Equal(new[] { "PublisherLogo", "DeveloperLogo", "Cover", "Menu" }, run.Scenes());
 		}
 	}
 
