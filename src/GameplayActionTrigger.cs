@@ -1655,6 +1655,8 @@ public class GameplayActionTrigger : MonoBehaviour
 		// Hide rate.
 		yield return StartCoroutine(otherPopupInterface.TwitchAccept());
 		otherPopupInterface.OpenStoreLink();
+		RatePopupState.Instance.isRatePopupDone = true;
+		RatePopupState.Instance.SaveRatePopupData();
 		yield return StartCoroutine(otherPopupInterface.HideRatePopup());
 		
 		// Get on from screen interface input.
@@ -1675,6 +1677,7 @@ public class GameplayActionTrigger : MonoBehaviour
 		// Remind pushes the popup to a later stage. Decline below marks it done, so it never
 		// appears again.
 		otherPopupInterface.AddIndexStageReminder();
+		RatePopupState.Instance.SaveRatePopupData();
 		yield return StartCoroutine(otherPopupInterface.HideRatePopup());
 		
 		// Get on from screen interface input.
@@ -1693,6 +1696,7 @@ public class GameplayActionTrigger : MonoBehaviour
 		// Hide rate.
 		yield return StartCoroutine(otherPopupInterface.TwitchDecline());
 		RatePopupState.Instance.isRatePopupDone = true;
+		RatePopupState.Instance.SaveRatePopupData();
 		yield return StartCoroutine(otherPopupInterface.HideRatePopup());
 		
 		// Get on from screen interface input.

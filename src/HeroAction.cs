@@ -13,6 +13,7 @@ public class HeroAction : MonoBehaviour
 	private const float FALL_SPEED = 8.0f;
 	private const float FALL_DISTANCE = 10.0f;
 	private const float SUNSPHERE_DOCK_HOLD_DURATION = 2.0f;
+	private const float PLANTSPORTATION_TARGET_SHOW_DURATION = 0.3f;
 
 	private int playerIndex;
 	private Transform heroTransform;
@@ -31,6 +32,7 @@ public class HeroAction : MonoBehaviour
 	private float fallDistance;
 	private bool isHeroVictory;
 	private int sunsphereCounter;
+	private bool isPlantsportationTargetShow;
 
 	public void Start() {
 		heroTransform = transform;
@@ -251,7 +253,8 @@ public class HeroAction : MonoBehaviour
 
 	/// <summary>
 	/// The action button's turn: first the wood block in front is picked (the target), then the free
-	/// cell in front gets it (the source). True when it acted.
+	/// cell in front gets it (the source). True when it acted, or when the target still shows and
+	/// the press is ignored.
 	/// </summary>
 	public bool HandleRunAction() {
 		if (!IsHeroAligned() || isHeroVictory) {
@@ -266,6 +269,7 @@ public class HeroAction : MonoBehaviour
 			}
 			heroEffectGameplay.ShowArmPlant();
 			StartCoroutine(heroEffectGameplay.InvokePlantsportationTarget(position, heroDirection));
+			StartCoroutine(ShowPlantsportationTarget());
 			GameplayState.Instance.isPlantsportationSourceTurn[playerIndex] = true;
 			SoundManager.Instance.PlayNormal(SoundEffect.PLANTSPORTATION_TARGET, position);
 			StartCoroutine(gameplayInterface.TwitchActionButton(true));
@@ -273,6 +277,9 @@ public class HeroAction : MonoBehaviour
 			return true;
 		}
 
+		if (isPlantsportationTargetShow) {
+			return true;
+		}
 		if (!GameplayState.Instance.stage.IsValidPlantsportationSource(position, heroDirection)) {
 			return false;
 		}
@@ -304,15 +311,30 @@ public class HeroAction : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Drops the picked target.
+	/// Drops the picked target, once it has shown.
 	/// </summary>
 	public void HandleRunCancelAction() {
-		if (!GameplayState.Instance.isPlantsportationSourceTurn[playerIndex]) {
+		if (!GameplayState.Instance.isPlantsportationSourceTurn[playerIndex] || isPlantsportationTargetShow) {
 			return;
 		}
 		RemovePlantsportation();
 		SoundManager.Instance.PlayNormal(SoundEffect.PLANTSPORTATION_CANCEL, heroTransform.localPosition);
 		StartCoroutine(GameplayState.Instance.gameplayInterface.TwitchHideCancelButton());
+	}
+
+	/// <summary>
+	/// Runs step for step beside the target aura's grow and the cancel button's show, and ends with
+	/// them: a break or a cancel during them would be lost.
+	/// </summary>
+	private IEnumerator ShowPlantsportationTarget() {
+		isPlantsportationTargetShow = true;
+		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime / PLANTSPORTATION_TARGET_SHOW_DURATION) {
+			while (GameplayState.Instance.isGamePause) {
+				yield return new WaitForSeconds(0.01f);
+			}
+			yield return new WaitForSeconds(0.01f);
+		}
+		isPlantsportationTargetShow = false;
 	}
 
 	private void RemovePlantsportation() {

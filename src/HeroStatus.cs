@@ -1,13 +1,12 @@
 /// <summary>
 /// What one hero did on the stage, for the challenges: sunspheres collected, plantsportations,
-/// injuries, and the score value (the hero's steps; the SCORE challenge asks for fewer than its
+/// and the score value (the hero's steps; the SCORE challenge asks for fewer than its
 /// target).
 /// </summary>
 public class HeroStatus
 {
 	private int sunsphereCollected;
 	private int plantsportationCount;
-	private int injuryCount;
 	private int scoreValue;
 
 	public void AddSunsphereCollected() {
@@ -31,7 +30,6 @@ public class HeroStatus
 			case ChallengeType.SCORE: return scoreValue;
 			case ChallengeType.SUNSPHERE: return sunsphereCollected;
 			case ChallengeType.PLANTSPORTATION: return plantsportationCount;
-			case ChallengeType.INJURY: return injuryCount;
 		}
 		return 0;
 	}

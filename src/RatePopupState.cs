@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// When the rate popup shows: on the stage popupIndexStage, until it is done. Read from PlayerPrefs.
+/// When the rate popup shows: on the stage popupIndexStage, until it is done. Kept in PlayerPrefs.
 /// </summary>
 public class RatePopupState
 {
@@ -24,5 +24,10 @@ public class RatePopupState
 	private RatePopupState() {
 		isRatePopupDone = PlayerPrefs.GetInt("IsRatePopupDone", 0) == 1;
 		popupIndexStage = PlayerPrefs.GetInt("PopupIndexStage", FIRST_POPUP_INDEX_STAGE);
+	}
+
+	public void SaveRatePopupData() {
+		PlayerPrefs.SetInt("IsRatePopupDone", isRatePopupDone ? 1 : 0);
+		PlayerPrefs.SetInt("PopupIndexStage", popupIndexStage);
 	}
 }

@@ -72,12 +72,16 @@ public class StageActionTests
 	}
 
 	[Fact]
-	public void CancelAfterTheTargetDropsIt()
+	public void CancelAfterTheTargetHasShownDropsIt()
 	{
 		using (GameRun run = AtTheWoodBlock())
 		{
-			run.Do("key Space", "wait 0.3", "key Backspace", "wait 0.5");
-			Assert.True(run.Printed("sound PlantsportationCancel"));
+			run.Do("key Space", "key Backspace", "wait 1");
+			Assert.False(run.Printed("sound PlantsportationCancel"));
+			Assert.NotNull(Find("CancelButton"));
+
+			run.Do("tap CancelButton", "wait 0.5");
+			Assert.Single(run.lines.FindAll(line => line.EndsWith("sound PlantsportationCancel")));
 			Assert.False(GameplayState.Instance.isPlantsportationSourceTurn[0]);
 			Assert.NotNull(Find("ActionTargetButton"));
 			Assert.Null(Find("CancelButton"));

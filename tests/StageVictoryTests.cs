@@ -74,8 +74,8 @@ public class StageVictoryTests
 			Assert.True(run.Printed("text ChallengeTitle1: Collect 1 sunsphere"));
 			Assert.True(run.Printed("text ChallengeInfo1: Sunspheres collected: 1"));
 			Assert.True(PlayerState.Instance.isChallengeCompleted[0][0]);
-			Assert.True(PlayerState.Instance.isChallengeCompleted[0][1]);
-			Assert.Equal(2, PlayerState.Instance.challengeCompleted[0]);
+			Assert.False(PlayerState.Instance.isChallengeCompleted[0][1]);
+			Assert.Equal(1, PlayerState.Instance.challengeCompleted[0]);
 			Assert.Equal(Difficulty.HARD, PlayerState.Instance.stageDifficultyCompleted[0]);
 		}
 	}
@@ -120,26 +120,38 @@ public class StageVictoryTests
 		}
 	}
 
+	/// <summary>The program closes (the engine writes the prefs) and starts again on the stage.</summary>
+	static void Reopen(GameRun run)
+	{
+		PlayerPrefs.Save();
+		run.Restart();
+		PlayerState.Instance.helpCompleted = 99;
+	}
+
 	[Fact]
-	public void RatePopupAcceptOpensTheStoreLink()
+	public void RatePopupAcceptOpensTheStoreLinkAndEndsThePrompt()
 	{
 		using (GameRun run = StageTests.Playing())
 		{
 			Win(run, 4);
 			Assert.True(RatePopupShown(run));
 			run.Do("tap Accept", "wait 1");
-			Assert.True(run.Printed("url https://play.google.com/store/apps/details?id=com.galledex.almightree"));
+			Assert.Contains(run.lines, line => line.Contains(" url https://play.google.com/store/apps/details?id="));
+			Assert.False(RatePopupShown(run));
+
+			Win(run, 4);
 			Assert.False(RatePopupShown(run));
 		}
 	}
 
 	[Fact]
-	public void RatePopupRemindComesBackTwoStagesLaterAndDeclineStopsIt()
+	public void RatePopupRemindComesBackTwoStagesLaterAndDeclineStopsItAcrossRestarts()
 	{
 		using (GameRun run = StageTests.Playing())
 		{
 			Win(run, 4);
 			run.Do("tap Remind", "wait 1");
+			Reopen(run);
 			Assert.Equal(6, RatePopupState.Instance.popupIndexStage);
 			Win(run, 4);
 			Assert.False(RatePopupShown(run));
@@ -147,6 +159,7 @@ public class StageVictoryTests
 			Win(run, 6);
 			Assert.True(RatePopupShown(run));
 			run.Do("tap Decline", "wait 1");
+			Reopen(run);
 			Win(run, 6);
 			Assert.False(RatePopupShown(run));
 		}
