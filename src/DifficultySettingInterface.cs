@@ -107,13 +107,29 @@ public class DifficultySettingInterface
 		return FadeIn(new GameObject[] { noteInfo });
 	}
 
-	public int GetEasyCircleInstanceID() { return circleInstanceID[0]; }
-	public int GetNormalCircleInstanceID() { return circleInstanceID[1]; }
-	public int GetHardCircleInstanceID() { return circleInstanceID[2]; }
+	public int GetEasyCircleInstanceID() {
+		return circleInstanceID[0];
+	}
 
-	public IEnumerator TwitchEasyCircle() { return Twitch(0); }
-	public IEnumerator TwitchNormalButton() { return Twitch(1); }
-	public IEnumerator TwitchHardButton() { return Twitch(2); }
+	public int GetNormalCircleInstanceID() {
+		return circleInstanceID[1];
+	}
+
+	public int GetHardCircleInstanceID() {
+		return circleInstanceID[2];
+	}
+
+	public IEnumerator TwitchEasyCircle() {
+		return Twitch(0);
+	}
+
+	public IEnumerator TwitchNormalButton() {
+		return Twitch(1);
+	}
+
+	public IEnumerator TwitchHardButton() {
+		return Twitch(2);
+	}
 
 	/// <summary>
 	/// The circle shrinks to 85% and grows back, 0.08 s each way.

@@ -27,9 +27,12 @@ public class HeroStatus
 
 	public int GetChallengeCurrentValue(ChallengeType challengeType) {
 		switch (challengeType) {
-			case ChallengeType.SCORE: return scoreValue;
-			case ChallengeType.SUNSPHERE: return sunsphereCollected;
-			case ChallengeType.PLANTSPORTATION: return plantsportationCount;
+			case ChallengeType.SCORE:
+				return scoreValue;
+			case ChallengeType.SUNSPHERE:
+				return sunsphereCollected;
+			case ChallengeType.PLANTSPORTATION:
+				return plantsportationCount;
 		}
 		return 0;
 	}

@@ -66,31 +66,101 @@ public class LanguageSettingInterface
 		}
 	}
 
-	public int GetEnglishInstanceID() { return buttonInstanceID[(int)Language.ENGLISH]; }
-	public int GetGermanInstanceID() { return buttonInstanceID[(int)Language.GERMAN]; }
-	public int GetDutchInstanceID() { return buttonInstanceID[(int)Language.DUTCH]; }
-	public int GetFrenchInstanceID() { return buttonInstanceID[(int)Language.FRENCH]; }
-	public int GetItalianInstanceID() { return buttonInstanceID[(int)Language.ITALIAN]; }
-	public int GetSpanishInstanceID() { return buttonInstanceID[(int)Language.SPANISH]; }
-	public int GetBrazilianPortugueseInstanceID() { return buttonInstanceID[(int)Language.BRAZILIAN_PORTUGUESE]; }
-	public int GetRussianInstanceID() { return buttonInstanceID[(int)Language.RUSSIAN]; }
-	public int GetJapaneseInstanceID() { return buttonInstanceID[(int)Language.JAPANESE]; }
-	public int GetKoreanInstanceID() { return buttonInstanceID[(int)Language.KOREAN]; }
-	public int GetSimplifiedChineseInstanceID() { return buttonInstanceID[(int)Language.SIMPLIFIED_CHINESE]; }
-	public int GetTraditionalChineseInstanceID() { return buttonInstanceID[(int)Language.TRADITIONAL_CHINESE]; }
+	public int GetEnglishInstanceID() {
+		return buttonInstanceID[(int)Language.ENGLISH];
+	}
 
-	public IEnumerator TwitchEnglish() { return Twitch(Language.ENGLISH); }
-	public IEnumerator TwitchGerman() { return Twitch(Language.GERMAN); }
-	public IEnumerator TwitchDutch() { return Twitch(Language.DUTCH); }
-	public IEnumerator TwitchFrench() { return Twitch(Language.FRENCH); }
-	public IEnumerator TwitchItalian() { return Twitch(Language.ITALIAN); }
-	public IEnumerator TwitchSpanish() { return Twitch(Language.SPANISH); }
-	public IEnumerator TwitchBrazilianPortuguese() { return Twitch(Language.BRAZILIAN_PORTUGUESE); }
-	public IEnumerator TwitchRussian() { return Twitch(Language.RUSSIAN); }
-	public IEnumerator TwitchJapanese() { return Twitch(Language.JAPANESE); }
-	public IEnumerator TwitchKorean() { return Twitch(Language.KOREAN); }
-	public IEnumerator TwitchSimplifiedChinese() { return Twitch(Language.SIMPLIFIED_CHINESE); }
-	public IEnumerator TwitchTraditionalChinese() { return Twitch(Language.TRADITIONAL_CHINESE); }
+	public int GetGermanInstanceID() {
+		return buttonInstanceID[(int)Language.GERMAN];
+	}
+
+	public int GetDutchInstanceID() {
+		return buttonInstanceID[(int)Language.DUTCH];
+	}
+
+	public int GetFrenchInstanceID() {
+		return buttonInstanceID[(int)Language.FRENCH];
+	}
+
+	public int GetItalianInstanceID() {
+		return buttonInstanceID[(int)Language.ITALIAN];
+	}
+
+	public int GetSpanishInstanceID() {
+		return buttonInstanceID[(int)Language.SPANISH];
+	}
+
+	public int GetBrazilianPortugueseInstanceID() {
+		return buttonInstanceID[(int)Language.BRAZILIAN_PORTUGUESE];
+	}
+
+	public int GetRussianInstanceID() {
+		return buttonInstanceID[(int)Language.RUSSIAN];
+	}
+
+	public int GetJapaneseInstanceID() {
+		return buttonInstanceID[(int)Language.JAPANESE];
+	}
+
+	public int GetKoreanInstanceID() {
+		return buttonInstanceID[(int)Language.KOREAN];
+	}
+
+	public int GetSimplifiedChineseInstanceID() {
+		return buttonInstanceID[(int)Language.SIMPLIFIED_CHINESE];
+	}
+
+	public int GetTraditionalChineseInstanceID() {
+		return buttonInstanceID[(int)Language.TRADITIONAL_CHINESE];
+	}
+
+	public IEnumerator TwitchEnglish() {
+		return Twitch(Language.ENGLISH);
+	}
+
+	public IEnumerator TwitchGerman() {
+		return Twitch(Language.GERMAN);
+	}
+
+	public IEnumerator TwitchDutch() {
+		return Twitch(Language.DUTCH);
+	}
+
+	public IEnumerator TwitchFrench() {
+		return Twitch(Language.FRENCH);
+	}
+
+	public IEnumerator TwitchItalian() {
+		return Twitch(Language.ITALIAN);
+	}
+
+	public IEnumerator TwitchSpanish() {
+		return Twitch(Language.SPANISH);
+	}
+
+	public IEnumerator TwitchBrazilianPortuguese() {
+		return Twitch(Language.BRAZILIAN_PORTUGUESE);
+	}
+
+	public IEnumerator TwitchRussian() {
+		return Twitch(Language.RUSSIAN);
+	}
+
+	public IEnumerator TwitchJapanese() {
+		return Twitch(Language.JAPANESE);
+	}
+
+	public IEnumerator TwitchKorean() {
+		return Twitch(Language.KOREAN);
+	}
+
+	public IEnumerator TwitchSimplifiedChinese() {
+		return Twitch(Language.SIMPLIFIED_CHINESE);
+	}
+
+	public IEnumerator TwitchTraditionalChinese() {
+		return Twitch(Language.TRADITIONAL_CHINESE);
+	}
 
 	/// <summary>
 	/// The button shrinks to 85% and grows back, 0.08 s each way.

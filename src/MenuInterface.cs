@@ -272,20 +272,61 @@ public class MenuInterface
 		}
 	}
 
-	public IEnumerator FadeInTitle() { return Fade(titleObject, true); }
-	public IEnumerator FadeOutTitle() { return Fade(titleObject, false); }
-	public IEnumerator FadeInSelection() { return Fade(selectionObject, true); }
-	public IEnumerator FadeOutSelection() { return Fade(selectionObject, false); }
-	public IEnumerator FadeInHelp() { return Fade(helpObject, true); }
-	public IEnumerator FadeOutHelp() { return Fade(helpObject, false); }
-	public IEnumerator FadeInOptions() { return Fade(optionsObject, true); }
-	public IEnumerator FadeOutOptions() { return Fade(optionsObject, false); }
-	public IEnumerator FadeInGallery() { return Fade(galleryObject, true); }
-	public IEnumerator FadeOutGallery() { return Fade(galleryObject, false); }
-	public IEnumerator FadeInCredits() { return Fade(creditsObject, true); }
-	public IEnumerator FadeOutCredits() { return Fade(creditsObject, false); }
-	public IEnumerator ShowBlackLayer() { return Fade(blackLayerObject, true); }
-	public IEnumerator HideBlackLayer() { return Fade(blackLayerObject, false); }
+	public IEnumerator FadeInTitle() {
+		return Fade(titleObject, true);
+	}
+
+	public IEnumerator FadeOutTitle() {
+		return Fade(titleObject, false);
+	}
+
+	public IEnumerator FadeInSelection() {
+		return Fade(selectionObject, true);
+	}
+
+	public IEnumerator FadeOutSelection() {
+		return Fade(selectionObject, false);
+	}
+
+	public IEnumerator FadeInHelp() {
+		return Fade(helpObject, true);
+	}
+
+	public IEnumerator FadeOutHelp() {
+		return Fade(helpObject, false);
+	}
+
+	public IEnumerator FadeInOptions() {
+		return Fade(optionsObject, true);
+	}
+
+	public IEnumerator FadeOutOptions() {
+		return Fade(optionsObject, false);
+	}
+
+	public IEnumerator FadeInGallery() {
+		return Fade(galleryObject, true);
+	}
+
+	public IEnumerator FadeOutGallery() {
+		return Fade(galleryObject, false);
+	}
+
+	public IEnumerator FadeInCredits() {
+		return Fade(creditsObject, true);
+	}
+
+	public IEnumerator FadeOutCredits() {
+		return Fade(creditsObject, false);
+	}
+
+	public IEnumerator ShowBlackLayer() {
+		return Fade(blackLayerObject, true);
+	}
+
+	public IEnumerator HideBlackLayer() {
+		return Fade(blackLayerObject, false);
+	}
 
 	/// <summary>
 	/// The button shrinks to 85% and grows back, 0.08 s each way.
@@ -304,30 +345,101 @@ public class MenuInterface
 		pressedTransform.localScale = restScale;
 	}
 
-	public IEnumerator TwitchSinglePlayer() { return Twitch("SinglePlayer"); }
-	public IEnumerator TwitchHelp() { return Twitch("Help"); }
-	public IEnumerator TwitchOptions() { return Twitch("Options"); }
-	public IEnumerator TwitchGallery() { return Twitch("Gallery"); }
-	public IEnumerator TwitchCredits() { return Twitch("Credits"); }
-	public IEnumerator TwitchAchievements() { return Twitch("AchievementsLogo"); }
-	public IEnumerator TwitchLeaderboard() { return Twitch("LeaderboardLogo"); }
-	public IEnumerator TwitchBackSelection() { return Twitch("BackSelection"); }
-	public IEnumerator TwitchBackHelp() { return Twitch("BackHelp"); }
-	public IEnumerator TwitchBackOptions() { return Twitch("BackOptions"); }
-	public IEnumerator TwitchBackGallery() { return Twitch("BackGallery"); }
-	public IEnumerator TwitchBackCredits() { return Twitch("BackCredits"); }
-	public IEnumerator TwitchMusic() { return Twitch("Music"); }
-	public IEnumerator TwitchSound() { return Twitch("Sound"); }
-	public IEnumerator TwitchDifficulty() { return Twitch("Difficulty"); }
-	public IEnumerator TwitchControls() { return Twitch("Controls"); }
-	public IEnumerator TwitchLanguage() { return Twitch("Language"); }
-	public IEnumerator TwitchRateUs() { return Twitch("RateUs"); }
-	public IEnumerator TwitchWatchUs() { return Twitch("WatchUs"); }
-	public IEnumerator TwitchFollowUs() { return Twitch("FollowUs"); }
-	public IEnumerator TwitchLikeUs() { return Twitch("LikeUs"); }
-	public IEnumerator TwitchMailUs() { return Twitch("MailUs"); }
-	public IEnumerator TwitchTalsazoLogoSmall() { return Twitch("TalsazoLogoSmall"); }
-	public IEnumerator TwitchIxnoRexLogo() { return Twitch("IxnoRexLogo"); }
+	public IEnumerator TwitchSinglePlayer() {
+		return Twitch("SinglePlayer");
+	}
+
+	public IEnumerator TwitchHelp() {
+		return Twitch("Help");
+	}
+
+	public IEnumerator TwitchOptions() {
+		return Twitch("Options");
+	}
+
+	public IEnumerator TwitchGallery() {
+		return Twitch("Gallery");
+	}
+
+	public IEnumerator TwitchCredits() {
+		return Twitch("Credits");
+	}
+
+	public IEnumerator TwitchAchievements() {
+		return Twitch("AchievementsLogo");
+	}
+
+	public IEnumerator TwitchLeaderboard() {
+		return Twitch("LeaderboardLogo");
+	}
+
+	public IEnumerator TwitchBackSelection() {
+		return Twitch("BackSelection");
+	}
+
+	public IEnumerator TwitchBackHelp() {
+		return Twitch("BackHelp");
+	}
+
+	public IEnumerator TwitchBackOptions() {
+		return Twitch("BackOptions");
+	}
+
+	public IEnumerator TwitchBackGallery() {
+		return Twitch("BackGallery");
+	}
+
+	public IEnumerator TwitchBackCredits() {
+		return Twitch("BackCredits");
+	}
+
+	public IEnumerator TwitchMusic() {
+		return Twitch("Music");
+	}
+
+	public IEnumerator TwitchSound() {
+		return Twitch("Sound");
+	}
+
+	public IEnumerator TwitchDifficulty() {
+		return Twitch("Difficulty");
+	}
+
+	public IEnumerator TwitchControls() {
+		return Twitch("Controls");
+	}
+
+	public IEnumerator TwitchLanguage() {
+		return Twitch("Language");
+	}
+
+	public IEnumerator TwitchRateUs() {
+		return Twitch("RateUs");
+	}
+
+	public IEnumerator TwitchWatchUs() {
+		return Twitch("WatchUs");
+	}
+
+	public IEnumerator TwitchFollowUs() {
+		return Twitch("FollowUs");
+	}
+
+	public IEnumerator TwitchLikeUs() {
+		return Twitch("LikeUs");
+	}
+
+	public IEnumerator TwitchMailUs() {
+		return Twitch("MailUs");
+	}
+
+	public IEnumerator TwitchTalsazoLogoSmall() {
+		return Twitch("TalsazoLogoSmall");
+	}
+
+	public IEnumerator TwitchIxnoRexLogo() {
+		return Twitch("IxnoRexLogo");
+	}
 
 	/// <summary>
 	/// The instance IDs are the colliders', which the menu compares with the collider a ray hits.
@@ -336,30 +448,101 @@ public class MenuInterface
 		return button[name].GetComponent<BoxCollider>().GetInstanceID();
 	}
 
-	public int GetSinglePlayerInstanceID() { return GetInstanceID("SinglePlayer"); }
-	public int GetHelpInstanceID() { return GetInstanceID("Help"); }
-	public int GetOptionsInstanceID() { return GetInstanceID("Options"); }
-	public int GetGalleryInstanceID() { return GetInstanceID("Gallery"); }
-	public int GetCreditsInstanceID() { return GetInstanceID("Credits"); }
-	public int GetAchievementsLogoInstanceID() { return GetInstanceID("AchievementsLogo"); }
-	public int GetLeaderboardLogoInstanceID() { return GetInstanceID("LeaderboardLogo"); }
-	public int GetBackSelectionInstanceID() { return GetInstanceID("BackSelection"); }
-	public int GetBackHelpInstanceID() { return GetInstanceID("BackHelp"); }
-	public int GetBackOptionsInstanceID() { return GetInstanceID("BackOptions"); }
-	public int GetBackGalleryInstanceID() { return GetInstanceID("BackGallery"); }
-	public int GetBackCreditsInstanceID() { return GetInstanceID("BackCredits"); }
-	public int GetMusicInstanceID() { return GetInstanceID("Music"); }
-	public int GetSoundInstanceID() { return GetInstanceID("Sound"); }
-	public int GetDifficultyInstanceID() { return GetInstanceID("Difficulty"); }
-	public int GetControlsInstanceID() { return GetInstanceID("Controls"); }
-	public int GetLanguageInstanceID() { return GetInstanceID("Language"); }
-	public int GetLikeUsInstanceID() { return GetInstanceID("LikeUs"); }
-	public int GetWatchUsInstanceID() { return GetInstanceID("WatchUs"); }
-	public int GetFollowUsInstanceID() { return GetInstanceID("FollowUs"); }
-	public int GetRateUsInstanceID() { return GetInstanceID("RateUs"); }
-	public int GetMailUsInstanceID() { return GetInstanceID("MailUs"); }
-	public int GetTalsazoLogoSmallInstanceID() { return GetInstanceID("TalsazoLogoSmall"); }
-	public int GetIxnoRexMusicInstanceID() { return GetInstanceID("IxnoRexLogo"); }
+	public int GetSinglePlayerInstanceID() {
+		return GetInstanceID("SinglePlayer");
+	}
+
+	public int GetHelpInstanceID() {
+		return GetInstanceID("Help");
+	}
+
+	public int GetOptionsInstanceID() {
+		return GetInstanceID("Options");
+	}
+
+	public int GetGalleryInstanceID() {
+		return GetInstanceID("Gallery");
+	}
+
+	public int GetCreditsInstanceID() {
+		return GetInstanceID("Credits");
+	}
+
+	public int GetAchievementsLogoInstanceID() {
+		return GetInstanceID("AchievementsLogo");
+	}
+
+	public int GetLeaderboardLogoInstanceID() {
+		return GetInstanceID("LeaderboardLogo");
+	}
+
+	public int GetBackSelectionInstanceID() {
+		return GetInstanceID("BackSelection");
+	}
+
+	public int GetBackHelpInstanceID() {
+		return GetInstanceID("BackHelp");
+	}
+
+	public int GetBackOptionsInstanceID() {
+		return GetInstanceID("BackOptions");
+	}
+
+	public int GetBackGalleryInstanceID() {
+		return GetInstanceID("BackGallery");
+	}
+
+	public int GetBackCreditsInstanceID() {
+		return GetInstanceID("BackCredits");
+	}
+
+	public int GetMusicInstanceID() {
+		return GetInstanceID("Music");
+	}
+
+	public int GetSoundInstanceID() {
+		return GetInstanceID("Sound");
+	}
+
+	public int GetDifficultyInstanceID() {
+		return GetInstanceID("Difficulty");
+	}
+
+	public int GetControlsInstanceID() {
+		return GetInstanceID("Controls");
+	}
+
+	public int GetLanguageInstanceID() {
+		return GetInstanceID("Language");
+	}
+
+	public int GetLikeUsInstanceID() {
+		return GetInstanceID("LikeUs");
+	}
+
+	public int GetWatchUsInstanceID() {
+		return GetInstanceID("WatchUs");
+	}
+
+	public int GetFollowUsInstanceID() {
+		return GetInstanceID("FollowUs");
+	}
+
+	public int GetRateUsInstanceID() {
+		return GetInstanceID("RateUs");
+	}
+
+	public int GetMailUsInstanceID() {
+		return GetInstanceID("MailUs");
+	}
+
+	public int GetTalsazoLogoSmallInstanceID() {
+		return GetInstanceID("TalsazoLogoSmall");
+	}
+
+	public int GetIxnoRexMusicInstanceID() {
+		return GetInstanceID("IxnoRexLogo");
+	}
 
 	/// <summary>
 	/// 0, which no collider has, for an index past the row.
@@ -399,9 +582,17 @@ public class MenuInterface
 		}
 	}
 
-	public void SwipeSelection(Vector2 position) { Swipe(selectionRow, position); }
-	public void SwipeHelp(Vector2 position) { Swipe(helpRow, position); }
-	public void SwipeGallery(Vector2 position) { Swipe(galleryRow, position); }
+	public void SwipeSelection(Vector2 position) {
+		Swipe(selectionRow, position);
+	}
+
+	public void SwipeHelp(Vector2 position) {
+		Swipe(helpRow, position);
+	}
+
+	public void SwipeGallery(Vector2 position) {
+		Swipe(galleryRow, position);
+	}
 
 	/// <summary>
 	/// The row follows the touch sideways, held to half an item past its ends.
@@ -414,9 +605,17 @@ public class MenuInterface
 		row.SetOffset(offset);
 	}
 
-	public IEnumerator AlignSelection(Vector2 position, int step) { return Align(selectionRow, position, step); }
-	public IEnumerator AlignHelp(Vector2 position, int step) { return Align(helpRow, position, step); }
-	public IEnumerator AlignGallery(Vector2 position, int step) { return Align(galleryRow, position, step); }
+	public IEnumerator AlignSelection(Vector2 position, int step) {
+		return Align(selectionRow, position, step);
+	}
+
+	public IEnumerator AlignHelp(Vector2 position, int step) {
+		return Align(helpRow, position, step);
+	}
+
+	public IEnumerator AlignGallery(Vector2 position, int step) {
+		return Align(galleryRow, position, step);
+	}
 
 	/// <summary>
 	/// On release, the row snaps in 0.25 s to the item nearest the centre, moved by step items.

@@ -133,10 +133,14 @@ public class Stage
 
 	private static Vector3 GetDirectionVector(Direction direction) {
 		switch (direction) {
-			case Direction.NORTH: return Vector3.forward;
-			case Direction.EAST: return Vector3.right;
-			case Direction.SOUTH: return Vector3.back;
-			case Direction.WEST: return Vector3.left;
+			case Direction.NORTH:
+				return Vector3.forward;
+			case Direction.EAST:
+				return Vector3.right;
+			case Direction.SOUTH:
+				return Vector3.back;
+			case Direction.WEST:
+				return Vector3.left;
 		}
 		return Vector3.zero;
 	}

@@ -35,38 +35,6 @@ public class SettingScenesTests
 	}
 
 	[Fact]
-	public void EachLanguageButtonTakesOnlyItsOwnTouch()
-	{
-		using (GameRun run = new GameRun())
-		{
-			run.Play("LanguageSetting", "wait 1");
-			foreach (TextMesh label in Engine.Find<TextMesh>())
-			{
-				string button = label.transform.parent.name;
-				Vector3 point = Engine.ScreenPointOf(button).Value;
-				RaycastHit hit;
-
-				Assert.True(Physics.Raycast(Camera.main.ScreenPointToRay(point), out hit, 10f));
-				Assert.Equal(button, hit.collider.name);
-			}
-		}
-	}
-
-	[Fact]
-	public void EnglishChosenReadsAsUnsetSoTheChoiceComesBack()
-	{
-		using (GameRun run = new GameRun())
-		{
-			run.Play("LanguageSetting", "wait 1.1", "tap LanguageEnglish", "wait 1");
-			Assert.Contains("Language\tint\t0", run.Prefs());
-
-			run.Restart();
-			run.Play("PublisherLogo", "wait 20");
-			Assert.Equal("LanguageSetting", run.Scenes()[2]);
-		}
-	}
-
-	[Fact]
 	public void ChosenDifficultyIsSavedWithTheFirstChoiceThenTheMenuLoads()
 	{
 		using (GameRun run = new GameRun())

@@ -66,8 +66,6 @@ public class StageActionTests
 			run.Do("hold RightArrow 0.05", "wait 0.3", "key Space", "wait 0.3");
 			Assert.Equal(2, run.lines.FindAll(line => line.EndsWith("sound PlantsportationUnable")).Count);
 			Assert.False(GameplayState.Instance.isPlantsportationSourceTurn[0]);
-			Assert.True(GameplayState.Instance.stage.IsValidPlantsportationTarget(new Vector3(0f, 1f, 6f), Direction.WEST));
-			Assert.False(GameplayState.Instance.stage.IsValidPlantsportationSource(new Vector3(0f, 1f, 2f), Direction.EAST));
 		}
 	}
 

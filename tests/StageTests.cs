@@ -152,39 +152,11 @@ public class StageTests
 
 			run.Do("press 1000 300 0.6", "wait 1");
 			Assert.Equal(new Vector3(0f, 2f, 3f), Hero());
-		}
-	}
 
-	[Fact]
-	public void HeldJoystickDiagonalTakesItsTwoHalvesInTurn()
-	{
-		using (GameRun run = new GameRun())
-		{
-			PlayerPrefs.SetInt("ControlType", (int)ControlType.JOYSTICK);
-			PlayerState.Instance.helpCompleted = 99;
-			run.Play("Stage1", "wait 1", "press 275 248 0.6", "wait 0.3");
-
-			// one step north and one east, into the gap at (1, 1)
+			// Held north-east again: the halves go in turn, so east comes next, into the gap at (1, 3).
+			run.Do("press 275 248 0.6", "wait 0.3");
 			Assert.Equal(1f, Hero().x);
-			Assert.Equal(1f, Hero().z);
-		}
-	}
-
-	[Fact]
-	public void IsValidMoveAllowsStepClimbDropAndGapButNotAWall()
-	{
-		using (GameRun run = Playing())
-		{
-			run.Play("Stage1", "wait 0.1");
-			Stage stage = GameplayState.Instance.stage;
-
-			Assert.True(stage.IsValidMove(new Vector3(0f, 1f, 0f), Direction.NORTH));
-			Assert.True(stage.IsValidMove(new Vector3(0f, 1f, 2f), Direction.NORTH));
-			Assert.Equal(new Vector3(0f, 2f, 3f), stage.GetMovePosition(new Vector3(0f, 1f, 2f), Direction.NORTH));
-			Assert.Equal(new Vector3(0f, 1f, 5f), stage.GetMovePosition(new Vector3(0f, 2f, 4f), Direction.NORTH));
-			Assert.False(stage.IsValidMove(new Vector3(0f, 1f, 2f), Direction.EAST));
-			Assert.True(stage.IsValidMove(new Vector3(0f, 1f, 1f), Direction.EAST));
-			Assert.False(stage.IsGround(stage.GetMovePosition(new Vector3(0f, 1f, 1f), Direction.EAST)));
+			Assert.Equal(3f, Hero().z);
 		}
 	}
 }

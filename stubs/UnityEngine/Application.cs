@@ -74,17 +74,12 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-		Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-		A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		None = 0, Backspace = 8, Escape = 27, Space = 32,
+		A = 97, D = 100, J = 106, K = 107, L = 108, S = 115, U = 117, W = 119,
 		UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-		RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
-		JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4,
-		JoystickButton5, JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9,
-		Joystick1Button0 = 350, Joystick1Button1, Joystick1Button2, Joystick1Button3, Joystick1Button4,
-		Joystick1Button5, Joystick1Button6, Joystick1Button7, Joystick1Button8, Joystick1Button9,
-		Joystick2Button0 = 370, Joystick2Button1, Joystick2Button2, Joystick2Button3, Joystick2Button4,
-		Joystick2Button5, Joystick2Button6, Joystick2Button7, Joystick2Button8, Joystick2Button9
+		RightShift = 303, LeftShift,
+		JoystickButton0 = 330, JoystickButton1, JoystickButton2,
+		Joystick1Button0 = 350
 	}
 
 	public static class Input
@@ -180,8 +175,6 @@ namespace UnityEngine
 			loaded[path] = asset;
 			return asset;
 		}
-
-		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
 
 		public static void UnloadUnusedAssets() { }
 

@@ -73,7 +73,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
+	public enum PrimitiveType { Plane }
 
 	public sealed class GameObject : Object
 	{
@@ -183,7 +183,8 @@ namespace UnityEngine
 		{
 			GameObject gameObject = new GameObject(type.ToString());
 			MeshRenderer renderer = gameObject.AddComponent<MeshRenderer>();
-			renderer.size = type == PrimitiveType.Plane ? new Vector3(10f, 0f, 10f) : (type == PrimitiveType.Quad ? new Vector3(1f, 1f, 0f) : Vector3.one);
+			// the engine's plane is 10 by 10 units
+			renderer.size = new Vector3(10f, 0f, 10f);
 			gameObject.AddComponent<BoxCollider>();
 			return gameObject;
 		}
@@ -333,15 +334,11 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
-
 		public Vector3 lossyScale {
 			get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
 		}
 
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
 
 		public Vector3 TransformPoint(Vector3 point)
 		{
@@ -359,11 +356,6 @@ namespace UnityEngine
 		public void Rotate(Vector3 axis, float angle)
 		{
 			localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-		}
-
-		public void Rotate(Vector3 eulerAngles)
-		{
-			localRotation = localRotation * Quaternion.Euler(eulerAngles);
 		}
 
 		public Transform Find(string name)
