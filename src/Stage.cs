@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The stage's blocks on a grid of 1-unit cells (NORTH is +z, EAST is +x), found in the loaded scene by
 /// their tags. A block fills its cell; the hero stands in the cell above a block. The goal is the cell
-/// of the almightree seedling, and a sunrose holds one sunsphere in its cell.
+/// of the tree seedling, and a sunrose holds one sunsphere in its cell.
 /// </summary>
 public class Stage
 {

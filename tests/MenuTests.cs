@@ -91,7 +91,8 @@ public class MenuTests
 			Assert.False(IsShown("LanguageFrench"));
 			Assert.Equal(new[] { "Menu" }, run.Scenes());
 
-			run.Do("tap Language", "wait 1", "tap LanguageFrench", "wait 3");
+			run.Do("tap Language", "wait 1", "tap LanguageFrench", "wait 3", TITLE, "dump");
+			Assert.True(run.Printed("text SinglePlayer: Jouer"));
 
 			Assert.Equal(new[] { "Menu", "Menu" }, run.Scenes());
 			Assert.Contains("Language\tint\t" + (int)Language.FRENCH, run.Prefs());

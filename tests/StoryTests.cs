@@ -16,7 +16,7 @@ public class StoryTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			run.Play("Story1", "wait 16");
+			run.Play("Story1", "wait 22");
 			Assert.Equal(new Vector3(76f, 1f, 50f), Active<Transform>("PlantsportedWoodBlock").localPosition);
 			Assert.Equal("Break", Active<Animation>("PlantsportationTarget").currentClip);
 
@@ -35,7 +35,7 @@ public class StoryTests
 			PlayerState.Instance.SaveDifficultyData();
 			PlayerPrefs.Save();
 			run.Restart();
-			run.Play("Story1", "wait 55");
+			run.Play("Story1", "wait 61");
 			Assert.Equal(new[] { "Story1", "Menu" }, run.Scenes());
 			Assert.Equal(1, PlayerState.Instance.galleryCompleted);
 		}
@@ -76,7 +76,7 @@ public class StoryTests
 		using (GameRun run = new GameRun())
 		{
 			PlayerState.Instance.galleryCompleted = 10;
-			run.Play("Story2", "wait 1");
+			run.Play("Story2", "wait 5");
 			Assert.Equal("A bell rang out over the broken world.", Active<TextMesh>("Subtitle").text);
 
 			run.Do("wait 24");
@@ -90,7 +90,7 @@ public class StoryTests
 			Assert.Contains("GalleryCompleted\tint\t11", run.Prefs());
 
 			run.Restart();
-			run.Play("Story2", "wait 30");
+			run.Play("Story2", "wait 34");
 			Assert.Equal("Menu", run.Scenes()[1]);
 			Assert.Equal(11, PlayerState.Instance.galleryCompleted);
 		}
@@ -114,7 +114,7 @@ public class StoryTests
 			Assert.Equal(1, PlayerState.Instance.galleryCompleted);
 
 			run.Restart();
-			run.Play("Story2", "wait 24.9", "key Escape", "wait 3");
+			run.Play("Story2", "wait 28.9", "key Escape", "wait 3");
 			Assert.Equal(new[] { "Story2", "Menu" }, run.Scenes());
 		}
 	}
