@@ -9,7 +9,6 @@ using UnityEngine;
 public class DifficultySettingInterface
 {
 	private const float FADE_IN_SPEED = 2.0f; // 1 / seconds
-	private const float BUTTON_PRESSED_SCALE = 0.85f;
 
 	private Camera mainCamera;
 	private GameObject difficultyInfo;
@@ -54,14 +53,7 @@ public class DifficultySettingInterface
 	/// A hidden, see-through text in the selected language's font.
 	/// </summary>
 	private GameObject CreateText(string name, string text, Transform parent, Vector3 localPosition) {
-		GameObject textObject = new GameObject(name);
-		TextMesh textMesh = textObject.AddComponent<TextMesh>();
-		textMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-		textMesh.anchor = TextAnchor.MiddleCenter;
-		textMesh.alignment = TextAlignment.Center;
-		textMesh.text = text;
-		textMesh.color = Color.white;
-		textObject.GetComponent<Renderer>().material = textMesh.font.material;
+		GameObject textObject = InterfaceUtility.CreateText(name, text);
 		Transform textTransform = textObject.transform;
 		textTransform.parent = parent;
 		textTransform.localPosition = localPosition;
@@ -131,19 +123,7 @@ public class DifficultySettingInterface
 		return Twitch(2);
 	}
 
-	/// <summary>
-	/// The circle shrinks to 85% and grows back, 0.08 s each way.
-	/// </summary>
 	private IEnumerator Twitch(int index) {
-		Transform pressedTransform = circle[index].transform;
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 12.5f) {
-			pressedTransform.localScale = circleScale * Mathfx.EaseOutCubic(1.0f, BUTTON_PRESSED_SCALE, i);
-			yield return new WaitForSeconds(0.01f);
-		}
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 12.5f) {
-			pressedTransform.localScale = circleScale * Mathfx.EaseInQuad(BUTTON_PRESSED_SCALE, 1.0f, i);
-			yield return new WaitForSeconds(0.01f);
-		}
-		pressedTransform.localScale = circleScale;
+		return InterfaceUtility.Twitch(circle[index].transform, circleScale);
 	}
 }

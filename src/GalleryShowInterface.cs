@@ -11,14 +11,7 @@ public class GalleryShowInterface
 	private Color tempColor;
 
 	public void CreateInterface() {
-		tapToContinue = new GameObject("TapToContinue");
-		TextMesh tapToContinueTextMesh = tapToContinue.AddComponent<TextMesh>();
-		tapToContinueTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-		tapToContinueTextMesh.anchor = TextAnchor.MiddleCenter;
-		tapToContinueTextMesh.alignment = TextAlignment.Center;
-		tapToContinueTextMesh.text = LocalizationManager.Instance.GetText("ConfirmToContinueMobile");
-		tapToContinueTextMesh.color = Color.white;
-		tapToContinue.GetComponent<Renderer>().material = tapToContinueTextMesh.font.material;
+		tapToContinue = InterfaceUtility.CreateText("TapToContinue", LocalizationManager.Instance.GetText("ConfirmToContinueMobile"));
 		Transform tapToContinueTransform = tapToContinue.transform;
 		tapToContinueTransform.parent = Camera.main.transform;
 		// Below the artwork, which fills the middle of the screen.

@@ -9,7 +9,6 @@ using UnityEngine;
 public class LanguageSettingInterface
 {
 	private const float BUTTON_DEPTH = 5.0f;
-	private const float BUTTON_PRESSED_SCALE = 0.85f;
 
 	/// <summary>
 	/// Names in the Language enum's order, written in their own language.
@@ -162,19 +161,7 @@ public class LanguageSettingInterface
 		return Twitch(Language.TRADITIONAL_CHINESE);
 	}
 
-	/// <summary>
-	/// The button shrinks to 85% and grows back, 0.08 s each way.
-	/// </summary>
 	private IEnumerator Twitch(Language language) {
-		Transform pressedTransform = buttonTransform[(int)language];
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 12.5f) {
-			pressedTransform.localScale = buttonScale * Mathfx.EaseOutCubic(1.0f, BUTTON_PRESSED_SCALE, i);
-			yield return new WaitForSeconds(0.01f);
-		}
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 12.5f) {
-			pressedTransform.localScale = buttonScale * Mathfx.EaseInQuad(BUTTON_PRESSED_SCALE, 1.0f, i);
-			yield return new WaitForSeconds(0.01f);
-		}
-		pressedTransform.localScale = buttonScale;
+		return InterfaceUtility.Twitch(buttonTransform[(int)language], buttonScale);
 	}
 }

@@ -13,7 +13,6 @@ public class MenuInterface
 {
 	private const float FADE_SPEED = 2.0f; // 1 / seconds
 	private const float ALIGN_SPEED = 4.0f; // 1 / seconds
-	private const float BUTTON_PRESSED_SCALE = 0.85f;
 	private const float TEXT_SCALE = 0.0035f; // share of the screen width, as the options popup's choices
 	private const float COLLIDER_GROWTH = 1.5f;
 	/// <summary>
@@ -181,14 +180,7 @@ public class MenuInterface
 	/// A hidden text in the selected language's font, at a screen point and depth of the camera.
 	/// </summary>
 	private GameObject CreateText(string name, string text, Camera camera, float depth, Vector2 screenPosition, Transform parent) {
-		GameObject textObject = new GameObject(name);
-		TextMesh textMesh = textObject.AddComponent<TextMesh>();
-		textMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-		textMesh.anchor = TextAnchor.MiddleCenter;
-		textMesh.alignment = TextAlignment.Center;
-		textMesh.text = text;
-		textMesh.color = Color.white;
-		textObject.GetComponent<Renderer>().material = textMesh.font.material;
+		GameObject textObject = InterfaceUtility.CreateText(name, text);
 		textObject.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 		textObject.GetComponent<Renderer>().receiveShadows = false;
 		Place(textObject, parent, MultiresolutionUtility.CalculatePosition(depth, screenPosition, camera), Vector3.one * Screen.width * TEXT_SCALE * PixelSize(camera, depth));
@@ -333,16 +325,7 @@ public class MenuInterface
 	/// </summary>
 	private IEnumerator Twitch(string name) {
 		Transform pressedTransform = button[name].transform;
-		Vector3 restScale = pressedTransform.localScale;
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 12.5f) {
-			pressedTransform.localScale = restScale * Mathfx.EaseOutCubic(1.0f, BUTTON_PRESSED_SCALE, i);
-			yield return new WaitForSeconds(0.01f);
-		}
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 12.5f) {
-			pressedTransform.localScale = restScale * Mathfx.EaseInQuad(BUTTON_PRESSED_SCALE, 1.0f, i);
-			yield return new WaitForSeconds(0.01f);
-		}
-		pressedTransform.localScale = restScale;
+		return InterfaceUtility.Twitch(pressedTransform, pressedTransform.localScale);
 	}
 
 	public IEnumerator TwitchSinglePlayer() {

@@ -11,7 +11,6 @@ using UnityEngine;
 public class Story1Interface
 {
 	private const float FADE_IN_SPEED = 2.0f; // 1 / seconds
-	private const float BUTTON_PRESSED_SCALE = 0.85f;
 
 	private string story;
 	private GameObject skip;
@@ -57,14 +56,7 @@ public class Story1Interface
 	}
 
 	private GameObject CreateText(string name, string text, Camera cameraInterface, Vector2 screenPercentage) {
-		GameObject textObject = new GameObject(name);
-		TextMesh textMesh = textObject.AddComponent<TextMesh>();
-		textMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-		textMesh.anchor = TextAnchor.MiddleCenter;
-		textMesh.alignment = TextAlignment.Center;
-		textMesh.text = text;
-		textMesh.color = Color.white;
-		textObject.GetComponent<Renderer>().material = textMesh.font.material;
+		GameObject textObject = InterfaceUtility.CreateText(name, text);
 		Transform textTransform = textObject.transform;
 		textTransform.parent = cameraInterface.transform;
 		textTransform.localPosition = MultiresolutionUtility.CalculatePosition(5.0f, screenPercentage, cameraInterface);
@@ -126,15 +118,6 @@ public class Story1Interface
 	/// The skip button shrinks to 85% and grows back, 0.08 s each way.
 	/// </summary>
 	public IEnumerator TwitchSkip() {
-		Transform skipTransform = skip.transform;
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 12.5f) {
-			skipTransform.localScale = skipScale * Mathfx.EaseOutCubic(1.0f, BUTTON_PRESSED_SCALE, i);
-			yield return new WaitForSeconds(0.01f);
-		}
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 12.5f) {
-			skipTransform.localScale = skipScale * Mathfx.EaseInQuad(BUTTON_PRESSED_SCALE, 1.0f, i);
-			yield return new WaitForSeconds(0.01f);
-		}
-		skipTransform.localScale = skipScale;
+		return InterfaceUtility.Twitch(skip.transform, skipScale);
 	}
 }
