@@ -63,7 +63,7 @@ public class BootRulesTests
 		using (GameRun run = new GameRun(screen: "1920x1080"))
 		{
 			run.Play("DeveloperLogo");
-			Transform backdrop = Engine.Find<MeshRenderer>().Find(renderer => renderer.name == "BackdropTalsazoLogo").transform;
+			Transform backdrop = run.Active<MeshRenderer>("BackdropTalsazoLogo").transform;
 
 			Vector3 corner = Camera.main.WorldToScreenPoint(backdrop.TransformPoint(new Vector3(0.5f, 0.5f, 0f)));
 			Vector3 opposite = Camera.main.WorldToScreenPoint(backdrop.TransformPoint(new Vector3(-0.5f, -0.5f, 0f)));

@@ -5,6 +5,13 @@ using Xunit;
 /// <summary>The boot scenes: PublisherLogo, then DeveloperLogo, then the language choice or the cover, then the first story or the menu.</summary>
 public class BootTests
 {
+	static void SaveGerman(GameRun run)
+	{
+		PlayerState.Instance.language = Language.GERMAN;
+		PlayerState.Instance.SaveLanguageData();
+		run.Reopen();
+	}
+
 	[Fact]
 	public void FirstStartShowsBothLogosThenAsksForTheLanguage()
 	{
@@ -22,10 +29,7 @@ public class BootTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			PlayerState.Instance.language = Language.GERMAN;
-			PlayerState.Instance.SaveLanguageData();
-			PlayerPrefs.Save();
-			run.Restart();
+			SaveGerman(run);
 
 			run.Play("PublisherLogo", "wait 20");
 
@@ -33,8 +37,7 @@ public class BootTests
 
 			PlayerState.Instance.galleryCompleted = 1;
 			PlayerState.Instance.SaveGalleryData();
-			PlayerPrefs.Save();
-			run.Restart();
+			run.Reopen();
 			run.Play("PublisherLogo", "wait 20");
 
 			Assert.Equal(new[] { "PublisherLogo", "DeveloperLogo", "Cover", "Menu" }, run.Scenes());
@@ -74,10 +77,7 @@ public class BootTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			PlayerState.Instance.language = Language.GERMAN;
-			PlayerState.Instance.SaveLanguageData();
-			PlayerPrefs.Save();
-			run.Restart();
+			SaveGerman(run);
 
 			run.Play("PublisherLogo", "wait 6", "hold LeftShift RightShift 0.5", "wait 14");
 
@@ -91,10 +91,7 @@ public class BootTests
 	{
 		using (GameRun run = new GameRun())
 		{
-			PlayerState.Instance.language = Language.GERMAN;
-			PlayerState.Instance.SaveLanguageData();
-			PlayerPrefs.Save();
-			run.Restart();
+			SaveGerman(run);
 
 			run.Play("PublisherLogo", "wait 6", "hold LeftShift 0.5", "wait 14");
 

@@ -59,6 +59,31 @@ public sealed class GameRun : IDisposable
 		return lines.Exists(line => line.EndsWith(" " + text));
 	}
 
+	/// <summary>How many printed lines end with the text.</summary>
+	public int Count(string text)
+	{
+		return lines.FindAll(line => line.EndsWith(" " + text)).Count;
+	}
+
+	/// <summary>The active component of type T on the object so named, or null.</summary>
+	public T Active<T>(string name) where T : Component
+	{
+		return Engine.Find<T>().Find(component => component.name == name);
+	}
+
+	/// <summary>Whether an active object so named shows on screen.</summary>
+	public bool IsShown(string name)
+	{
+		return Engine.ScreenPointOf(name) != null;
+	}
+
+	/// <summary>The program closes (the engine writes the prefs) and starts again with them.</summary>
+	public void Reopen()
+	{
+		PlayerPrefs.Save();
+		Restart();
+	}
+
 	public string Prefs()
 	{
 		return File.Exists(prefsFile) ? File.ReadAllText(prefsFile) : null;

@@ -7,16 +7,14 @@ public class MenuTests
 {
 	const string TITLE = "wait 2.5"; // the title fades in and input opens
 
-	static bool IsShown(string name) { return Engine.ScreenPointOf(name) != null; }
-
 	[Fact]
 	public void SelectionOpensAndBackReturnsAndTheFirstStageLoads()
 	{
 		using (GameRun run = new GameRun())
 		{
 			run.Play("Menu", TITLE, "tap SinglePlayer", "wait 2", "tap BackSelection", "wait 3");
-			Assert.True(IsShown("SinglePlayer"));
-			Assert.False(IsShown("MapStage1"));
+			Assert.True(run.IsShown("SinglePlayer"));
+			Assert.False(run.IsShown("MapStage1"));
 
 			run.Do("tap SinglePlayer", "wait 2", "tap MapStage1", "wait 8");
 
@@ -55,8 +53,8 @@ public class MenuTests
 			Assert.Equal(640f, Engine.ScreenPointOf("HelpPage2").Value.x, 1);
 
 			run.Do("tap BackHelp", "wait 3");
-			Assert.True(IsShown("SinglePlayer"));
-			Assert.False(IsShown("HelpPage2"));
+			Assert.True(run.IsShown("SinglePlayer"));
+			Assert.False(run.IsShown("HelpPage2"));
 		}
 	}
 
@@ -75,7 +73,7 @@ public class MenuTests
 
 			run.Do("tap BackOptions", "wait 3");
 
-			Assert.True(IsShown("SinglePlayer"));
+			Assert.True(run.IsShown("SinglePlayer"));
 			Assert.Equal(0, PlayerPrefs.GetInt("IsMusicOn", 1));
 			Assert.Equal((int)Difficulty.HARD, PlayerPrefs.GetInt("Difficulty"));
 			Assert.Equal((int)ControlType.JOYSTICK, PlayerPrefs.GetInt("ControlType"));
@@ -88,7 +86,7 @@ public class MenuTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play("Menu", TITLE, "tap Options", "wait 2", "tap Language", "wait 1", "tap LanguageEnglish", "wait 1");
-			Assert.False(IsShown("LanguageFrench"));
+			Assert.False(run.IsShown("LanguageFrench"));
 			Assert.Equal(new[] { "Menu" }, run.Scenes());
 
 			run.Do("tap Language", "wait 1", "tap LanguageFrench", "wait 3", TITLE, "dump");
@@ -107,7 +105,7 @@ public class MenuTests
 		{
 			PlayerState.Instance.galleryCompleted = 1; // the first story was seen
 			run.Play("Menu", TITLE, "tap Gallery", "wait 1.5", "tap BackGallery", "wait 2");
-			Assert.True(IsShown("SinglePlayer"));
+			Assert.True(run.IsShown("SinglePlayer"));
 
 			run.Do("tap Gallery", "wait 1.5", "tap GalleryImage1", "wait 3");
 
@@ -124,7 +122,7 @@ public class MenuTests
 			run.Play("Menu", TITLE, "tap Gallery", "wait 1.5", "swipe 960 360 320 360 0.3", "wait 1", "tap GalleryImage2", "wait 3", "tap BackGallery", "wait 2");
 
 			Assert.Equal(new[] { "Menu" }, run.Scenes());
-			Assert.True(IsShown("SinglePlayer"));
+			Assert.True(run.IsShown("SinglePlayer"));
 		}
 	}
 
@@ -142,7 +140,7 @@ public class MenuTests
 
 			Assert.Equal(7, run.lines.Count(line => line.Contains(" url ")));
 			Assert.True(run.Printed("url http://www.youtube.com/SampleStudio"));
-			Assert.True(IsShown("SinglePlayer"));
+			Assert.True(run.IsShown("SinglePlayer"));
 		}
 	}
 
@@ -152,8 +150,8 @@ public class MenuTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play("Menu", TITLE, "key Escape", "wait 1", "tap No", "wait 1");
-			Assert.False(IsShown("No"));
-			Assert.True(IsShown("SinglePlayer"));
+			Assert.False(run.IsShown("No"));
+			Assert.True(run.IsShown("SinglePlayer"));
 			Assert.False(run.Printed("quit"));
 
 			run.Do("key Escape", "wait 1", "tap Yes", "wait 1");

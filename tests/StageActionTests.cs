@@ -7,15 +7,6 @@ using Xunit;
 /// </summary>
 public class StageActionTests
 {
-	static GameObject Find(string name)
-	{
-		foreach (Transform transform in Engine.Find<Transform>())
-		{
-			if (transform.name == name) return transform.gameObject;
-		}
-		return null;
-	}
-
 	static Vector3 Wood()
 	{
 		return GameObject.FindGameObjectWithTag("WoodBlock").transform.localPosition;
@@ -39,14 +30,14 @@ public class StageActionTests
 		{
 			run.Do("tap ActionTargetButton", "wait 0.3");
 			Assert.True(run.Printed("sound PlantsportationTarget"));
-			Assert.NotNull(Find("ActionSourceButton"));
-			Assert.NotNull(Find("CancelButton"));
+			Assert.NotNull(run.Active<Transform>("ActionSourceButton"));
+			Assert.NotNull(run.Active<Transform>("CancelButton"));
 
 			run.Do("hold RightArrow 0.05", "wait 0.3", "tap ActionSourceButton", "wait 0.5");
 			Assert.True(run.Printed("sound PlantsportationSource"));
 			Assert.Equal(new Vector3(1f, 1f, 6f), Wood());
-			Assert.NotNull(Find("ActionTargetButton"));
-			Assert.Null(Find("CancelButton"));
+			Assert.NotNull(run.Active<Transform>("ActionTargetButton"));
+			Assert.Null(run.Active<Transform>("CancelButton"));
 			Assert.Equal(1, GameplayState.Instance.heroStatus[0].GetChallengeCurrentValue(ChallengeType.PLANTSPORTATION));
 
 			run.Do(StageTests.Steps("LeftArrow", 2));
@@ -60,11 +51,11 @@ public class StageActionTests
 		using (GameRun run = StageTests.Playing(3))
 		{
 			run.Play("Stage4", "wait 1", "tap ActionTargetButton");
-			Assert.True(Find("ActionTargetButton").transform.localScale.x < Screen.width * 0.15f * 0.99f);
+			Assert.True(run.Active<Transform>("ActionTargetButton").localScale.x < Screen.width * 0.15f * 0.99f);
 			run.Do("wait 0.5");
 			run.Do(StageTests.Steps("UpArrow", 2));
 			run.Do("hold RightArrow 0.05", "wait 0.3", "key Space", "wait 0.3");
-			Assert.Equal(2, run.lines.FindAll(line => line.EndsWith("sound PlantsportationUnable")).Count);
+			Assert.Equal(2, run.Count("sound PlantsportationUnable"));
 			Assert.False(GameplayState.Instance.isPlantsportationSourceTurn[0]);
 		}
 	}
@@ -76,13 +67,13 @@ public class StageActionTests
 		{
 			run.Do("key Space", "key Backspace", "wait 1");
 			Assert.False(run.Printed("sound PlantsportationCancel"));
-			Assert.NotNull(Find("CancelButton"));
+			Assert.NotNull(run.Active<Transform>("CancelButton"));
 
 			run.Do("tap CancelButton", "wait 0.5");
-			Assert.Single(run.lines.FindAll(line => line.EndsWith("sound PlantsportationCancel")));
+			Assert.Equal(1, run.Count("sound PlantsportationCancel"));
 			Assert.False(GameplayState.Instance.isPlantsportationSourceTurn[0]);
-			Assert.NotNull(Find("ActionTargetButton"));
-			Assert.Null(Find("CancelButton"));
+			Assert.NotNull(run.Active<Transform>("ActionTargetButton"));
+			Assert.Null(run.Active<Transform>("CancelButton"));
 			Assert.Equal(new Vector3(-1f, 1f, 6f), Wood());
 		}
 	}
@@ -94,7 +85,7 @@ public class StageActionTests
 		{
 			run.Play("Stage4", "wait 1", "tap UndoButton", "wait 1.5");
 			Assert.False(run.Printed("sound InterfaceTap"));
-			Assert.Equal(0.3f, Find("UndoButton").GetComponent<Renderer>().material.color.a);
+			Assert.Equal(0.3f, run.Active<Transform>("UndoButton").GetComponent<Renderer>().material.color.a);
 
 			run.Do(StageTests.Steps("UpArrow", 6));
 			run.Do("hold LeftArrow 0.05", "wait 0.3", "tap ActionTargetButton", "wait 0.3", "hold RightArrow 0.05", "wait 0.3", "tap ActionSourceButton", "wait 0.5");
@@ -105,30 +96,11 @@ public class StageActionTests
 			Assert.Equal(new Vector3(0f, 1f, 6f), StageTests.Hero());
 			run.Do("key U", "wait 1.5", "tap UndoButton", "wait 1.5");
 			Assert.Equal(new Vector3(0f, 2f, 4f), StageTests.Hero());
-			Assert.Equal(0.3f, Find("UndoButton").GetComponent<Renderer>().material.color.a);
+			Assert.Equal(0.3f, run.Active<Transform>("UndoButton").GetComponent<Renderer>().material.color.a);
 
 			run.Do("key U", "wait 1.5");
 			Assert.Equal(new Vector3(0f, 2f, 4f), StageTests.Hero());
-			Assert.Equal(3, run.lines.FindAll(line => line.EndsWith("sound InterfaceTap")).Count);
-		}
-	}
-
-	[Fact]
-	public void FirstStageHasNoActionButtonAndTheSecondShowsTheTargetHelperAfterHelp()
-	{
-		using (GameRun run = StageTests.Playing(0))
-		{
-			run.Play("Stage1", "wait 1");
-			Assert.Null(Find("ActionTargetButton"));
-			Assert.NotNull(Find("PauseButton"));
-
-			PlayerState.Instance.indexStage = 1;
-			PlayerState.Instance.helpCompleted = 2;
-			run.Play("Stage2", "wait 1");
-			Assert.Null(Find("ActionTargetButton"));
-			run.Do("tap ToContinue", "wait 1.5", "dump");
-			Assert.NotNull(Find("ActionTargetButton"));
-			Assert.True(run.Printed("text AdditionalHelp: Face a wood block and tap here"));
+			Assert.Equal(3, run.Count("sound InterfaceTap"));
 		}
 	}
 }

@@ -65,12 +65,17 @@ public class StageTests
 			run.Play("Stage1", "wait 1", "hold UpArrow 0.3", "wait 0.5");
 			Assert.False(GameplayState.Instance.isGamePause);
 			Assert.Equal(new Vector3(0f, 1f, 1f), Hero());
+			Assert.Null(run.Active<Transform>("ActionTargetButton"));
+			Assert.NotNull(run.Active<Transform>("PauseButton"));
 
 			PlayerState.Instance.indexStage = 1;
 			run.Play("Stage2", "wait 1");
 			Assert.True(GameplayState.Instance.isGamePause);
-			run.Do("tap ToContinue", "wait 1.5");
+			Assert.Null(run.Active<Transform>("ActionTargetButton"));
+			run.Do("tap ToContinue", "wait 1.5", "dump");
 			Assert.Equal(3, PlayerState.Instance.helpCompleted);
+			Assert.NotNull(run.Active<Transform>("ActionTargetButton"));
+			Assert.True(run.Printed("text AdditionalHelp: Face a wood block and tap here"));
 		}
 	}
 

@@ -14,11 +14,6 @@ public class StageVictoryTests
 		run.Play("Stage" + (indexStage + 1), "wait 1", "hold UpArrow 2.5", "wait 40", "dump");
 	}
 
-	static bool RatePopupShown(GameRun run)
-	{
-		return Engine.ScreenPointOf("Accept") != null;
-	}
-
 	[Fact]
 	public void VictorySavesTheScoreAndFirstClearAndNextStageLoadsTheFollowingStage()
 	{
@@ -120,27 +115,19 @@ public class StageVictoryTests
 		}
 	}
 
-	/// <summary>The program closes (the engine writes the prefs) and starts again on the stage.</summary>
-	static void Reopen(GameRun run)
-	{
-		PlayerPrefs.Save();
-		run.Restart();
-		PlayerState.Instance.helpCompleted = 99;
-	}
-
 	[Fact]
 	public void RatePopupAcceptOpensTheStoreLinkAndEndsThePrompt()
 	{
 		using (GameRun run = StageTests.Playing())
 		{
 			Win(run, 4);
-			Assert.True(RatePopupShown(run));
+			Assert.True(run.IsShown("Accept"));
 			run.Do("tap Accept", "wait 1");
 			Assert.Contains(run.lines, line => line.Contains(" url https://play.google.com/store/apps/details?id="));
-			Assert.False(RatePopupShown(run));
+			Assert.False(run.IsShown("Accept"));
 
 			Win(run, 4);
-			Assert.False(RatePopupShown(run));
+			Assert.False(run.IsShown("Accept"));
 		}
 	}
 
@@ -151,17 +138,17 @@ public class StageVictoryTests
 		{
 			Win(run, 4);
 			run.Do("tap Remind", "wait 1");
-			Reopen(run);
+			run.Reopen();
 			Assert.Equal(6, RatePopupState.Instance.popupIndexStage);
 			Win(run, 4);
-			Assert.False(RatePopupShown(run));
+			Assert.False(run.IsShown("Accept"));
 
 			Win(run, 6);
-			Assert.True(RatePopupShown(run));
+			Assert.True(run.IsShown("Accept"));
 			run.Do("tap Decline", "wait 1");
-			Reopen(run);
+			run.Reopen();
 			Win(run, 6);
-			Assert.False(RatePopupShown(run));
+			Assert.False(run.IsShown("Accept"));
 		}
 	}
 }

@@ -6,24 +6,19 @@ using Xunit;
 /// <summary>The Story1 and Story2 cutscenes, through the player's scene loading and input.</summary>
 public class StoryTests
 {
-	static T Active<T>(string name) where T : Component
-	{
-		return Engine.Find<T>().Find(component => component.name == name);
-	}
-
 	[Fact]
 	public void Story1UnlocksTheFirstGalleryItemThenAsksForTheDifficultyOrGoesToTheMenu()
 	{
 		using (GameRun run = new GameRun())
 		{
 			run.Play("Story1", "wait 22");
-			Assert.Equal(new Vector3(76f, 1f, 50f), Active<Transform>("PlantsportedWoodBlock").localPosition);
-			Assert.Equal("Break", Active<Animation>("PlantsportationTarget").currentClip);
+			Assert.Equal(new Vector3(76f, 1f, 50f), run.Active<Transform>("PlantsportedWoodBlock").localPosition);
+			Assert.Equal("Break", run.Active<Animation>("PlantsportationTarget").currentClip);
 
 			run.Do("wait 13");
 			Assert.True(Engine.Find<GUITexture>()[0].color.a > 0.5f);
 			run.Do("wait 2");
-			Assert.NotNull(Active<Renderer>("DreamLayer"));
+			Assert.NotNull(run.Active<Renderer>("DreamLayer"));
 
 			run.Do("wait 20");
 			Assert.Equal(new[] { "Story1", "DifficultySetting" }, run.Scenes());
@@ -33,8 +28,7 @@ public class StoryTests
 
 			PlayerState.Instance.difficulty = Difficulty.EASY;
 			PlayerState.Instance.SaveDifficultyData();
-			PlayerPrefs.Save();
-			run.Restart();
+			run.Reopen();
 			run.Play("Story1", "wait 61");
 			Assert.Equal(new[] { "Story1", "Menu" }, run.Scenes());
 			Assert.Equal(1, PlayerState.Instance.galleryCompleted);
@@ -50,7 +44,7 @@ public class StoryTests
 		using (GameRun run = new GameRun())
 		{
 			run.Play("Story1");
-			Renderer face = Active<Renderer>("Face");
+			Renderer face = run.Active<Renderer>("Face");
 			List<string> changes = new List<string>();
 			List<float> changeTime = new List<float>();
 			for (Material shown = face.sharedMaterial; Engine.isRunning && run.Scenes().Count == 1; run.Do("wait 0.0167"))
@@ -77,12 +71,12 @@ public class StoryTests
 		{
 			PlayerState.Instance.galleryCompleted = 10;
 			run.Play("Story2", "wait 5");
-			Assert.Equal("A bell rang out over the broken world.", Active<TextMesh>("Subtitle").text);
+			Assert.Equal("A bell rang out over the broken world.", run.Active<TextMesh>("Subtitle").text);
 
 			run.Do("wait 24");
-			Assert.Equal("RUN", Active<Renderer>("Face").sharedMaterial.name);
-			Assert.Null(Active<Transform>("WoodBlock"));
-			Assert.Null(Active<Transform>("StageDecoration"));
+			Assert.Equal("RUN", run.Active<Renderer>("Face").sharedMaterial.name);
+			Assert.Null(run.Active<Transform>("WoodBlock"));
+			Assert.Null(run.Active<Transform>("StageDecoration"));
 
 			run.Do("wait 1");
 			Assert.Equal(new[] { "Story2", "Menu" }, run.Scenes());
@@ -106,7 +100,7 @@ public class StoryTests
 
 			run.Do("tap Skip", "wait 0.75");
 			Assert.True(run.Printed("sound InterfaceTap"));
-			AudioSource music = Active<AudioSource>("StoryMusic");
+			AudioSource music = run.Active<AudioSource>("StoryMusic");
 			Assert.Equal(0f, music.volume);
 
 			run.Do("wait 60");
