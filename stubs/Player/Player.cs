@@ -24,7 +24,7 @@ public static class Player
 		float seconds = DEFAULT_SECONDS;
 		if (args.Length < 2 || float.TryParse(args[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
 		{
-			Run(args[0], null, args.Length < 2 ? DEFAULT_SECONDS : seconds);
+			Run(args[0], null, seconds);
 		}
 		else
 		{

@@ -199,9 +199,7 @@ namespace UnityEngine
 			switch (Path.GetExtension(file))
 			{
 				case ".prefab":
-					Engine.isBuildingAsset = true;
-					try { asset = Engine.Build(File.ReadAllLines(file), true)[0]; }
-					finally { Engine.isBuildingAsset = false; }
+					asset = Engine.Build(File.ReadAllLines(file), true)[0];
 					break;
 				case ".mat": asset = new Material((Shader)null); break;
 				case ".ttf": asset = new Font(); break;

@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-		internal static bool isBuildingAsset;
 		static bool isBuildingScene;
 		static string pendingScene;
 
@@ -128,7 +127,7 @@ namespace UnityEngine
 			if (File.Exists(path)) return path;
 			string baseName = name.TrimEnd('0', '1', '2', '3', '4', '5', '6', '7', '8', '9');
 			int number;
-			if ((baseName == "Stage" || baseName == "LocalSpeedrace") && int.TryParse(name.Substring(baseName.Length), out number) && number >= 1 && number <= 20)
+			if (baseName == "Stage" && int.TryParse(name.Substring(baseName.Length), out number) && number >= 1 && number <= 20)
 			{
 				path = Path.Combine(folder, "Scenes", baseName + ".txt");
 				if (File.Exists(path)) return path;
@@ -299,18 +298,20 @@ namespace UnityEngine
 			foreach (Transform child in gameObject.transform.children.ToArray()) AwakeHierarchy(child.gameObject);
 		}
 
-		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
 		static void Call(MonoBehaviour behaviour, string method, params object[] arguments)
 		{
 			MethodInfo info;
-			string key = behaviour.GetType().FullName + "." + method;
+			(Type, string) key = (behaviour.GetType(), method);
 			if (!methods.TryGetValue(key, out info))
 			{
+				// a method of that name that takes other arguments is not the engine's message
 				info = behaviour.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+				if (info != null && info.GetParameters().Length != arguments.Length) info = null;
 				methods[key] = info;
 			}
-			if (info == null || info.GetParameters().Length != arguments.Length) return;
+			if (info == null) return;
 			try
 			{
 				object result = info.Invoke(behaviour, arguments);

@@ -10,7 +10,7 @@ namespace UnityEngine
 	{
 		static int nextInstanceID = 1;
 
-		readonly int instanceID = nextInstanceID++;
+		int instanceID = nextInstanceID++;
 		internal bool isDestroyed;
 		string objectName = "";
 
@@ -69,7 +69,7 @@ namespace UnityEngine
 
 		internal static void Reidentify(Object copy)
 		{
-			typeof(Object).GetField("instanceID", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(copy, nextInstanceID++);
+			copy.instanceID = nextInstanceID++;
 		}
 	}
 
@@ -85,7 +85,7 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject(string name) : this(name, Engine.isBuildingAsset) { }
+		public GameObject(string name) : this(name, false) { }
 
 		internal GameObject(string name, bool isAsset)
 		{
@@ -120,7 +120,6 @@ namespace UnityEngine
 			component.owner = this;
 			components.Add(component);
 			component.OnAdded();
-			if (type == typeof(TextMesh)) AddComponent<MeshRenderer>();
 			if (component is MonoBehaviour && !isAsset)
 			{
 				Engine.behaviours.Add((MonoBehaviour)component);
@@ -192,9 +191,6 @@ namespace UnityEngine
 		internal GameObject CloneIntoScene()
 		{
 			GameObject copy = Clone(null);
-			copy.transform.localPosition = transform.localPosition;
-			copy.transform.localRotation = transform.localRotation;
-			copy.transform.localScale = transform.localScale;
 			copy.name = name + "(Clone)";
 			Engine.AwakeHierarchy(copy);
 			return copy;

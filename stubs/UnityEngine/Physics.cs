@@ -63,19 +63,14 @@ namespace UnityEngine
 		{
 			hitInfo = new RaycastHit();
 			float nearest = float.MaxValue;
-			foreach (GameObject gameObject in Engine.objects)
+			foreach (BoxCollider collider in Engine.Find<BoxCollider>())
 			{
-				if (gameObject.isDestroyed || !gameObject.activeInHierarchy) continue;
-				foreach (Component component in gameObject.components)
+				if (!collider.enabled) continue;
+				float distance = collider.Intersect(ray);
+				if (distance >= 0f && distance <= maxDistance && distance < nearest)
 				{
-					BoxCollider collider = component as BoxCollider;
-					if (collider == null || !collider.enabled) continue;
-					float distance = collider.Intersect(ray);
-					if (distance >= 0f && distance <= maxDistance && distance < nearest)
-					{
-						nearest = distance;
-						hitInfo.collider = collider;
-					}
+					nearest = distance;
+					hitInfo.collider = collider;
 				}
 			}
 			return hitInfo.collider != null;

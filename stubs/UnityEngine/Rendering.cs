@@ -237,6 +237,8 @@ namespace UnityEngine
 	/// <summary>Text whose size is worked out from its lines: a line is 8 units high and a character 4 wide at characterSize 1.</summary>
 	public class TextMesh : Component
 	{
+		internal override void OnAdded() { gameObject.AddComponent<MeshRenderer>(); }
+
 		public string text = "";
 		public Font font;
 		public TextAnchor anchor = TextAnchor.UpperLeft;
@@ -283,12 +285,11 @@ namespace UnityEngine
 		public float speed = 1f;
 	}
 
-	/// <summary>Keeps the clip that plays and the queue; the clips a prefab lists are what it enumerates.</summary>
+	/// <summary>Keeps the clip that plays; the clips a prefab lists are what it enumerates.</summary>
 	public class Animation : Behaviour, IEnumerable
 	{
 		public string[] clips = new string[0];
 		public string currentClip;
-		public readonly List<string> queue = new List<string>();
 		Dictionary<string, AnimationState> states;
 
 		Dictionary<string, AnimationState> States {
@@ -305,11 +306,9 @@ namespace UnityEngine
 		public AnimationState this[string name] { get { AnimationState state; States.TryGetValue(name, out state); return state; } }
 		public int GetClipCount() { return States.Count; }
 		public IEnumerator GetEnumerator() { return new List<AnimationState>(States.Values).GetEnumerator(); }
-		public bool isPlaying { get { return currentClip != null; } }
 
 		public bool Play(string animation)
 		{
-			queue.Clear();
 			currentClip = animation;
 			return true;
 		}
@@ -319,12 +318,10 @@ namespace UnityEngine
 		public void PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers)
 		{
 			if (currentClip == null || queue == QueueMode.PlayNow) currentClip = animation;
-			else this.queue.Add(animation);
 		}
 
 		public void Stop()
 		{
-			queue.Clear();
 			currentClip = null;
 		}
 
@@ -351,19 +348,12 @@ namespace UnityEngine
 		public AudioRolloffMode rolloffMode;
 		public float minDistance = 1f;
 		public float maxDistance = 500f;
-		bool isStarted;
-		double startTime;
-
-		/// <summary>Until the clip's length has passed, or until stopped when it loops.</summary>
-		public bool isPlaying { get { return isStarted && (loop || Engine.time - startTime < clip.length); } }
 
 		public void Play()
 		{
-			isStarted = clip != null;
-			startTime = Engine.time;
 			if (clip != null) Engine.Print("sound " + clip.name + (mute ? " (muted)" : ""));
 		}
 
-		public void Stop() { isStarted = false; }
+		public void Stop() { }
 	}
 }
