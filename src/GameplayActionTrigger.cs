@@ -1007,16 +1007,7 @@ public class GameplayActionTrigger : MonoBehaviour
 		GameplayState.Instance.isHelpDone = true;
 		
 		// Calculate help completed.
-		int totalHelpPrevious = 0;
-		// The loop runs up to and including the current stage. Stages without help data add
-		// nothing. For example, parts of 2, none and 3 give 5.
-		for (int i = 0; i <= PlayerState.Instance.indexStage; i++)
-		{
-			if (StageSetting.Instance.helpData[i] != null)
-			{
-				totalHelpPrevious += StageSetting.Instance.helpData[i].GetPartCount();
-			}
-		}
+		int totalHelpPrevious = StageSetting.Instance.GetHelpPartCount(PlayerState.Instance.indexStage);
 		// Completed help only ever goes up, so replaying an earlier stage never lowers it.
 		if (PlayerState.Instance.helpCompleted < totalHelpPrevious)
 		{

@@ -125,6 +125,13 @@ public partial class GameplayInterface : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// Whether the mini map has a block at the row and column; its holes have none.
+	/// </summary>
+	public bool IsMiniBlock (int row, int column) {
+		return miniBlock[row, column] != null;
+	}
+
+	/// <summary>
 	/// Toggles the red mini block when falling.
 	/// </summary>
 	public IEnumerator ToggleRedFallMiniBlock (int row, int column, float shakeDuration) {

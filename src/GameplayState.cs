@@ -14,10 +14,7 @@ public class GameplayState
 	public CameraGameplayFollow[] cameraGameplayFollow;
 	public Camera cameraInterface;
 	public GameplayInterface gameplayInterface;
-	public PlantsportationHelper plantsportationHelper;
 	public UndoManager[] undoManager;
-	public GameplayMusic gameplayMusic;
-	public WorldShatterController worldShatterController;
 	public Transform[] heroTransform;
 	public HeroStatus[] heroStatus;
 
@@ -97,14 +94,12 @@ public class GameplayState
 	public void SetReference(Stage stage, CameraGameplayFollow[] cameraGameplayFollow, Camera cameraInterface, GameplayInterface gameplayInterface,
 	                         PlantsportationHelper plantsportationHelper, UndoManager[] undoManager, GameplayMusic gameplayMusic,
 	                         WorldShatterController worldShatterController, Transform[] heroTransform, HeroStatus[] heroStatus) {
+		// The plantsportation helper, the music and the world shatter stay GameplayActionTrigger's own.
 		this.stage = stage;
 		this.cameraGameplayFollow = cameraGameplayFollow;
 		this.cameraInterface = cameraInterface;
 		this.gameplayInterface = gameplayInterface;
-		this.plantsportationHelper = plantsportationHelper;
 		this.undoManager = undoManager;
-		this.gameplayMusic = gameplayMusic;
-		this.worldShatterController = worldShatterController;
 		this.heroTransform = heroTransform;
 		this.heroStatus = heroStatus;
 	}

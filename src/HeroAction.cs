@@ -53,12 +53,7 @@ public class HeroAction : MonoBehaviour
 		}
 
 		// Help is due while the parts of the stages up to this one are not all counted as shown.
-		int totalHelp = 0;
-		for (int i = 0; i <= PlayerState.Instance.indexStage; i++) {
-			if (StageSetting.Instance.helpData[i] != null) {
-				totalHelp += StageSetting.Instance.helpData[i].GetPartCount();
-			}
-		}
+		int totalHelp = StageSetting.Instance.GetHelpPartCount(PlayerState.Instance.indexStage);
 		isShowHelp = PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER && StageSetting.Instance.helpData[PlayerState.Instance.indexStage] != null && PlayerState.Instance.helpCompleted < totalHelp;
 		GameplayState.Instance.isHelpDone = !isShowHelp;
 

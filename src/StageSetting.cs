@@ -83,6 +83,20 @@ public class StageSetting
 		}
 	}
 
+	/// <summary>
+	/// The help parts of the stages up to and including this one. Stages without help data add
+	/// nothing: for example, parts of 2, none and 3 give 5.
+	/// </summary>
+	public int GetHelpPartCount(int indexStage) {
+		int total = 0;
+		for (int i = 0; i <= indexStage; i++) {
+			if (helpData[i] != null) {
+				total += helpData[i].GetPartCount();
+			}
+		}
+		return total;
+	}
+
 	private float ParseFloat(string text) {
 		return float.Parse(text, CultureInfo.InvariantCulture);
 	}

@@ -27,11 +27,6 @@ public class WorldShatterController : MonoBehaviour
 	private const int FALL_RANDOM_MINI_BLOCK_COUNT = 3;
 
 	/// <summary>
-	/// The columns of each mini map row that have no block (GameplayInterface.CreateInterface).
-	/// </summary>
-	private static readonly int[][] MINI_MAP_HOLE = { new int[] { 0, 6, 10, 13, 19 }, new int[] { 3, 7, 9, 14, 16 } };
-
-	/// <summary>
 	/// Columns that have begun to fall, from the start of the stage.
 	/// </summary>
 	private int fallenColumnCount;
@@ -59,7 +54,7 @@ public class WorldShatterController : MonoBehaviour
 			StartCoroutine(cameraGameplayFollow.ShatterShakeStartCamera());
 		}
 		for (int row = 0; row < ROW_COUNT; row++) {
-			if (!IsMiniMapHole(row, column)) {
+			if (gameplayInterface.IsMiniBlock(row, column)) {
 				StartCoroutine(gameplayInterface.ToggleRedFallMiniBlock(row, column, SHAKE_DURATION));
 			}
 		}
@@ -108,7 +103,7 @@ public class WorldShatterController : MonoBehaviour
 	public IEnumerator ControlPopMiniMapVictory() {
 		for (int column = fallenColumnCount; column < COLUMN_COUNT; column++) {
 			for (int row = 0; row < ROW_COUNT; row++) {
-				if (IsMiniMapHole(row, column)) {
+				if (!GameplayState.Instance.gameplayInterface.IsMiniBlock(row, column)) {
 					continue;
 				}
 				StartCoroutine(GameplayState.Instance.gameplayInterface.PopMiniMapVictory(row, column));
@@ -138,9 +133,5 @@ public class WorldShatterController : MonoBehaviour
 	private int GetColumn(float progress) {
 		Vector2 bound = StageSetting.Instance.miniMapBound[PlayerState.Instance.indexStage];
 		return Mathf.Clamp(Mathf.FloorToInt((progress - bound.x) / (bound.y - bound.x) * COLUMN_COUNT), 0, COLUMN_COUNT - 1);
-	}
-
-	private bool IsMiniMapHole(int row, int column) {
-		return System.Array.IndexOf(MINI_MAP_HOLE[row], column) >= 0;
 	}
 }
