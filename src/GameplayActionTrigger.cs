@@ -230,7 +230,7 @@ public class GameplayActionTrigger : MonoBehaviour
 			PlayerState.Instance.stageCompleted <= PlayerState.Instance.indexStage)
 		{
 			AnalyticsManager.Instance.SendStartAttemptAnalytics();
-			if (AnalyticsState.Instance.attemptCount > 1)
+			if (AnalyticsState.Instance.attemptCount > 0)
 			{
 				AnalyticsManager.Instance.SendFailedAttemptAnalytics();
 			}
@@ -302,7 +302,6 @@ public class GameplayActionTrigger : MonoBehaviour
 		GraphicsEffectManager.Instance.SetEffect(Camera.main);
 		
 		// Set camera setting.
-		GameObject.FindGameObjectWithTag("CameraBackground").GetComponent<Camera>().fieldOfView = Camera.main.fieldOfView;
 		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER ||
 			PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 		{
@@ -315,6 +314,7 @@ public class GameplayActionTrigger : MonoBehaviour
 			GameObject.FindGameObjectWithTag("CameraHeroOther").GetComponent<Camera>().fieldOfView = Camera.main.fieldOfView;
 			GameObject.FindGameObjectWithTag("CameraBackgroundOther").GetComponent<Camera>().fieldOfView = Camera.main.fieldOfView;
 		}
+		GameObject.FindGameObjectWithTag("CameraBackground").GetComponent<Camera>().fieldOfView = Camera.main.fieldOfView;
 	}
 	
 	/// <summary>
@@ -450,7 +450,7 @@ public class GameplayActionTrigger : MonoBehaviour
 					// Cancel leaves to the menu only when opponent data exists and the online game
 					// is not yet ready.
 					if (MultiplayerManager.Instance.HasOpponentData() &&
-						!onlineMultiplayer.IsGameReady())
+						(onlineMultiplayer == null || !onlineMultiplayer.IsGameReady()))
 					{
 						StartCoroutine(TouchExitToMenu());
 					}

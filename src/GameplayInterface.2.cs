@@ -384,7 +384,7 @@ public partial class GameplayInterface
 			  miniHeroTransform[0].localScale = Vector3.one * MOVE_HOVER_DURATION;
 			  miniHero[0].layer = 5;
 			  miniHeroVictoryInPosition = new Vector3(0.0f, -0.18f, 8.0f);
-			  miniHeroVictoryOutPosition = miniMapVictoryInPosition + new Vector3(0.0f, 0.002f, 0.0f) * Screen.width;
+			  miniHeroVictoryOutPosition = miniHeroVictoryInPosition + new Vector3(0.0f, 0.002f, 0.0f) * Screen.width;
 			  miniHero[0].SetActive(true);
 			}
 			else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)

@@ -41,8 +41,7 @@ public class MultiresolutionUtility
 		if (screenReference == ScreenReference.WIDTH) {
 			return new Vector3(Screen.width * xScale, Screen.width * yScale, Screen.width * zScale);
 		} else {
-			// Depth follows Screen.width even when HEIGHT is the reference.
-			return new Vector3(Screen.height * xScale, Screen.height * yScale, Screen.width * zScale);
+			return new Vector3(Screen.height * xScale, Screen.height * yScale, Screen.height * zScale);
 		}
 	}
 	

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
@@ -328,7 +329,7 @@ public class Story1ActionTrigger : MonoBehaviour
 		eventTime = new float[maxEventCounter];
 		for (int index = 0; index < maxEventCounter; index++)
 		{
-			eventTime[index] = float.Parse(new StringTokenizer(stringReader.ReadLine(), "\t").nextToken());
+			eventTime[index] = float.Parse(new StringTokenizer(stringReader.ReadLine(), "\t").nextToken(), CultureInfo.InvariantCulture);
 		}
 	}
 

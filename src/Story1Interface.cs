@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -71,7 +72,7 @@ public class Story1Interface
 		StringReader stringReader = new StringReader(subtitleConfig.text);
 		subtitleTime = new float[int.Parse(stringReader.ReadLine())];
 		for (int index = 0; index < subtitleTime.Length; index++) {
-			subtitleTime[index] = float.Parse(new StringTokenizer(stringReader.ReadLine(), "\t").nextToken());
+			subtitleTime[index] = float.Parse(new StringTokenizer(stringReader.ReadLine(), "\t").nextToken(), CultureInfo.InvariantCulture);
 		}
 	}
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 
 /// <summary>
@@ -153,7 +154,7 @@ public class Story2ActionTrigger : MonoBehaviour {
 		eventTime = new float[maxEventCounter];
 		
 		for ( int i = 0; i < maxEventCounter; ++i ) {
-			eventTime[i] = float.Parse((new StringTokenizer(eventTimeReader.ReadLine(), "\t")).nextToken());
+			eventTime[i] = float.Parse((new StringTokenizer(eventTimeReader.ReadLine(), "\t")).nextToken(), CultureInfo.InvariantCulture);
 		}
 	}
 

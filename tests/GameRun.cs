@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,7 @@ public sealed class GameRun : IDisposable
 {
 	public readonly List<string> lines = new List<string>();
 	public readonly string folder = Directory.CreateTempSubdirectory("game-test").FullName;
+	private readonly CultureInfo culture = CultureInfo.CurrentCulture;
 
 	public GameRun(bool withMainExpansionFile = true, string screen = null)
 	{
@@ -92,6 +94,7 @@ public sealed class GameRun : IDisposable
 	public void Dispose()
 	{
 		Engine.output = Console.WriteLine;
+		CultureInfo.CurrentCulture = culture;
 		Environment.SetEnvironmentVariable("GAME_SCREEN", null);
 		Directory.Delete(folder, true);
 	}

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -43,6 +44,7 @@ public class StoryTests
 		string[] expression = { "LOOK_BEHIND", "ACTION", "LOW_PAIN_RIGHT", "LOOK_BEHIND", "RUN", "CONFUSED", "ACTION", "RUN", "LOW_PAIN_LEFT", "NORMAL", "SLEEP", "MEDIUM_PAIN", "LOW_PAIN_RIGHT", "SERIOUS", "BAD_DREAM", "ACTION", "LOOK_RIGHT", "LOOK_LEFT", "SERIOUS" };
 		using (GameRun run = new GameRun())
 		{
+			CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE"); // a device that writes numbers with a decimal comma
 			run.Play("Story1");
 			Renderer face = run.Active<Renderer>("Face");
 			List<string> changes = new List<string>();
@@ -70,6 +72,7 @@ public class StoryTests
 		using (GameRun run = new GameRun())
 		{
 			PlayerState.Instance.galleryCompleted = 10;
+			CultureInfo.CurrentCulture = CultureInfo.GetCultureInfo("de-DE"); // a device that writes numbers with a decimal comma
 			run.Play("Story2", "wait 5");
 			Assert.Equal("A bell rang out over the broken world.", run.Active<TextMesh>("Subtitle").text);
 
