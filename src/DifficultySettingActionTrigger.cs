@@ -138,10 +138,12 @@ public class DifficultySettingActionTrigger : MonoBehaviour
 		if (GameState.Instance.isDebugPlayerState == false)
 		{
 			PlayerState.Instance.SaveDifficultyData ();
-			// The first choice is reported to analytics here. Every later pass through this scene
-			// also overwrites it.
-			AnalyticsState.Instance.firstSelectedDifficulty = PlayerState.Instance.difficulty;
-			AnalyticsState.Instance.SaveFirstSelectedDifficultyData ();
+			// The first choice is reported to analytics here; a later pass through this scene keeps it.
+			if (AnalyticsState.Instance.firstSelectedDifficulty == Difficulty.NONE)
+			{
+				AnalyticsState.Instance.firstSelectedDifficulty = PlayerState.Instance.difficulty;
+				AnalyticsState.Instance.SaveFirstSelectedDifficultyData ();
+			}
 		}
 
 		// load next scene
