@@ -43,7 +43,7 @@ public class CoverActionTrigger : MonoBehaviour
 		yield return new WaitForSeconds (WAIT_DURATION);
 
 		// The first gallery item unlocks when story 1 is first seen.
-		if (PlayerState.Instance.galleryCompleted == 0)
+		if (PlayerState.Instance.galleryCompleted == (int)GalleryData.STORY_1)
 		{
 			Transition.Instance.FadeLoad ("Story1", 1.5f, 0.75f, 5.5f);
 		}

@@ -1,5 +1,5 @@
 using UnityEngine;
-using ImageEffects;
+using UnityStandardAssets.ImageEffects;
 
 /// <summary>
 /// Puts the image effects that the graphics options choose (bloom, crease shading, ambient occlusion)
@@ -21,7 +21,7 @@ public class GraphicsEffectManager
 	public void SetEffect(Camera camera) {
 		GetEffect<Bloom>(camera).enabled = GraphicsState.Instance.isBloomOn;
 		GetEffect<CreaseShading>(camera).enabled = GraphicsState.Instance.isCreaseShadingOn;
-		GetEffect<AmbientOcclusion>(camera).enabled = GraphicsState.Instance.isAmbientOcclusionOn;
+		GetEffect<ScreenSpaceAmbientOcclusion>(camera).enabled = GraphicsState.Instance.isAmbientOcclusionOn;
 	}
 
 	private T GetEffect<T>(Camera camera) where T : Behaviour {

@@ -175,9 +175,9 @@ public class HeroEffectGameplay
         }
         else if (transform.childCount > 0)
         {
-            foreach (Transform x in transform)
+            foreach (Transform child in transform)
             {
-                SearchArm(x, partName);
+                SearchArm(child, partName);
             }
         }
     }

@@ -108,9 +108,9 @@ public class HeroEffectStory1
         }
         else
         {
-            foreach (Transform x in transform)
+            foreach (Transform child in transform)
             {
-                SearchArm(x, partName);
+                SearchArm(child, partName);
             }
         }
     }

@@ -570,9 +570,9 @@ public class MenuActionTrigger : MonoBehaviour
                     {
                         StartCoroutine(TouchTalsazoLogoSmall());
                     }
-                    else if (touchHit.collider.GetInstanceID() == menuInterface.GetIxnoRexMusicInstanceID())
+                    else if (touchHit.collider.GetInstanceID() == menuInterface.GetIxnoRexLogoInstanceID())
                     {
-                        StartCoroutine(TouchIxnoRexMusic());
+                        StartCoroutine(TouchIxnoRexLogo());
                     }
                     else if (touchHit.collider.GetInstanceID() == menuInterface.GetBackCreditsInstanceID())
                     {
@@ -1781,11 +1781,11 @@ public class MenuActionTrigger : MonoBehaviour
         StartCoroutine(menuMusic.FadeOutAll());
 
         // Change scene
-        if (menuInterface.GetCurrentGalleryAlignIndex() == 0)
+        if (menuInterface.GetCurrentGalleryAlignIndex() == (int)GalleryData.STORY_1)
         {
             Transition.Instance.FadeLoad("Story1", 1.5f, 0.75f, 5.5f);
         }
-        else if (menuInterface.GetCurrentGalleryAlignIndex() == 10)
+        else if (menuInterface.GetCurrentGalleryAlignIndex() == (int)GalleryData.STORY_2)
         {
             Transition.Instance.FadeLoad("Story2", 1.5f, 1.5f, 3.5f);
         }
@@ -1956,7 +1956,7 @@ public class MenuActionTrigger : MonoBehaviour
         isEnableInput = true;
     }
 
-    IEnumerator TouchIxnoRexMusic()
+    IEnumerator TouchIxnoRexLogo()
     {
         // Disable input
         isEnableInput = false;

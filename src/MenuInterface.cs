@@ -523,7 +523,7 @@ public class MenuInterface
 		return GetInstanceID("TalsazoLogoSmall");
 	}
 
-	public int GetIxnoRexMusicInstanceID() {
+	public int GetIxnoRexLogoInstanceID() {
 		return GetInstanceID("IxnoRexLogo");
 	}
 

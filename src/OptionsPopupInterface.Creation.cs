@@ -32,29 +32,29 @@ public partial class OptionsPopupInterface  {
         musicTitle = new GameObject("MusicTitle");
         // Titles are not kept in TextMesh fields; only their GameObject and material are stored.
         // Their text is therefore set only here, while the choice entries keep a TextMesh field.
-        TextMesh musicTitleTextMesh = musicTitle.AddComponent<TextMesh>();
-		// The font and the renderer material at line 34 must come from the same font. A TextMesh
+        TextMesh titleTextMesh = musicTitle.AddComponent<TextMesh>();
+		// The font and the renderer material set below must come from the same font. A TextMesh
 		// draws glyphs from its font's texture through the renderer's material, and a mismatch
 		// shows garbled or blank text.
-		musicTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
+		titleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
         // Middle-centre anchoring makes the computed position the centre of the text, so text of
         // any length in any language stays centred on its slot.
-        musicTitleTextMesh.anchor = TextAnchor.MiddleCenter;
-        musicTitleTextMesh.alignment = TextAlignment.Center;
-		musicTitleTextMesh.text = LocalizationManager.Instance.GetText("OptionsMusic");
-        musicTitleTextMesh.color = Color.white;
-        musicTitleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
-        Transform musicTitleTransform = musicTitle.transform;
-        musicTitleTransform.parent = optionsPopupRoot.transform;
+        titleTextMesh.anchor = TextAnchor.MiddleCenter;
+        titleTextMesh.alignment = TextAlignment.Center;
+		titleTextMesh.text = LocalizationManager.Instance.GetText("OptionsMusic");
+        titleTextMesh.color = Color.white;
+        titleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
+        Transform titleTransform = musicTitle.transform;
+        titleTransform.parent = optionsPopupRoot.transform;
         // Titles pass 1 as the first argument and choice entries pass 9. The Vector2 is a fraction
         // of the screen, e.g. (0.5, 0.75) is horizontally centred and three quarters of the way
         // up.
-        musicTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.75f), cameraInterface.GetComponent<Camera>());
-        musicTitleTransform.localRotation = Quaternion.identity;
+        titleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.75f), cameraInterface.GetComponent<Camera>());
+        titleTransform.localRotation = Quaternion.identity;
         // Scale is derived from screen width, so text keeps the same share of the width on every
         // resolution. Titles use 0.004 and choice entries use 0.0035, which makes titles about 14%
         // larger (0.004 / 0.0035 ≈ 1.14).
-        musicTitleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
+        titleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
         musicTitle.layer = 5;
         // Shadows, light probes and reflection probes are switched off so scene lighting cannot
         // tint or darken the interface text.
@@ -96,7 +96,7 @@ public partial class OptionsPopupInterface  {
         musicOnTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
         // The bounds are read after position and scale are set. They are world-space renderer
         // bounds, so the stored width and height already include the resolution-dependent scale;
-        // reading them before line 64 would give unscaled sizes.
+        // reading them before the scale is set would give unscaled sizes.
         Bounds musicOnTextMeshBounds = musicOn.GetComponent<Renderer>().bounds;
         // Width is max.x minus min.x of the world bounds. For example, bounds from x = -0.3 to x =
         // 0.5 give a width of 0.8.
@@ -146,13 +146,13 @@ public partial class OptionsPopupInterface  {
         musicOffTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.6f, 0.5f), cameraInterface.GetComponent<Camera>());
         musicOffTransform.localRotation = Quaternion.identity;
         musicOffTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        Bounds musicOffTextMeshBounds = musicOff.GetComponent<Renderer>().bounds;
-        musicOffWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        musicOffHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        BoxCollider musicOffBoxCollider = musicOff.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 2.5f;
-        musicOffInstanceID = musicOffBoxCollider.GetInstanceID();
+        Bounds textMeshBounds = musicOff.GetComponent<Renderer>().bounds;
+        musicOffWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        musicOffHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        BoxCollider boxCollider = musicOff.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 2.5f;
+        musicOffInstanceID = boxCollider.GetInstanceID();
         musicOff.layer = 5;
         musicOff.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         musicOff.GetComponent<Renderer>().receiveShadows = false;
@@ -166,22 +166,20 @@ public partial class OptionsPopupInterface  {
 
         //Creating the options sound title
         soundTitle = new GameObject("SoundTitle");
-        // Locals declared for the music entries are reused for each following entry. Each use
-        // reassigns them first, so no value carries over from one entry to the next.
-        musicTitleTextMesh = soundTitle.AddComponent<TextMesh>();
-		musicTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-        musicTitleTextMesh.anchor = TextAnchor.MiddleCenter;
-        musicTitleTextMesh.alignment = TextAlignment.Center;
-		musicTitleTextMesh.text = LocalizationManager.Instance.GetText("OptionsSound");
-        musicTitleTextMesh.color = Color.white;
-        musicTitleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
-        musicTitleTransform = soundTitle.transform;
-        musicTitleTransform.parent = optionsPopupRoot.transform;
+        titleTextMesh = soundTitle.AddComponent<TextMesh>();
+		titleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
+        titleTextMesh.anchor = TextAnchor.MiddleCenter;
+        titleTextMesh.alignment = TextAlignment.Center;
+		titleTextMesh.text = LocalizationManager.Instance.GetText("OptionsSound");
+        titleTextMesh.color = Color.white;
+        titleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
+        titleTransform = soundTitle.transform;
+        titleTransform.parent = optionsPopupRoot.transform;
         // The sound title uses the same slot, (0.5, 0.75), as the music, difficulty and controls
         // titles, so these titles overlap if more than one is visible at once.
-        musicTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.75f), cameraInterface.GetComponent<Camera>());
-        musicTitleTransform.localRotation = Quaternion.identity;
-        musicTitleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
+        titleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.75f), cameraInterface.GetComponent<Camera>());
+        titleTransform.localRotation = Quaternion.identity;
+        titleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
         soundTitle.layer = 5;
         soundTitle.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         soundTitle.GetComponent<Renderer>().receiveShadows = false;
@@ -207,15 +205,15 @@ public partial class OptionsPopupInterface  {
         soundOnTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.4f, 0.5f), cameraInterface.GetComponent<Camera>());
         soundOnTransform.localRotation = Quaternion.identity;
         soundOnTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        // Bounds are read before the collider is added here as well, so the collider fit at line
-        // 161 and the stored size both come from the text alone.
-        musicOffTextMeshBounds = soundOn.GetComponent<Renderer>().bounds;
-        soundOnWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        soundOnHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = soundOn.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 2.5f;
-        soundOnInstanceID = musicOffBoxCollider.GetInstanceID();
+        // Bounds are read before the collider is added here as well, so the collider fit
+        // and the stored size both come from the text alone.
+        textMeshBounds = soundOn.GetComponent<Renderer>().bounds;
+        soundOnWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        soundOnHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = soundOn.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 2.5f;
+        soundOnInstanceID = boxCollider.GetInstanceID();
         soundOn.layer = 5;
         soundOn.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         soundOn.GetComponent<Renderer>().receiveShadows = false;
@@ -241,13 +239,13 @@ public partial class OptionsPopupInterface  {
         soundOffTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.6f, 0.5f), cameraInterface.GetComponent<Camera>());
         soundOffTransform.localRotation = Quaternion.identity;
         soundOffTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = soundOff.GetComponent<Renderer>().bounds;
-        soundOffWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        soundOffHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = soundOff.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 2.5f;
-        soundOffInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = soundOff.GetComponent<Renderer>().bounds;
+        soundOffWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        soundOffHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = soundOff.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 2.5f;
+        soundOffInstanceID = boxCollider.GetInstanceID();
         soundOff.layer = 5;
         soundOff.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         soundOff.GetComponent<Renderer>().receiveShadows = false;
@@ -261,18 +259,18 @@ public partial class OptionsPopupInterface  {
 
         //Creating the options difficulty title
         difficultyTitle = new GameObject("DifficultyTitle");
-        musicTitleTextMesh = difficultyTitle.AddComponent<TextMesh>();
-		musicTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-        musicTitleTextMesh.anchor = TextAnchor.MiddleCenter;
-        musicTitleTextMesh.alignment = TextAlignment.Center;
-		musicTitleTextMesh.text = LocalizationManager.Instance.GetText("OptionsDifficulty");
-        musicTitleTextMesh.color = Color.white;
-        musicTitleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
-        musicTitleTransform = difficultyTitle.transform;
-        musicTitleTransform.parent = optionsPopupRoot.transform;
-        musicTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.75f), cameraInterface.GetComponent<Camera>());
-        musicTitleTransform.localRotation = Quaternion.identity;
-        musicTitleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
+        titleTextMesh = difficultyTitle.AddComponent<TextMesh>();
+		titleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
+        titleTextMesh.anchor = TextAnchor.MiddleCenter;
+        titleTextMesh.alignment = TextAlignment.Center;
+		titleTextMesh.text = LocalizationManager.Instance.GetText("OptionsDifficulty");
+        titleTextMesh.color = Color.white;
+        titleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
+        titleTransform = difficultyTitle.transform;
+        titleTransform.parent = optionsPopupRoot.transform;
+        titleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.75f), cameraInterface.GetComponent<Camera>());
+        titleTransform.localRotation = Quaternion.identity;
+        titleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
         difficultyTitle.layer = 5;
         difficultyTitle.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         difficultyTitle.GetComponent<Renderer>().receiveShadows = false;
@@ -298,17 +296,17 @@ public partial class OptionsPopupInterface  {
         difficultyEasyTransform = difficultyEasy.transform;
         difficultyEasyTransform.parent = optionsPopupRoot.transform;
         // The three difficulty choices sit at 0.3, 0.5 and 0.7 of the width, 0.2 apart. The touch
-        // factor is reduced to 2.0 (line 252) for this tighter spacing.
+        // factor is reduced to 2.0 for this tighter spacing.
         difficultyEasyTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.3f, 0.5f), cameraInterface.GetComponent<Camera>());
         difficultyEasyTransform.localRotation = Quaternion.identity;
         difficultyEasyTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = difficultyEasy.GetComponent<Renderer>().bounds;
-        difficultyEasyWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        difficultyEasyHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = difficultyEasy.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 2.0f;
-        difficultyEasyInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = difficultyEasy.GetComponent<Renderer>().bounds;
+        difficultyEasyWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        difficultyEasyHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = difficultyEasy.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 2.0f;
+        difficultyEasyInstanceID = boxCollider.GetInstanceID();
         difficultyEasy.layer = 5;
 		difficultyEasy.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 		difficultyEasy.GetComponent<Renderer>().receiveShadows = false;
@@ -334,13 +332,13 @@ public partial class OptionsPopupInterface  {
         difficultyNormalTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.5f, 0.5f), cameraInterface.GetComponent<Camera>());
         difficultyNormalTransform.localRotation = Quaternion.identity;
         difficultyNormalTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = difficultyNormal.GetComponent<Renderer>().bounds;
-        difficultyNormalWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        difficultyNormalHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = difficultyNormal.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 2.0f;
-        difficultyNormalInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = difficultyNormal.GetComponent<Renderer>().bounds;
+        difficultyNormalWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        difficultyNormalHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = difficultyNormal.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 2.0f;
+        difficultyNormalInstanceID = boxCollider.GetInstanceID();
         difficultyNormal.layer = 5;
 		difficultyNormal.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         difficultyNormal.GetComponent<Renderer>().receiveShadows = false;
@@ -366,13 +364,13 @@ public partial class OptionsPopupInterface  {
         difficultyHardTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.7f, 0.5f), cameraInterface.GetComponent<Camera>());
         difficultyHardTransform.localRotation = Quaternion.identity;
         difficultyHardTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = difficultyHard.GetComponent<Renderer>().bounds;
-        difficultyHardWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        difficultyHardHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = difficultyHard.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 2.0f;
-        difficultyHardInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = difficultyHard.GetComponent<Renderer>().bounds;
+        difficultyHardWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        difficultyHardHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = difficultyHard.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 2.0f;
+        difficultyHardInstanceID = boxCollider.GetInstanceID();
         difficultyHard.layer = 5;
 		difficultyHard.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 		difficultyHard.GetComponent<Renderer>().receiveShadows = false;
@@ -386,20 +384,20 @@ public partial class OptionsPopupInterface  {
 
         //Creating the options graphics title
         graphicsTitle = new GameObject("GraphicsTitle");
-        musicTitleTextMesh = graphicsTitle.AddComponent<TextMesh>();
-		musicTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-        musicTitleTextMesh.anchor = TextAnchor.MiddleCenter;
-        musicTitleTextMesh.alignment = TextAlignment.Center;
-		musicTitleTextMesh.text = LocalizationManager.Instance.GetText("OptionsGraphics");
-        musicTitleTextMesh.color = Color.white;
-        musicTitleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
-        musicTitleTransform = graphicsTitle.transform;
-        musicTitleTransform.parent = optionsPopupRoot.transform;
+        titleTextMesh = graphicsTitle.AddComponent<TextMesh>();
+		titleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
+        titleTextMesh.anchor = TextAnchor.MiddleCenter;
+        titleTextMesh.alignment = TextAlignment.Center;
+		titleTextMesh.text = LocalizationManager.Instance.GetText("OptionsGraphics");
+        titleTextMesh.color = Color.white;
+        titleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
+        titleTransform = graphicsTitle.transform;
+        titleTransform.parent = optionsPopupRoot.transform;
         // The graphics title sits higher, at 0.9, than the other section titles at 0.75 or 0.8,
         // leaving room for four setting rows and the Default and Apply row below it.
-        musicTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.9f), cameraInterface.GetComponent<Camera>());
-        musicTitleTransform.localRotation = Quaternion.identity;
-        musicTitleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
+        titleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.9f), cameraInterface.GetComponent<Camera>());
+        titleTransform.localRotation = Quaternion.identity;
+        titleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
         graphicsTitle.layer = 5;
         graphicsTitle.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsTitle.GetComponent<Renderer>().receiveShadows = false;
@@ -413,21 +411,21 @@ public partial class OptionsPopupInterface  {
 
         //Creating the options graphics bloom title.
         graphicsBloomTitle = new GameObject("GraphicsBloomTitle");
-        musicTitleTextMesh = graphicsBloomTitle.AddComponent<TextMesh>();
-		musicTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
+        titleTextMesh = graphicsBloomTitle.AddComponent<TextMesh>();
+		titleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
         // Row labels are anchored middle-left, so x = 0.085 fixes the left edge of the label and
         // longer translations extend to the right. They use the smaller 0.0035 scale of the
         // choices, not the title scale.
-        musicTitleTextMesh.anchor = TextAnchor.MiddleLeft;
-        musicTitleTextMesh.alignment = TextAlignment.Center;
-		musicTitleTextMesh.text = LocalizationManager.Instance.GetText("OptionsGraphicsBloom");
-        musicTitleTextMesh.color = Color.white;
-        musicTitleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
-        musicTitleTransform = graphicsBloomTitle.transform;
-        musicTitleTransform.parent = optionsPopupRoot.transform;
-        musicTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.085f, 0.55f), cameraInterface.GetComponent<Camera>());
-        musicTitleTransform.localRotation = Quaternion.identity;
-        musicTitleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
+        titleTextMesh.anchor = TextAnchor.MiddleLeft;
+        titleTextMesh.alignment = TextAlignment.Center;
+		titleTextMesh.text = LocalizationManager.Instance.GetText("OptionsGraphicsBloom");
+        titleTextMesh.color = Color.white;
+        titleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
+        titleTransform = graphicsBloomTitle.transform;
+        titleTransform.parent = optionsPopupRoot.transform;
+        titleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.085f, 0.55f), cameraInterface.GetComponent<Camera>());
+        titleTransform.localRotation = Quaternion.identity;
+        titleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
         graphicsBloomTitle.layer = 5;
         graphicsBloomTitle.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsBloomTitle.GetComponent<Renderer>().receiveShadows = false;
@@ -456,13 +454,13 @@ public partial class OptionsPopupInterface  {
         graphicsBloomOnTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.5f, 0.55f), cameraInterface.GetComponent<Camera>());
         graphicsBloomOnTransform.localRotation = Quaternion.identity;
         graphicsBloomOnTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsBloomOn.GetComponent<Renderer>().bounds;
-        graphicsBloomOnWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsBloomOnHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsBloomOn.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsBloomOnInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsBloomOn.GetComponent<Renderer>().bounds;
+        graphicsBloomOnWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsBloomOnHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsBloomOn.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsBloomOnInstanceID = boxCollider.GetInstanceID();
         graphicsBloomOn.layer = 5;
         graphicsBloomOn.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsBloomOn.GetComponent<Renderer>().receiveShadows = false;
@@ -488,13 +486,13 @@ public partial class OptionsPopupInterface  {
         graphicsBloomOffTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.7f, 0.55f), cameraInterface.GetComponent<Camera>());
         graphicsBloomOffTransform.localRotation = Quaternion.identity;
         graphicsBloomOffTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsBloomOff.GetComponent<Renderer>().bounds;
-        graphicsBloomOffWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsBloomOffHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsBloomOff.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsBloomOffInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsBloomOff.GetComponent<Renderer>().bounds;
+        graphicsBloomOffWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsBloomOffHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsBloomOff.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsBloomOffInstanceID = boxCollider.GetInstanceID();
         graphicsBloomOff.layer = 5;
         graphicsBloomOff.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsBloomOff.GetComponent<Renderer>().receiveShadows = false;
@@ -508,18 +506,18 @@ public partial class OptionsPopupInterface  {
 
         //Creating the options graphics crease shading title.
         graphicsCreaseShadingTitle = new GameObject("GraphicsCreaseShadingTitle");
-        musicTitleTextMesh = graphicsCreaseShadingTitle.AddComponent<TextMesh>();
-		musicTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-        musicTitleTextMesh.anchor = TextAnchor.MiddleLeft;
-        musicTitleTextMesh.alignment = TextAlignment.Center;
-		musicTitleTextMesh.text = LocalizationManager.Instance.GetText("OptionsGraphicsCreaseShading");
-        musicTitleTextMesh.color = Color.white;
-        musicTitleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
-        musicTitleTransform = graphicsCreaseShadingTitle.transform;
-        musicTitleTransform.parent = optionsPopupRoot.transform;
-        musicTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.085f, 0.45f), cameraInterface.GetComponent<Camera>());
-        musicTitleTransform.localRotation = Quaternion.identity;
-        musicTitleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
+        titleTextMesh = graphicsCreaseShadingTitle.AddComponent<TextMesh>();
+		titleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
+        titleTextMesh.anchor = TextAnchor.MiddleLeft;
+        titleTextMesh.alignment = TextAlignment.Center;
+		titleTextMesh.text = LocalizationManager.Instance.GetText("OptionsGraphicsCreaseShading");
+        titleTextMesh.color = Color.white;
+        titleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
+        titleTransform = graphicsCreaseShadingTitle.transform;
+        titleTransform.parent = optionsPopupRoot.transform;
+        titleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.085f, 0.45f), cameraInterface.GetComponent<Camera>());
+        titleTransform.localRotation = Quaternion.identity;
+        titleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
         graphicsCreaseShadingTitle.layer = 5;
         graphicsCreaseShadingTitle.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsCreaseShadingTitle.GetComponent<Renderer>().receiveShadows = false;
@@ -545,13 +543,13 @@ public partial class OptionsPopupInterface  {
         graphicsCreaseShadingOnTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.5f, 0.45f), cameraInterface.GetComponent<Camera>());
         graphicsCreaseShadingOnTransform.localRotation = Quaternion.identity;
         graphicsCreaseShadingOnTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsCreaseShadingOn.GetComponent<Renderer>().bounds;
-        graphicsCreaseShadingOnWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsCreaseShadingOnHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsCreaseShadingOn.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsCreaseShadingOnInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsCreaseShadingOn.GetComponent<Renderer>().bounds;
+        graphicsCreaseShadingOnWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsCreaseShadingOnHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsCreaseShadingOn.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsCreaseShadingOnInstanceID = boxCollider.GetInstanceID();
         graphicsCreaseShadingOn.layer = 5;
         graphicsCreaseShadingOn.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsCreaseShadingOn.GetComponent<Renderer>().receiveShadows = false;
@@ -577,13 +575,13 @@ public partial class OptionsPopupInterface  {
         graphicsCreaseShadingOffTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.7f, 0.45f), cameraInterface.GetComponent<Camera>());
         graphicsCreaseShadingOffTransform.localRotation = Quaternion.identity;
         graphicsCreaseShadingOffTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsCreaseShadingOff.GetComponent<Renderer>().bounds;
-        graphicsCreaseShadingOffWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsCreaseShadingOffHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsCreaseShadingOff.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsCreaseShadingOffInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsCreaseShadingOff.GetComponent<Renderer>().bounds;
+        graphicsCreaseShadingOffWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsCreaseShadingOffHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsCreaseShadingOff.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsCreaseShadingOffInstanceID = boxCollider.GetInstanceID();
         graphicsCreaseShadingOff.layer = 5;
         graphicsCreaseShadingOff.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsCreaseShadingOff.GetComponent<Renderer>().receiveShadows = false;
@@ -597,18 +595,18 @@ public partial class OptionsPopupInterface  {
 
         //Creating the options graphics shadow resolution title.
         graphicsShadowResolutionTitle = new GameObject("GraphicsShadowResolutionTitle");
-        musicTitleTextMesh = graphicsShadowResolutionTitle.AddComponent<TextMesh>();
-		musicTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-        musicTitleTextMesh.anchor = TextAnchor.MiddleLeft;
-        musicTitleTextMesh.alignment = TextAlignment.Center;
-		musicTitleTextMesh.text = LocalizationManager.Instance.GetText("OptionsGraphicsShadowResolution");
-        musicTitleTextMesh.color = Color.white;
-        musicTitleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
-        musicTitleTransform = graphicsShadowResolutionTitle.transform;
-        musicTitleTransform.parent = optionsPopupRoot.transform;
-        musicTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.085f, 0.35f), cameraInterface.GetComponent<Camera>());
-        musicTitleTransform.localRotation = Quaternion.identity;
-        musicTitleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
+        titleTextMesh = graphicsShadowResolutionTitle.AddComponent<TextMesh>();
+		titleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
+        titleTextMesh.anchor = TextAnchor.MiddleLeft;
+        titleTextMesh.alignment = TextAlignment.Center;
+		titleTextMesh.text = LocalizationManager.Instance.GetText("OptionsGraphicsShadowResolution");
+        titleTextMesh.color = Color.white;
+        titleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
+        titleTransform = graphicsShadowResolutionTitle.transform;
+        titleTransform.parent = optionsPopupRoot.transform;
+        titleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.085f, 0.35f), cameraInterface.GetComponent<Camera>());
+        titleTransform.localRotation = Quaternion.identity;
+        titleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
         graphicsShadowResolutionTitle.layer = 5;
         graphicsShadowResolutionTitle.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsShadowResolutionTitle.GetComponent<Renderer>().receiveShadows = false;
@@ -636,13 +634,13 @@ public partial class OptionsPopupInterface  {
         graphicsShadowResolutionHighTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.5f, 0.35f), cameraInterface.GetComponent<Camera>());
         graphicsShadowResolutionHighTransform.localRotation = Quaternion.identity;
         graphicsShadowResolutionHighTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsShadowResolutionHigh.GetComponent<Renderer>().bounds;
-        graphicsShadowResolutionHighWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsShadowResolutionHighHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsShadowResolutionHigh.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsShadowResolutionHighInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsShadowResolutionHigh.GetComponent<Renderer>().bounds;
+        graphicsShadowResolutionHighWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsShadowResolutionHighHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsShadowResolutionHigh.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsShadowResolutionHighInstanceID = boxCollider.GetInstanceID();
         graphicsShadowResolutionHigh.layer = 5;
         graphicsShadowResolutionHigh.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsShadowResolutionHigh.GetComponent<Renderer>().receiveShadows = false;
@@ -668,13 +666,13 @@ public partial class OptionsPopupInterface  {
         graphicsShadowResolutionMediumTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.7f, 0.35f), cameraInterface.GetComponent<Camera>());
         graphicsShadowResolutionMediumTransform.localRotation = Quaternion.identity;
         graphicsShadowResolutionMediumTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsShadowResolutionMedium.GetComponent<Renderer>().bounds;
-        graphicsShadowResolutionMediumWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsShadowResolutionMediumHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsShadowResolutionMedium.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsShadowResolutionMediumInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsShadowResolutionMedium.GetComponent<Renderer>().bounds;
+        graphicsShadowResolutionMediumWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsShadowResolutionMediumHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsShadowResolutionMedium.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsShadowResolutionMediumInstanceID = boxCollider.GetInstanceID();
         graphicsShadowResolutionMedium.layer = 5;
         graphicsShadowResolutionMedium.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsShadowResolutionMedium.GetComponent<Renderer>().receiveShadows = false;
@@ -700,13 +698,13 @@ public partial class OptionsPopupInterface  {
         graphicsShadowResolutionLowTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.9f, 0.35f), cameraInterface.GetComponent<Camera>());
         graphicsShadowResolutionLowTransform.localRotation = Quaternion.identity;
         graphicsShadowResolutionLowTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsShadowResolutionLow.GetComponent<Renderer>().bounds;
-        graphicsShadowResolutionLowWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsShadowResolutionLowHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsShadowResolutionLow.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsShadowResolutionLowInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsShadowResolutionLow.GetComponent<Renderer>().bounds;
+        graphicsShadowResolutionLowWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsShadowResolutionLowHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsShadowResolutionLow.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsShadowResolutionLowInstanceID = boxCollider.GetInstanceID();
         graphicsShadowResolutionLow.layer = 5;
         graphicsShadowResolutionLow.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsShadowResolutionLow.GetComponent<Renderer>().receiveShadows = false;
@@ -720,18 +718,18 @@ public partial class OptionsPopupInterface  {
 
         //Creating the options graphics ambient occlusion title
         graphicsAmbientOcclusionTitle = new GameObject("GraphicsAmbientOcclusionTitle");
-        musicTitleTextMesh = graphicsAmbientOcclusionTitle.AddComponent<TextMesh>();
-		musicTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-        musicTitleTextMesh.anchor = TextAnchor.MiddleLeft;
-        musicTitleTextMesh.alignment = TextAlignment.Center;
-		musicTitleTextMesh.text = LocalizationManager.Instance.GetText("OptionsGraphicsAmbientOcclusion");
-        musicTitleTextMesh.color = Color.white;
-        musicTitleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
-        musicTitleTransform = graphicsAmbientOcclusionTitle.transform;
-        musicTitleTransform.parent = optionsPopupRoot.transform;
-        musicTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.085f, 0.25f), cameraInterface.GetComponent<Camera>());
-        musicTitleTransform.localRotation = Quaternion.identity;
-        musicTitleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
+        titleTextMesh = graphicsAmbientOcclusionTitle.AddComponent<TextMesh>();
+		titleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
+        titleTextMesh.anchor = TextAnchor.MiddleLeft;
+        titleTextMesh.alignment = TextAlignment.Center;
+		titleTextMesh.text = LocalizationManager.Instance.GetText("OptionsGraphicsAmbientOcclusion");
+        titleTextMesh.color = Color.white;
+        titleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
+        titleTransform = graphicsAmbientOcclusionTitle.transform;
+        titleTransform.parent = optionsPopupRoot.transform;
+        titleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.085f, 0.25f), cameraInterface.GetComponent<Camera>());
+        titleTransform.localRotation = Quaternion.identity;
+        titleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
         graphicsAmbientOcclusionTitle.layer = 5;
         graphicsAmbientOcclusionTitle.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsAmbientOcclusionTitle.GetComponent<Renderer>().receiveShadows = false;
@@ -757,13 +755,13 @@ public partial class OptionsPopupInterface  {
         graphicsAmbientOcclusionOnTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.5f, 0.25f), cameraInterface.GetComponent<Camera>());
         graphicsAmbientOcclusionOnTransform.localRotation = Quaternion.identity;
         graphicsAmbientOcclusionOnTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsAmbientOcclusionOn.GetComponent<Renderer>().bounds;
-        graphicsAmbientOcclusionOnWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsAmbientOcclusionOnHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsAmbientOcclusionOn.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsAmbientOcclusionOnInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsAmbientOcclusionOn.GetComponent<Renderer>().bounds;
+        graphicsAmbientOcclusionOnWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsAmbientOcclusionOnHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsAmbientOcclusionOn.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsAmbientOcclusionOnInstanceID = boxCollider.GetInstanceID();
         graphicsAmbientOcclusionOn.layer = 5;
         graphicsAmbientOcclusionOn.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsAmbientOcclusionOn.GetComponent<Renderer>().receiveShadows = false;
@@ -789,13 +787,13 @@ public partial class OptionsPopupInterface  {
         graphicsAmbientOcclusionOffTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.7f, 0.25f), cameraInterface.GetComponent<Camera>());
         graphicsAmbientOcclusionOffTransform.localRotation = Quaternion.identity;
         graphicsAmbientOcclusionOffTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsAmbientOcclusionOff.GetComponent<Renderer>().bounds;
-        graphicsAmbientOcclusionOffWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsAmbientOcclusionOffHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsAmbientOcclusionOff.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsAmbientOcclusionOffInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsAmbientOcclusionOff.GetComponent<Renderer>().bounds;
+        graphicsAmbientOcclusionOffWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsAmbientOcclusionOffHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsAmbientOcclusionOff.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsAmbientOcclusionOffInstanceID = boxCollider.GetInstanceID();
         graphicsAmbientOcclusionOff.layer = 5;
         graphicsAmbientOcclusionOff.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsAmbientOcclusionOff.GetComponent<Renderer>().receiveShadows = false;
@@ -823,13 +821,13 @@ public partial class OptionsPopupInterface  {
         graphicsDefaultTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.6f, 0.1f), cameraInterface.GetComponent<Camera>());
         graphicsDefaultTransform.localRotation = Quaternion.identity;
         graphicsDefaultTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsDefault.GetComponent<Renderer>().bounds;
-        graphicsDefaultWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsDefaultHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsDefault.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsDefaultInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsDefault.GetComponent<Renderer>().bounds;
+        graphicsDefaultWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsDefaultHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsDefault.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsDefaultInstanceID = boxCollider.GetInstanceID();
         graphicsDefault.layer = 5;
         graphicsDefault.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsDefault.GetComponent<Renderer>().receiveShadows = false;
@@ -855,13 +853,13 @@ public partial class OptionsPopupInterface  {
         graphicsApplyTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.8f, 0.1f), cameraInterface.GetComponent<Camera>());
         graphicsApplyTransform.localRotation = Quaternion.identity;
         graphicsApplyTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = graphicsApply.GetComponent<Renderer>().bounds;
-        graphicsApplyWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        graphicsApplyHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = graphicsApply.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.25f;
-        graphicsApplyInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = graphicsApply.GetComponent<Renderer>().bounds;
+        graphicsApplyWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        graphicsApplyHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = graphicsApply.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.25f;
+        graphicsApplyInstanceID = boxCollider.GetInstanceID();
         graphicsApply.layer = 5;
         graphicsApply.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         graphicsApply.GetComponent<Renderer>().receiveShadows = false;
@@ -875,18 +873,18 @@ public partial class OptionsPopupInterface  {
 
         //Creating the options controls title
         controlsTitle = new GameObject("ControlsTitle");
-        musicTitleTextMesh = controlsTitle.AddComponent<TextMesh>();
-		musicTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-        musicTitleTextMesh.anchor = TextAnchor.MiddleCenter;
-        musicTitleTextMesh.alignment = TextAlignment.Center;
-		musicTitleTextMesh.text = LocalizationManager.Instance.GetText("OptionsControls");
-        musicTitleTextMesh.color = Color.white;
-        musicTitleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
-        musicTitleTransform = controlsTitle.transform;
-        musicTitleTransform.parent = optionsPopupRoot.transform;
-        musicTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.75f), cameraInterface.GetComponent<Camera>());
-        musicTitleTransform.localRotation = Quaternion.identity;
-        musicTitleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
+        titleTextMesh = controlsTitle.AddComponent<TextMesh>();
+		titleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
+        titleTextMesh.anchor = TextAnchor.MiddleCenter;
+        titleTextMesh.alignment = TextAlignment.Center;
+		titleTextMesh.text = LocalizationManager.Instance.GetText("OptionsControls");
+        titleTextMesh.color = Color.white;
+        titleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
+        titleTransform = controlsTitle.transform;
+        titleTransform.parent = optionsPopupRoot.transform;
+        titleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.75f), cameraInterface.GetComponent<Camera>());
+        titleTransform.localRotation = Quaternion.identity;
+        titleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
         controlsTitle.layer = 5;
         controlsTitle.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         controlsTitle.GetComponent<Renderer>().receiveShadows = false;
@@ -914,10 +912,10 @@ public partial class OptionsPopupInterface  {
         controlsDirectionalPadTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
         // The controls entries read no bounds and store no width or height. Only their collider,
         // grown by 2.0, and its instance ID are kept.
-        musicOffBoxCollider = controlsDirectionalPad.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 2.0f;
-        controlsDirectionalPadInstanceID = musicOffBoxCollider.GetInstanceID();
+        boxCollider = controlsDirectionalPad.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 2.0f;
+        controlsDirectionalPadInstanceID = boxCollider.GetInstanceID();
         controlsDirectionalPad.layer = 5;
 		controlsDirectionalPad.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 		controlsDirectionalPad.GetComponent<Renderer>().receiveShadows = false;
@@ -943,10 +941,10 @@ public partial class OptionsPopupInterface  {
         controlsJoystickTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.6f, 0.5f), cameraInterface.GetComponent<Camera>());
         controlsJoystickTransform.localRotation = Quaternion.identity;
         controlsJoystickTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffBoxCollider = controlsJoystick.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 2.0f;
-        controlsJoystickInstanceID = musicOffBoxCollider.GetInstanceID();
+        boxCollider = controlsJoystick.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 2.0f;
+        controlsJoystickInstanceID = boxCollider.GetInstanceID();
         controlsJoystick.layer = 5;
 		controlsJoystick.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
 		controlsJoystick.GetComponent<Renderer>().receiveShadows = false;
@@ -960,20 +958,20 @@ public partial class OptionsPopupInterface  {
 
         //Creating the options language title.
         languageTitle = new GameObject("LanguageTitle");
-        musicTitleTextMesh = languageTitle.AddComponent<TextMesh>();
-		musicTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
-        musicTitleTextMesh.anchor = TextAnchor.MiddleCenter;
-        musicTitleTextMesh.alignment = TextAlignment.Center;
-		musicTitleTextMesh.text = LocalizationManager.Instance.GetText("OptionsLanguage");
-        musicTitleTextMesh.color = Color.white;
-        musicTitleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
-        musicTitleTransform = languageTitle.transform;
-        musicTitleTransform.parent = optionsPopupRoot.transform;
+        titleTextMesh = languageTitle.AddComponent<TextMesh>();
+		titleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
+        titleTextMesh.anchor = TextAnchor.MiddleCenter;
+        titleTextMesh.alignment = TextAlignment.Center;
+		titleTextMesh.text = LocalizationManager.Instance.GetText("OptionsLanguage");
+        titleTextMesh.color = Color.white;
+        titleTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
+        titleTransform = languageTitle.transform;
+        titleTransform.parent = optionsPopupRoot.transform;
         // The language title sits at 0.8 to leave room for four rows of languages below it (0.6,
         // 0.4, 0.2, and the rows between).
-        musicTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.8f), cameraInterface.GetComponent<Camera>());
-        musicTitleTransform.localRotation = Quaternion.identity;
-        musicTitleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
+        titleTransform.localPosition = MultiresolutionUtility.CalculatePosition(1, new Vector2(0.5f, 0.8f), cameraInterface.GetComponent<Camera>());
+        titleTransform.localRotation = Quaternion.identity;
+        titleTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.004f, 0.004f, 1.0f);
         languageTitle.layer = 5;
         languageTitle.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageTitle.GetComponent<Renderer>().receiveShadows = false;
@@ -1007,13 +1005,13 @@ public partial class OptionsPopupInterface  {
         languageEnglishTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.2f, 0.6f), cameraInterface.GetComponent<Camera>());
         languageEnglishTransform.localRotation = Quaternion.identity;
         languageEnglishTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageEnglish.GetComponent<Renderer>().bounds;
-        languageEnglishWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageEnglishHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageEnglish.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageEnglishInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageEnglish.GetComponent<Renderer>().bounds;
+        languageEnglishWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageEnglishHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageEnglish.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageEnglishInstanceID = boxCollider.GetInstanceID();
         languageEnglish.layer = 5;
         languageEnglish.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageEnglish.GetComponent<Renderer>().receiveShadows = false;
@@ -1039,13 +1037,13 @@ public partial class OptionsPopupInterface  {
         languageGermanTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.4f, 0.6f), cameraInterface.GetComponent<Camera>());
         languageGermanTransform.localRotation = Quaternion.identity;
         languageGermanTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageGerman.GetComponent<Renderer>().bounds;
-        languageGermanWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageGermanHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageGerman.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageGermanInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageGerman.GetComponent<Renderer>().bounds;
+        languageGermanWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageGermanHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageGerman.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageGermanInstanceID = boxCollider.GetInstanceID();
         languageGerman.layer = 5;
         languageGerman.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageGerman.GetComponent<Renderer>().receiveShadows = false;
@@ -1071,13 +1069,13 @@ public partial class OptionsPopupInterface  {
         languageDutchTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.6f, 0.6f), cameraInterface.GetComponent<Camera>());
         languageDutchTransform.localRotation = Quaternion.identity;
         languageDutchTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageDutch.GetComponent<Renderer>().bounds;
-        languageDutchWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageDutchHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageDutch.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageDutchInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageDutch.GetComponent<Renderer>().bounds;
+        languageDutchWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageDutchHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageDutch.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageDutchInstanceID = boxCollider.GetInstanceID();
         languageDutch.layer = 5;
         languageDutch.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageDutch.GetComponent<Renderer>().receiveShadows = false;
@@ -1103,13 +1101,13 @@ public partial class OptionsPopupInterface  {
         languageFrenchTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.8f, 0.6f), cameraInterface.GetComponent<Camera>());
         languageFrenchTransform.localRotation = Quaternion.identity;
         languageFrenchTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageFrench.GetComponent<Renderer>().bounds;
-        languageFrenchWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageFrenchHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageFrench.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageFrenchInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageFrench.GetComponent<Renderer>().bounds;
+        languageFrenchWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageFrenchHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageFrench.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageFrenchInstanceID = boxCollider.GetInstanceID();
         languageFrench.layer = 5;
         languageFrench.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageFrench.GetComponent<Renderer>().receiveShadows = false;
@@ -1135,13 +1133,13 @@ public partial class OptionsPopupInterface  {
         languageItalianTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.2f, 0.4f), cameraInterface.GetComponent<Camera>());
         languageItalianTransform.localRotation = Quaternion.identity;
         languageItalianTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageItalian.GetComponent<Renderer>().bounds;
-        languageItalianWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageItalianHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageItalian.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageItalianInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageItalian.GetComponent<Renderer>().bounds;
+        languageItalianWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageItalianHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageItalian.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageItalianInstanceID = boxCollider.GetInstanceID();
         languageItalian.layer = 5;
         languageItalian.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageItalian.GetComponent<Renderer>().receiveShadows = false;
@@ -1167,13 +1165,13 @@ public partial class OptionsPopupInterface  {
         languageSpanishTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.4f, 0.4f), cameraInterface.GetComponent<Camera>());
         languageSpanishTransform.localRotation = Quaternion.identity;
         languageSpanishTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageSpanish.GetComponent<Renderer>().bounds;
-        languageSpanishWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageSpanishHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageSpanish.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageSpanishInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageSpanish.GetComponent<Renderer>().bounds;
+        languageSpanishWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageSpanishHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageSpanish.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageSpanishInstanceID = boxCollider.GetInstanceID();
         languageSpanish.layer = 5;
         languageSpanish.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageSpanish.GetComponent<Renderer>().receiveShadows = false;
@@ -1199,13 +1197,13 @@ public partial class OptionsPopupInterface  {
         languageBrazilianPortugueseTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.6f, 0.4f), cameraInterface.GetComponent<Camera>());
         languageBrazilianPortugueseTransform.localRotation = Quaternion.identity;
         languageBrazilianPortugueseTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageBrazilianPortuguese.GetComponent<Renderer>().bounds;
-        languageBrazilianPortugueseWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageBrazilianPortugueseHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageBrazilianPortuguese.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageBrazilianPortugueseInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageBrazilianPortuguese.GetComponent<Renderer>().bounds;
+        languageBrazilianPortugueseWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageBrazilianPortugueseHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageBrazilianPortuguese.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageBrazilianPortugueseInstanceID = boxCollider.GetInstanceID();
         languageBrazilianPortuguese.layer = 5;
         languageBrazilianPortuguese.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageBrazilianPortuguese.GetComponent<Renderer>().receiveShadows = false;
@@ -1233,13 +1231,13 @@ public partial class OptionsPopupInterface  {
         languageRussianTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.8f, 0.4f), cameraInterface.GetComponent<Camera>());
         languageRussianTransform.localRotation = Quaternion.identity;
         languageRussianTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageRussian.GetComponent<Renderer>().bounds;
-        languageRussianWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageRussianHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageRussian.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageRussianInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageRussian.GetComponent<Renderer>().bounds;
+        languageRussianWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageRussianHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageRussian.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageRussianInstanceID = boxCollider.GetInstanceID();
         languageRussian.layer = 5;
         languageRussian.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageRussian.GetComponent<Renderer>().receiveShadows = false;
@@ -1266,13 +1264,13 @@ public partial class OptionsPopupInterface  {
         languageJapaneseTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.2f, 0.2f), cameraInterface.GetComponent<Camera>());
         languageJapaneseTransform.localRotation = Quaternion.identity;
         languageJapaneseTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageJapanese.GetComponent<Renderer>().bounds;
-        languageJapaneseWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageJapaneseHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageJapanese.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageJapaneseInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageJapanese.GetComponent<Renderer>().bounds;
+        languageJapaneseWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageJapaneseHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageJapanese.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageJapaneseInstanceID = boxCollider.GetInstanceID();
         languageJapanese.layer = 5;
         languageJapanese.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageJapanese.GetComponent<Renderer>().receiveShadows = false;
@@ -1298,13 +1296,13 @@ public partial class OptionsPopupInterface  {
         languageKoreanTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.4f, 0.2f), cameraInterface.GetComponent<Camera>());
         languageKoreanTransform.localRotation = Quaternion.identity;
         languageKoreanTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageKorean.GetComponent<Renderer>().bounds;
-        languageKoreanWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageKoreanHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageKorean.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageKoreanInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageKorean.GetComponent<Renderer>().bounds;
+        languageKoreanWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageKoreanHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageKorean.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageKoreanInstanceID = boxCollider.GetInstanceID();
         languageKorean.layer = 5;
         languageKorean.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageKorean.GetComponent<Renderer>().receiveShadows = false;
@@ -1330,13 +1328,13 @@ public partial class OptionsPopupInterface  {
         languageSimplifiedChineseTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.6f, 0.2f), cameraInterface.GetComponent<Camera>());
         languageSimplifiedChineseTransform.localRotation = Quaternion.identity;
         languageSimplifiedChineseTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageSimplifiedChinese.GetComponent<Renderer>().bounds;
-        languageSimplifiedChineseWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageSimplifiedChineseHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageSimplifiedChinese.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageSimplifiedChineseInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageSimplifiedChinese.GetComponent<Renderer>().bounds;
+        languageSimplifiedChineseWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageSimplifiedChineseHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageSimplifiedChinese.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageSimplifiedChineseInstanceID = boxCollider.GetInstanceID();
         languageSimplifiedChinese.layer = 5;
         languageSimplifiedChinese.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageSimplifiedChinese.GetComponent<Renderer>().receiveShadows = false;
@@ -1362,13 +1360,13 @@ public partial class OptionsPopupInterface  {
         languageTraditionalChineseTransform.localPosition = MultiresolutionUtility.CalculatePosition(9, new Vector2(0.8f, 0.2f), cameraInterface.GetComponent<Camera>());
         languageTraditionalChineseTransform.localRotation = Quaternion.identity;
         languageTraditionalChineseTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
-        musicOffTextMeshBounds = languageTraditionalChinese.GetComponent<Renderer>().bounds;
-        languageTraditionalChineseWidth = Mathf.Abs(musicOffTextMeshBounds.max.x - musicOffTextMeshBounds.min.x);
-        languageTraditionalChineseHeight = Mathf.Abs(musicOffTextMeshBounds.max.y - musicOffTextMeshBounds.min.y);
-        musicOffBoxCollider = languageTraditionalChinese.AddComponent<BoxCollider>();
-        musicOffBoxCollider.isTrigger = true;
-        musicOffBoxCollider.size = musicOffBoxCollider.size * 1.5f;
-        languageTraditionalChineseInstanceID = musicOffBoxCollider.GetInstanceID();
+        textMeshBounds = languageTraditionalChinese.GetComponent<Renderer>().bounds;
+        languageTraditionalChineseWidth = Mathf.Abs(textMeshBounds.max.x - textMeshBounds.min.x);
+        languageTraditionalChineseHeight = Mathf.Abs(textMeshBounds.max.y - textMeshBounds.min.y);
+        boxCollider = languageTraditionalChinese.AddComponent<BoxCollider>();
+        boxCollider.isTrigger = true;
+        boxCollider.size = boxCollider.size * 1.5f;
+        languageTraditionalChineseInstanceID = boxCollider.GetInstanceID();
         languageTraditionalChinese.layer = 5;
         languageTraditionalChinese.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
         languageTraditionalChinese.GetComponent<Renderer>().receiveShadows = false;

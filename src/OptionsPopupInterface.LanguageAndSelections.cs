@@ -321,12 +321,12 @@ public partial class OptionsPopupInterface {
 	
 	/// <summary>
 	/// Pulses the chosen button. Its scale eases from textButtonScale to textButtonPressedScale and
-	/// then back. Each half steps by deltaTime × 12.5, about 0.08 s, so the whole twitch takes
+	/// then back. Each half steps by deltaTime / TWITCH_DURATION, 0.08 s, so the whole twitch takes
 	/// about 0.16 s. Every Twitch method below uses this same pattern.
 	/// </summary>
 	public IEnumerator TwitchMusicSelect(bool isMusicOn) {
 		if(isMusicOn) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				musicOnTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -338,7 +338,7 @@ public partial class OptionsPopupInterface {
 			
 			// The button grows with EaseOutCubic and shrinks with EaseInQuad. Both halves use the
 			// same step, so they take the same time.
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				musicOnTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -348,7 +348,7 @@ public partial class OptionsPopupInterface {
 			musicOnTransform.localScale = Vector3.one * textButtonScale;
 		} else {
 			// Any false value animates the Off button and makes only the Off text white.
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				musicOffTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -358,7 +358,7 @@ public partial class OptionsPopupInterface {
 			musicOnTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			musicOffTextMesh.color = Color.white;
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				musicOffTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -372,7 +372,7 @@ public partial class OptionsPopupInterface {
 	/// </summary>
 	public IEnumerator TwitchSoundSelect(bool isSoundOn) {
 		if(isSoundOn) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				soundOnTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -380,14 +380,14 @@ public partial class OptionsPopupInterface {
 			soundOnTextMesh.color = Color.white;
 			soundOffTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				soundOnTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
 			soundOnTransform.localScale = Vector3.one * textButtonScale;
 		} else {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				soundOffTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -395,7 +395,7 @@ public partial class OptionsPopupInterface {
 			soundOnTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			soundOffTextMesh.color = Color.white;
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				soundOffTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -411,7 +411,7 @@ public partial class OptionsPopupInterface {
 	/// </summary>
 	public IEnumerator TwitchDifficultySelect(Difficulty difficulty) {
 		if(difficulty == Difficulty.EASY) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				difficultyEasyTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -420,14 +420,14 @@ public partial class OptionsPopupInterface {
 			difficultyNormalTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			difficultyHardTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				difficultyEasyTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
 			difficultyEasyTransform.localScale = Vector3.one * textButtonScale;
 		} else if(difficulty == Difficulty.NORMAL) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				difficultyNormalTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -436,14 +436,14 @@ public partial class OptionsPopupInterface {
 			difficultyNormalTextMesh.color = Color.white;
 			difficultyHardTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				difficultyNormalTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
 			difficultyNormalTransform.localScale = Vector3.one * textButtonScale;
 		} else if(difficulty == Difficulty.HARD) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				difficultyHardTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -452,7 +452,7 @@ public partial class OptionsPopupInterface {
 			difficultyNormalTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			difficultyHardTextMesh.color = Color.white;
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				difficultyHardTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -467,7 +467,7 @@ public partial class OptionsPopupInterface {
 	/// </summary>
 	public IEnumerator TwitchGraphicsBloomSelect(bool isBloomOn) {
 		if(isBloomOn) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsBloomOnTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -475,14 +475,14 @@ public partial class OptionsPopupInterface {
 			graphicsBloomOnTextMesh.color = Color.white;
 			graphicsBloomOffTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsBloomOnTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
 			graphicsBloomOnTransform.localScale = Vector3.one * textButtonScale;
 		} else {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsBloomOffTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -490,7 +490,7 @@ public partial class OptionsPopupInterface {
 			graphicsBloomOnTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			graphicsBloomOffTextMesh.color = Color.white;
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsBloomOffTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -501,7 +501,7 @@ public partial class OptionsPopupInterface {
 	
 	public IEnumerator TwitchGraphicsCreaseShadingSelect(bool isCreaseShadingOn) {
 		if(isCreaseShadingOn) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsCreaseShadingOnTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -509,14 +509,14 @@ public partial class OptionsPopupInterface {
 			graphicsCreaseShadingOnTextMesh.color = Color.white;
 			graphicsCreaseShadingOffTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsCreaseShadingOnTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
 			graphicsCreaseShadingOnTransform.localScale = Vector3.one * textButtonScale;
 		} else {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsCreaseShadingOffTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -524,7 +524,7 @@ public partial class OptionsPopupInterface {
 			graphicsCreaseShadingOnTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			graphicsCreaseShadingOffTextMesh.color = Color.white;
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsCreaseShadingOffTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -539,7 +539,7 @@ public partial class OptionsPopupInterface {
 	/// </summary>
 	public IEnumerator TwitchGraphicsShadowResolutionSelect(ShadowResolution shadowResolution) {
 		if(shadowResolution == ShadowResolution.HIGH) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsShadowResolutionHighTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -548,14 +548,14 @@ public partial class OptionsPopupInterface {
 			graphicsShadowResolutionMediumTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			graphicsShadowResolutionLowTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsShadowResolutionHighTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
 			graphicsShadowResolutionHighTransform.localScale = Vector3.one * textButtonScale;
 		} else if(shadowResolution == ShadowResolution.MEDIUM) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsShadowResolutionMediumTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -564,14 +564,14 @@ public partial class OptionsPopupInterface {
 			graphicsShadowResolutionMediumTextMesh.color = Color.white;
 			graphicsShadowResolutionLowTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsShadowResolutionMediumTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
 			graphicsShadowResolutionMediumTransform.localScale = Vector3.one * textButtonScale;
 		} else if(shadowResolution == ShadowResolution.LOW) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsShadowResolutionLowTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -580,7 +580,7 @@ public partial class OptionsPopupInterface {
 			graphicsShadowResolutionMediumTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			graphicsShadowResolutionLowTextMesh.color = Color.white;
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsShadowResolutionLowTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -591,7 +591,7 @@ public partial class OptionsPopupInterface {
 	
 	public IEnumerator TwitchGraphicsAmbientOcclusionSelect(bool isAmbientOcclusionOn) {
 		if(isAmbientOcclusionOn) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsAmbientOcclusionOnTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -599,14 +599,14 @@ public partial class OptionsPopupInterface {
 			graphicsAmbientOcclusionOnTextMesh.color = Color.white;
 			graphicsAmbientOcclusionOffTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsAmbientOcclusionOnTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
 			graphicsAmbientOcclusionOnTransform.localScale = Vector3.one * textButtonScale;
 		} else {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsAmbientOcclusionOffTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -614,7 +614,7 @@ public partial class OptionsPopupInterface {
 			graphicsAmbientOcclusionOnTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			graphicsAmbientOcclusionOffTextMesh.color = Color.white;
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsAmbientOcclusionOffTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -629,24 +629,24 @@ public partial class OptionsPopupInterface {
 	/// </summary>
 	public IEnumerator TwitchGraphicsSelect(bool isGraphicsDefault) {
 		if(isGraphicsDefault) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsDefaultTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsDefaultTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
 			graphicsDefaultTransform.localScale = Vector3.one * textButtonScale;
 		} else {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsApplyTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				graphicsApplyTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -661,7 +661,7 @@ public partial class OptionsPopupInterface {
 	/// </summary>
 	public IEnumerator TwitchControlsSelect(ControlType controlType) {
 		if(controlType == ControlType.DIRECTIONAL_PAD) {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				controlsDirectionalPadTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -669,14 +669,14 @@ public partial class OptionsPopupInterface {
 			controlsDirectionalPadTextMesh.color = Color.white;
 			controlsJoystickTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				controlsDirectionalPadTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
 			
 			controlsDirectionalPadTransform.localScale = Vector3.one * textButtonScale;
 		} else {
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				controlsJoystickTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -684,7 +684,7 @@ public partial class OptionsPopupInterface {
 			controlsDirectionalPadTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
 			controlsJoystickTextMesh.color = Color.white;
 			
-			for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+			for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 				controlsJoystickTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 				yield return new WaitForSeconds(0.01f);
 			}
@@ -701,7 +701,7 @@ public partial class OptionsPopupInterface {
 		Transform[] languageTransform = { languageEnglishTransform, languageGermanTransform, languageDutchTransform, languageFrenchTransform, languageItalianTransform, languageSpanishTransform, languageBrazilianPortugueseTransform, languageRussianTransform, languageJapaneseTransform, languageKoreanTransform, languageSimplifiedChineseTransform, languageTraditionalChineseTransform };
 		TextMesh[] languageTextMesh = { languageEnglishTextMesh, languageGermanTextMesh, languageDutchTextMesh, languageFrenchTextMesh, languageItalianTextMesh, languageSpanishTextMesh, languageBrazilianPortugueseTextMesh, languageRussianTextMesh, languageJapaneseTextMesh, languageKoreanTextMesh, languageSimplifiedChineseTextMesh, languageTraditionalChineseTextMesh };
 		Transform selectedTransform = languageTransform[(int)language];
-		for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+		for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 			selectedTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(textButtonScale, textButtonPressedScale, i);
 			yield return new WaitForSeconds(0.01f);
 		}
@@ -710,7 +710,7 @@ public partial class OptionsPopupInterface {
 			languageTextMesh[j].color = j == (int)language ? Color.white : new Color(0.5f, 0.5f, 0.5f);
 		}
 		
-		for(float i = 0f; i < 1f; i += Time.deltaTime * 12.5f) {
+		for(float i = 0f; i < 1f; i += Time.deltaTime * (1f / TWITCH_DURATION)) {
 			selectedTransform.localScale = Vector3.one * Mathfx.EaseInQuad(textButtonPressedScale, textButtonScale, i);
 			yield return new WaitForSeconds(0.01f);
 		}

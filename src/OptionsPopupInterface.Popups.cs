@@ -91,9 +91,6 @@ public partial class OptionsPopupInterface : MonoBehaviour {
 		return (controlsJoystickInstanceID);
 	}
 	
-	/// <summary>
-	/// The language getters come with no popup in this file; only the IDs are exposed here.
-	/// </summary>
 	public int GetLanguageEnglishInstanceID() {
 		return (languageEnglishInstanceID);
 	}
@@ -602,7 +599,7 @@ public partial class OptionsPopupInterface : MonoBehaviour {
 			graphicsApplyMaterial.color = tempColor;
 			
 			
-			// The blank lines above come before the shared wait. Any new graphics element must get
+			// Any new graphics element must get
 			// its own alpha step inside this loop and a final opaque step after it.
 			yield return new WaitForSeconds(0.01f);
 			i += Time.deltaTime * 2.5f;

@@ -127,10 +127,6 @@ public partial class OptionsPopupInterface {
 	private GameObject graphicsShadowResolutionHigh;
 	private Transform graphicsShadowResolutionHighTransform;
 	private TextMesh graphicsShadowResolutionHighTextMesh;
-	/// <summary>
-	/// This group declares size before the instance id, unlike the other buttons. The field order
-	/// has no effect on behaviour.
-	/// </summary>
 	private float graphicsShadowResolutionHighWidth, graphicsShadowResolutionHighHeight;
 	private int graphicsShadowResolutionHighInstanceID;
 	private Material graphicsShadowResolutionHighMaterial;

@@ -111,7 +111,7 @@ public class PublisherLogoActionTrigger : MonoBehaviour
 		GraphicsState.Instance.SetDefault();
 
 		// camera field of view
-		Camera.main.fieldOfView = MultiresolutionUtility.CalculateFieldOfView(CAMERA_MAX_FIELD_OF_VIEW, Camera.main.GetComponent<Camera>());
+		Camera.main.fieldOfView = MultiresolutionUtility.CalculateFieldOfView(CAMERA_MAX_FIELD_OF_VIEW, Camera.main);
 
 		// camera rendering path
 		Camera.main.renderingPath = RenderingPath.Forward;

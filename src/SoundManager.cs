@@ -144,7 +144,7 @@ public class SoundManager : MonoBehaviour
 	
 	public void PlayNormal(SoundEffect soundEffect, Vector3 position, float delay = 0f, int playerIndex = 0) {
 		if (normalSoundCounter[(int)soundEffect] < MAX_SOUND_PLAYING) {
-			if (playerIndex == 1f) {
+			if (playerIndex == 1) {
 				// Takes the position relative to the second player's camera and re-bases it on the
 				// main camera, so the listener hears it at the same relative offset.
 				position -= cameraHeroOtherTransform.position;
@@ -159,7 +159,7 @@ public class SoundManager : MonoBehaviour
 	}
 	
 	public void PlayPriority(SoundEffect soundEffect, Vector3 position, float delay, bool isLoop, int playerIndex = 0) {
-		if (playerIndex == 1f) {
+		if (playerIndex == 1) {
 			position -= cameraHeroOtherTransform.position;
 			position = Camera.main.transform.position + position;
 		}
@@ -241,12 +241,12 @@ public class SoundManager : MonoBehaviour
 
 		// Footsteps share the normal ring but skip the per-effect cap and the distance check.
 		normalSoundTransform[normalSoundPointer].localPosition = position;
-		normalSoundSource[normalSoundPointer].clip = soundClip[isPlayFootstep2 ? 4 : 3];
+		normalSoundSource[normalSoundPointer].clip = soundClip[isPlayFootstep2 ? (int)SoundEffect.FOOTSTEP_2 : (int)SoundEffect.FOOTSTEP_1];
 		normalSoundSource[normalSoundPointer].Play();
 		normalSoundPointer = (normalSoundPointer + 1) % NORMAL_SOUND_COUNT;
 		
 		// Ends 0.08 s before the clip finishes, so the next step can begin slightly early.
-		yield return new WaitForSeconds((isPlayFootstep2 ? soundClip[4].length : soundClip[3].length) - FOOTSTEP_CORRECTION);
+		yield return new WaitForSeconds((isPlayFootstep2 ? soundClip[(int)SoundEffect.FOOTSTEP_2].length : soundClip[(int)SoundEffect.FOOTSTEP_1].length) - FOOTSTEP_CORRECTION);
 
 		isPlayFootstep2 = !isPlayFootstep2;
 		isFootstepPlaying = false;

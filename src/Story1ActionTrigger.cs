@@ -134,7 +134,7 @@ public class Story1ActionTrigger : MonoBehaviour
 		ReadEventTime();
 
 		// camera component
-		cameraView = Camera.main.GetComponent<Camera>();
+		cameraView = Camera.main;
 		cameraAnimation = cameraView.GetComponent<Animation>();
 		cameraInterface = ((GameObject)Instantiate(Resources.Load("Camera/CameraInterface"))).GetComponent<Camera>();
 		cameraInterface.name = "CameraInterface";
@@ -311,7 +311,7 @@ public class Story1ActionTrigger : MonoBehaviour
 		GraphicsEffectManager.Instance.SetEffect(Camera.main);
 
 		// camera field of view
-		Camera.main.fieldOfView = MultiresolutionUtility.CalculateFieldOfView(CAMERA_MAX_FIELD_OF_VIEW, Camera.main.GetComponent<Camera>());
+		Camera.main.fieldOfView = MultiresolutionUtility.CalculateFieldOfView(CAMERA_MAX_FIELD_OF_VIEW, Camera.main);
 	}
 
 	/// <summary>
@@ -696,7 +696,7 @@ public class Story1ActionTrigger : MonoBehaviour
 		isEnableInput = false;
 
 		// unlock gallery when watching story 1 for the first time
-		if (PlayerState.Instance.galleryCompleted == 0)
+		if (PlayerState.Instance.galleryCompleted == (int)GalleryData.STORY_1)
 		{
 			// Only moves from 0 to 1; later viewings leave the count as it is.
 			PlayerState.Instance.galleryCompleted++;

@@ -141,7 +141,7 @@ public class Story2ActionTrigger : MonoBehaviour {
 		}
 		GraphicsEffectManager.Instance.SetEffect(Camera.main);
 		
-		Camera.main.fieldOfView = MultiresolutionUtility.CalculateFieldOfView(CAMERA_MAX_FIELD_OF_VIEW, Camera.main.GetComponent<Camera>());
+		Camera.main.fieldOfView = MultiresolutionUtility.CalculateFieldOfView(CAMERA_MAX_FIELD_OF_VIEW, Camera.main);
 	}
 	
 	private void ReadEventTime() {
@@ -264,8 +264,8 @@ public class Story2ActionTrigger : MonoBehaviour {
 		case (int) Story2Event.WHISPER:
 			heroExpression.ChangeExpression(HeroFace.LOOK_LEFT);
 			
-			foreach ( Transform transform in shatteringObjectTransform ) {
-				StartCoroutine(Shatter(transform));
+			foreach ( Transform objectTransform in shatteringObjectTransform ) {
+				StartCoroutine(Shatter(objectTransform));
 			}
 			break;
 			

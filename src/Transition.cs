@@ -27,7 +27,7 @@ public class Transition : MonoBehaviour
 				transitionLayer.AddComponent<GUITexture>();
 				// Layer 5 is Unity's built-in UI layer.
 				transitionLayer.layer = 5;
-				instance = (Transition)transitionLayer.AddComponent<Transition>();
+				instance = transitionLayer.AddComponent<Transition>();
 				DontDestroyOnLoad(transitionLayer);				
 			}
 			return instance;

@@ -2,11 +2,11 @@
 // whether they are on and draw nothing.
 using UnityEngine;
 
-namespace ImageEffects
+namespace UnityStandardAssets.ImageEffects
 {
 	public class Bloom : Behaviour { }
 
 	public class CreaseShading : Behaviour { }
 
-	public class AmbientOcclusion : Behaviour { }
+	public class ScreenSpaceAmbientOcclusion : Behaviour { }
 }

@@ -134,15 +134,15 @@ public static class Player
 	/// <summary>A touch: Began, held for the seconds, then Ended, at a point or at an object's screen point.</summary>
 	static void Touch(string[] words, float seconds)
 	{
-		int numbers = seconds > 0f ? words.Length - 2 : words.Length - 1;
+		int pointWordCount = seconds > 0f ? words.Length - 2 : words.Length - 1;
 		Vector2 point;
-		if (numbers == 2)
+		if (pointWordCount == 2)
 		{
 			point = new Vector2(Number(words[1]), Number(words[2]));
 		}
 		else
 		{
-			string name = string.Join(" ", words, 1, numbers);
+			string name = string.Join(" ", words, 1, pointWordCount);
 			Vector3? screenPoint = Engine.ScreenPointOf(name);
 			if (screenPoint == null)
 			{
