@@ -140,7 +140,6 @@ public class GameplayActionTrigger : MonoBehaviour
 			heroTransform[1] = GameObject.FindGameObjectWithTag("HeroOther").transform;
 			heroAction[1] = heroTransform[1].gameObject.AddComponent<HeroAction>();
 			
-			heroStatus = new HeroStatus[2];
 			heroStatus[0] = new HeroStatus();
 			heroStatus[1] = new HeroStatus();
 		}
@@ -1007,11 +1006,11 @@ public class GameplayActionTrigger : MonoBehaviour
 		GameplayState.Instance.isHelpDone = true;
 		
 		// Calculate help completed.
-		int totalHelpPrevious = StageSetting.Instance.GetHelpPartCount(PlayerState.Instance.indexStage);
+		int totalHelp = StageSetting.Instance.GetHelpPartCount(PlayerState.Instance.indexStage);
 		// Completed help only ever goes up, so replaying an earlier stage never lowers it.
-		if (PlayerState.Instance.helpCompleted < totalHelpPrevious)
+		if (PlayerState.Instance.helpCompleted < totalHelp)
 		{
-			PlayerState.Instance.helpCompleted = totalHelpPrevious;
+			PlayerState.Instance.helpCompleted = totalHelp;
 		}
 		
 		// Return to idle action.

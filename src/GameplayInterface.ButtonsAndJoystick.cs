@@ -5,23 +5,23 @@ using UnityEngine;
 public partial class GameplayInterface {
     /// <summary>
     /// Builds a child copy of a TextMesh object for use as an outline. It returns null when
-    /// gameObject is null. Only anchor, font and color are copied, so the caller must set the
+    /// baseObject is null. Only anchor, font and color are copied, so the caller must set the
     /// outline's text.
     /// </summary>
-    public GameObject CreateTextOutline(GameObject gameObject, float thickness, Color color) {
+    public GameObject CreateTextOutline(GameObject baseObject, float thickness, Color color) {
         GameObject outline = null;
 
-        if (gameObject != null) {
-            outline = new GameObject(gameObject.name + "Outline");
-            outline.transform.parent = gameObject.transform;
+        if (baseObject != null) {
+            outline = new GameObject(baseObject.name + "Outline");
+            outline.transform.parent = baseObject.transform;
             outline.transform.localScale = Vector3.one;
             // The outline is shifted by -thickness on x and y so it peeks out below-left, and by
             // +thickness on z so it sits behind the base text. A thickness of 0.02 puts it at
             // (-0.02, -0.02, 0.02) in the parent's local space.
             outline.transform.localPosition = new Vector3(-thickness, -thickness, thickness);
-            outline.layer = gameObject.layer;
+            outline.layer = baseObject.layer;
 
-            TextMesh baseTextMesh = gameObject.GetComponent<TextMesh>();
+            TextMesh baseTextMesh = baseObject.GetComponent<TextMesh>();
             if (baseTextMesh != null) {
                 TextMesh outlineTextMesh = outline.AddComponent<TextMesh>();
                 outlineTextMesh.anchor = baseTextMesh.anchor;
@@ -29,18 +29,18 @@ public partial class GameplayInterface {
                 outlineTextMesh.color = color;
             }
 
-            Renderer gameObjectRenderer = gameObject.GetComponent<Renderer>();
+            Renderer baseRenderer = baseObject.GetComponent<Renderer>();
             // Adding a TextMesh brings a MeshRenderer with it, so this is non-null only when the
             // source had a TextMesh. Without one, the outline stays an empty transform.
             Renderer outlineRenderer = outline.GetComponent<Renderer>();
-            if (gameObjectRenderer != null && outlineRenderer != null) {
+            if (baseRenderer != null && outlineRenderer != null) {
                 // Reading Renderer.material hands out a per-renderer instance, so the outline's
                 // colour can change without touching the base text.
-                outlineRenderer.material = gameObjectRenderer.material;
-                outlineRenderer.reflectionProbeUsage = gameObjectRenderer.reflectionProbeUsage;
-                outlineRenderer.shadowCastingMode = gameObjectRenderer.shadowCastingMode;
-                outlineRenderer.receiveShadows = gameObjectRenderer.receiveShadows;
-                outlineRenderer.useLightProbes = gameObjectRenderer.useLightProbes;
+                outlineRenderer.material = baseRenderer.material;
+                outlineRenderer.reflectionProbeUsage = baseRenderer.reflectionProbeUsage;
+                outlineRenderer.shadowCastingMode = baseRenderer.shadowCastingMode;
+                outlineRenderer.receiveShadows = baseRenderer.receiveShadows;
+                outlineRenderer.useLightProbes = baseRenderer.useLightProbes;
             }
         }
 

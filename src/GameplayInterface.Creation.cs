@@ -9,7 +9,7 @@ public partial class GameplayInterface
 	{ // Get asset
 		// One quad asset is instantiated for nearly every button, marker and panel here; each copy
 		// then gets its own material, rotation and scale.
-		GameObject actionButtonAsset = (GameObject)Resources.Load("Geometry/ModifiedPlane");
+		GameObject planeAsset = (GameObject)Resources.Load("Geometry/ModifiedPlane");
 		// This font is used for the sunsphere counter and the score digits. Other text takes its
 		// font from the localization manager.
 		Font tellatixAssetFont = (Font)Resources.Load("Font/Monoalphabet");
@@ -24,7 +24,7 @@ public partial class GameplayInterface
 		switch (PlayerState.Instance.controlType)
 		{ case ControlType.DIRECTIONAL_PAD:
 		  	// Instantiate up button
-			  upButton = (GameObject)GameObject.Instantiate(actionButtonAsset);
+			  upButton = (GameObject)GameObject.Instantiate(planeAsset);
 			  upButton.name = "UpButton";
 			  upButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ArrowButton");
 			  upButtonTransform = upButton.transform;
@@ -37,10 +37,10 @@ public partial class GameplayInterface
 			  upButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, GameState.Instance.deviceType == DeviceType.HANDHELD ? 0.0825f : 0.0725f, GameState.Instance.deviceType == DeviceType.HANDHELD ? 0.0825f : 0.0725f, 0.0f);
 			  // Trigger colliders let touches be raycast against the buttons without any physics
 			  // response.
-			  Collider upButtonCollider = upButton.AddComponent<BoxCollider>();
+			  BoxCollider upButtonCollider = upButton.AddComponent<BoxCollider>();
 			  upButtonCollider.isTrigger = true;
-			  ((BoxCollider)upButtonCollider).center = new Vector3(-0.25f, 0, 0);
-			  ((BoxCollider)upButtonCollider).size = new Vector3(SWIPE_HELP_DIVISOR, SWIPE_HELP_DIVISOR, 0.1f);
+			  upButtonCollider.center = new Vector3(-0.25f, 0, 0);
+			  upButtonCollider.size = new Vector3(1.75f, 1.75f, 0.1f);
 			  // The collider's instance ID is cached so the touch handler can tell which button a
 			  // raycast hit by comparing integers.
 			  upButtonInstanceID = upButtonCollider.GetInstanceID();
@@ -60,17 +60,17 @@ public partial class GameplayInterface
 		      upButton.SetActive(false);
 
 			  // Instantiate right button
-			  rightButton = (GameObject)GameObject.Instantiate(actionButtonAsset);
+			  rightButton = (GameObject)GameObject.Instantiate(planeAsset);
 			  rightButton.name = "RightButton";
 			  rightButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ArrowButton");
 			  rightButtonTransform = rightButton.transform;
 			  rightButtonTransform.parent = cameraInterface.transform;
 			  rightButtonTransform.localRotation = Quaternion.Euler(180, 0, 180);
 			  rightButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, GameState.Instance.deviceType == DeviceType.HANDHELD ? 0.0825f : 0.0725f, GameState.Instance.deviceType == DeviceType.HANDHELD ? 0.0825f : 0.0725f, 0.0f);
-			  Collider rightButtonCollider = rightButton.AddComponent<BoxCollider>();
+			  BoxCollider rightButtonCollider = rightButton.AddComponent<BoxCollider>();
 			  rightButtonCollider.isTrigger = true;
-			  ((BoxCollider)rightButtonCollider).center = new Vector3(-0.25f, 0, 0);
-			  ((BoxCollider)rightButtonCollider).size = new Vector3(SWIPE_HELP_DIVISOR, SWIPE_HELP_DIVISOR, 0.1f);
+			  rightButtonCollider.center = new Vector3(-0.25f, 0, 0);
+			  rightButtonCollider.size = new Vector3(1.75f, 1.75f, 0.1f);
 			  rightButtonInstanceID = rightButtonCollider.GetInstanceID();
 			  rightButton.layer = 5;
 			  rightButtonInPosition = MultiresolutionUtility.CalculatePosition(395, GameState.Instance.deviceType == DeviceType.HANDHELD ? new Vector2(0.275f, 0.305f) : new Vector2(0.22f, 0.185f), cameraInterface.GetComponent<Camera>());
@@ -79,17 +79,17 @@ public partial class GameplayInterface
 		      rightButton.SetActive(false);
 		
 			  // Instantiate down button
-			  downButton = (GameObject)GameObject.Instantiate(actionButtonAsset);
+			  downButton = (GameObject)GameObject.Instantiate(planeAsset);
 			  downButton.name = "DownButton";
 			  downButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ArrowButton");
 			  downButtonTransform = downButton.transform;
 			  downButtonTransform.parent = cameraInterface.transform;
 			  downButtonTransform.localRotation = Quaternion.Euler(180, 0, 270);
 			  downButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, GameState.Instance.deviceType == DeviceType.HANDHELD ? 0.0825f : 0.0725f, GameState.Instance.deviceType == DeviceType.HANDHELD ? 0.0825f : 0.0725f, 0.0f);
-			  Collider downButtonCollider = downButton.AddComponent<BoxCollider>();
+			  BoxCollider downButtonCollider = downButton.AddComponent<BoxCollider>();
 			  downButtonCollider.isTrigger = true;
-			  ((BoxCollider)downButtonCollider).center = new Vector3(-0.25f, 0, 0);
-			  ((BoxCollider)downButtonCollider).size = new Vector3(SWIPE_HELP_DIVISOR, SWIPE_HELP_DIVISOR, 0.1f);
+			  downButtonCollider.center = new Vector3(-0.25f, 0, 0);
+			  downButtonCollider.size = new Vector3(1.75f, 1.75f, 0.1f);
 			  downButtonInstanceID = downButtonCollider.GetInstanceID();
 			  downButton.layer = 5;
 			  downButtonInPosition = MultiresolutionUtility.CalculatePosition(395, GameState.Instance.deviceType == DeviceType.HANDHELD ? new Vector2(0.175f, 0.125f) : new Vector2(0.14f, 0.075f), cameraInterface.GetComponent<Camera>());
@@ -98,17 +98,17 @@ public partial class GameplayInterface
 		      downButton.SetActive(false);
 			
 			  // Instantiate left button
-			  leftButton = (GameObject)GameObject.Instantiate(actionButtonAsset);
+			  leftButton = (GameObject)GameObject.Instantiate(planeAsset);
 			  leftButton.name = "LeftButton";
 			  leftButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ArrowButton");
 			  leftButtonTransform = leftButton.transform;
 			  leftButtonTransform.parent = cameraInterface.transform;
 			  leftButtonTransform.localRotation = Quaternion.Euler(180, 0, 0);
 			  leftButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, GameState.Instance.deviceType == DeviceType.HANDHELD ? 0.0825f : 0.0725f, GameState.Instance.deviceType == DeviceType.HANDHELD ? 0.0825f : 0.0725f, 0.0f);
-			  Collider leftButtonCollider = leftButton.AddComponent<BoxCollider>();
+			  BoxCollider leftButtonCollider = leftButton.AddComponent<BoxCollider>();
 			  leftButtonCollider.isTrigger = true;
-			  ((BoxCollider)leftButtonCollider).center = new Vector3(-0.25f, 0, 0);
-			  ((BoxCollider)leftButtonCollider).size = new Vector3(SWIPE_HELP_DIVISOR, SWIPE_HELP_DIVISOR, 0.1f);
+			  leftButtonCollider.center = new Vector3(-0.25f, 0, 0);
+			  leftButtonCollider.size = new Vector3(1.75f, 1.75f, 0.1f);
 			  leftButtonInstanceID = leftButtonCollider.GetInstanceID();
 			  leftButton.layer = 5;
 			  leftButtonInPosition = MultiresolutionUtility.CalculatePosition(395, GameState.Instance.deviceType == DeviceType.HANDHELD ? new Vector2(0.075f, 0.305f) : new Vector2(0.06f, 0.185f), cameraInterface.GetComponent<Camera>());
@@ -165,16 +165,16 @@ public partial class GameplayInterface
 		}
 
 		// Instantiate action target button
-		actionTargetButton = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		actionTargetButton = (GameObject)GameObject.Instantiate(planeAsset);
 		actionTargetButton.name = "ActionTargetButton";
 		actionTargetButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ActionTargetButton");
 		actionTargetButtonTransform = actionTargetButton.transform;
 		actionTargetButtonTransform.parent = cameraInterface.transform;
 		actionTargetButtonTransform.localRotation = Quaternion.Euler(180, 0, 90);
 		actionTargetButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.15f, 0.15f, 0.0f);
-		Collider actionTargetButtonCollider = actionTargetButton.AddComponent<BoxCollider>();
+		BoxCollider actionTargetButtonCollider = actionTargetButton.AddComponent<BoxCollider>();
 		actionTargetButtonCollider.isTrigger = true;
-		((BoxCollider)actionTargetButtonCollider).size = new Vector3(BEGINNING_STAGE_NUMBER_NAME_HOLD_DURATION, BEGINNING_STAGE_NUMBER_NAME_HOLD_DURATION, 0.1f);
+		actionTargetButtonCollider.size = new Vector3(1.25f, 1.25f, 0.1f);
 		actionTargetButtonInstanceID = actionTargetButtonCollider.GetInstanceID();
 		actionTargetButton.layer = 5;
 		// Reading .material gives this renderer its own material instance. Later colour or texture
@@ -190,16 +190,16 @@ public partial class GameplayInterface
 		actionTargetButton.SetActive(false);
 
 		// Instantiate action source button
-		actionSourceButton = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		actionSourceButton = (GameObject)GameObject.Instantiate(planeAsset);
 		actionSourceButton.name = "ActionSourceButton";
 		actionSourceButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ActionSourceButton");
 		actionSourceButtonTransform = actionSourceButton.transform;
 		actionSourceButtonTransform.parent = cameraInterface.transform;
 		actionSourceButtonTransform.localRotation = Quaternion.Euler(180, 0, 90);
 		actionSourceButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.15f, 0.15f, 0.0f);
-		Collider actionSourceButtonCollider = actionSourceButton.AddComponent<BoxCollider>();
+		BoxCollider actionSourceButtonCollider = actionSourceButton.AddComponent<BoxCollider>();
 		actionSourceButtonCollider.isTrigger = true;
-		((BoxCollider)actionSourceButtonCollider).size = new Vector3(BEGINNING_STAGE_NUMBER_NAME_HOLD_DURATION, BEGINNING_STAGE_NUMBER_NAME_HOLD_DURATION, 0.1f);
+		actionSourceButtonCollider.size = new Vector3(1.25f, 1.25f, 0.1f);
 		actionSourceButtonInstanceID = actionSourceButtonCollider.GetInstanceID();
 		actionSourceButton.layer = 5;
 		actionSourceButtonMaterial = actionSourceButton.GetComponent<Renderer>().material;
@@ -214,16 +214,16 @@ public partial class GameplayInterface
 		actionButtonPressedScale = actionButtonScale * 0.925f;
 
 		// Instantiate cancel button
-		cancelButton = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		cancelButton = (GameObject)GameObject.Instantiate(planeAsset);
 		cancelButton.name = "CancelButton";
 		cancelButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/CancelButton");
 		cancelButtonTransform = cancelButton.transform;
 		cancelButtonTransform.parent = cameraInterface.transform;
 		cancelButtonTransform.localRotation = Quaternion.Euler(180, 0, 90);
-		cancelButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, TWITCH_DURATION, TWITCH_DURATION, 0.0f);
-		Collider cancelButtonCollider = cancelButton.AddComponent<BoxCollider>();
+		cancelButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.08f, 0.08f, 0.0f);
+		BoxCollider cancelButtonCollider = cancelButton.AddComponent<BoxCollider>();
 		cancelButtonCollider.isTrigger = true;
-		((BoxCollider)cancelButtonCollider).size = new Vector3(BEGINNING_STAGE_NUMBER_NAME_HOLD_DURATION, BEGINNING_STAGE_NUMBER_NAME_HOLD_DURATION, 0.1f);
+		cancelButtonCollider.size = new Vector3(1.25f, 1.25f, 0.1f);
 		cancelButtonInstanceID = cancelButtonCollider.GetInstanceID();
 		cancelButton.layer = 5;
 		// The cancel button is placed above the action buttons, higher on handheld (y 0.475) than
@@ -241,16 +241,16 @@ public partial class GameplayInterface
 		cancelButtonPressedScale = cancelButtonScale * 0.85f;
 		
 		// Instantiate pause button
-		pauseButton = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		pauseButton = (GameObject)GameObject.Instantiate(planeAsset);
 		pauseButton.name = "PauseButton";
 		pauseButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/PauseButton");
 		pauseButtonTransform = pauseButton.transform;
 		pauseButtonTransform.parent = cameraInterface.transform;
 		pauseButtonTransform.localRotation = Quaternion.Euler(180, 0, 90);
-		pauseButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, MOVE_HOVER_DURATION, MOVE_HOVER_DURATION, 0.0f);
-		Collider pauseButtonCollider = pauseButton.AddComponent<BoxCollider>();
+		pauseButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.05f, 0.05f, 0.0f);
+		BoxCollider pauseButtonCollider = pauseButton.AddComponent<BoxCollider>();
 		pauseButtonCollider.isTrigger = true;
-		((BoxCollider)pauseButtonCollider).size = new Vector3(2.0f, 2.0f, 0.1f);
+		pauseButtonCollider.size = new Vector3(2.0f, 2.0f, 0.1f);
 		pauseButtonInstanceID = pauseButtonCollider.GetInstanceID();
 		pauseButton.layer = 5;
 		// Pause (x 0.95) and undo (x 0.85) share the top row at y 0.925 and both hide upward-right
@@ -261,16 +261,16 @@ public partial class GameplayInterface
 		pauseButton.SetActive(false);
 		
 		// Instantiate undo button
-		undoButton = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		undoButton = (GameObject)GameObject.Instantiate(planeAsset);
 		undoButton.name = "UndoButton";
 		undoButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/UndoButton");
 		undoButtonTransform = undoButton.transform;
 		undoButtonTransform.parent = cameraInterface.transform;
 		undoButtonTransform.localRotation = Quaternion.Euler(180, 0, 90);
-		undoButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, MOVE_HOVER_DURATION, MOVE_HOVER_DURATION, 0.0f);
-		Collider undoButtonCollider = undoButton.AddComponent<BoxCollider>();
+		undoButtonTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.05f, 0.05f, 0.0f);
+		BoxCollider undoButtonCollider = undoButton.AddComponent<BoxCollider>();
 		undoButtonCollider.isTrigger = true;
-		((BoxCollider)undoButtonCollider).size = new Vector3(2.0f, 2.0f, 0.1f);
+		undoButtonCollider.size = new Vector3(2.0f, 2.0f, 0.1f);
 		undoButtonInstanceID = undoButtonCollider.GetInstanceID();
 		undoButton.layer = 5;
 		// The undo material instance is kept, presumably so its look can change with undo
@@ -286,14 +286,14 @@ public partial class GameplayInterface
 		sideTopButtonPressedScale = sideTopButtonScale * 0.875f;
 
 		// Instantiate Sunsphere UI
-		sunsphereDock = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		sunsphereDock = (GameObject)GameObject.Instantiate(planeAsset);
 		sunsphereDock.name = "SunsphereDock";
 		sunsphereDock.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/SunsphereDock");
 		sunsphereDockTransform = sunsphereDock.transform;
 		sunsphereDockTransform.parent = cameraInterface.transform;
 		sunsphereDockTransform.localRotation = Quaternion.Euler(180, 0, 90);
 		// The dock is wider than tall and keeps a Z scale of 1 because it has no collider.
-		sunsphereDockTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, MOVE_HOVER_DURATION, 0.1f, 1.0f);
+		sunsphereDockTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.05f, 0.1f, 1.0f);
 		sunsphereDock.layer = 5;
 		sunsphereDockInPosition = MultiresolutionUtility.CalculatePosition(395, new Vector2(0.045f, 0.725f), cameraInterface.GetComponent<Camera>());
 		// The dock hides only to the left. Its counter text below has no out position and is
@@ -308,7 +308,7 @@ public partial class GameplayInterface
 		sunsphereNumberTextMesh.anchor = TextAnchor.MiddleCenter;
 		// The count starts as "0" until gameplay updates it.
 		sunsphereNumberTextMesh.text = "0";
-		((Renderer)sunsphereNumber.GetComponent<Renderer>()).material = (Material)tellatixAssetFont.material;
+		sunsphereNumber.GetComponent<Renderer>().material = tellatixAssetFont.material;
 		Transform sunsphereNumberTransform = sunsphereNumber.transform;
 		sunsphereNumberTransform.parent = cameraInterface.transform;
 		      sunsphereNumberTransform.localPosition = MultiresolutionUtility.CalculatePosition(395, new Vector2(0.0625f, 0.725f), cameraInterface.GetComponent<Camera>());
@@ -344,7 +344,7 @@ public partial class GameplayInterface
 		mapVictoryPosition = MultiresolutionUtility.CalculatePosition(395, new Vector2(0.5f, 0.5f), cameraInterface.GetComponent<Camera>());
 		map.SetActive(false);
 		
-		miniMap = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		miniMap = (GameObject)GameObject.Instantiate(planeAsset);
 		miniMap.name = "MiniMap";
 		miniMap.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniMap");
 		miniMapTransform = miniMap.transform;
@@ -369,7 +369,7 @@ public partial class GameplayInterface
 			if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 			{ miniHero = new GameObject[1];
 			  miniHeroTransform = new Transform[1];
-			  miniHero[0] = (GameObject)GameObject.Instantiate(actionButtonAsset);
+			  miniHero[0] = (GameObject)GameObject.Instantiate(planeAsset);
 			  miniHero[0].name = "MiniHero";
 			  miniHero[0].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniHero");
 			  // The offset puts the hero at the top of the strip (y 0.19, just past the strip's
@@ -381,7 +381,7 @@ public partial class GameplayInterface
 			  // drawn on top of them.
 			  miniHeroTransform[0].localPosition = new Vector3(0.0f, miniHeroScreenRatioOffset, 2.0f);
 			  miniHeroTransform[0].localRotation = Quaternion.identity;
-			  miniHeroTransform[0].localScale = Vector3.one * MOVE_HOVER_DURATION;
+			  miniHeroTransform[0].localScale = Vector3.one * 0.05f;
 			  miniHero[0].layer = 5;
 			  miniHeroVictoryInPosition = new Vector3(0.0f, -0.18f, 8.0f);
 			  miniHeroVictoryOutPosition = miniHeroVictoryInPosition + new Vector3(0.0f, 0.002f, 0.0f) * Screen.width;
@@ -390,7 +390,7 @@ public partial class GameplayInterface
 			else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
 			{ miniHero = new GameObject[2];
 			  miniHeroTransform = new Transform[2];
-			  miniHero[0] = (GameObject)GameObject.Instantiate(actionButtonAsset);
+			  miniHero[0] = (GameObject)GameObject.Instantiate(planeAsset);
 			  miniHero[0].name = "MiniHeroBlue";
 			  miniHero[0].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniHeroBlue");
 			  miniHeroScreenRatioOffset = 0.19f;
@@ -398,10 +398,10 @@ public partial class GameplayInterface
 			  miniHeroTransform[0].parent = mapTransform;
 			  miniHeroTransform[0].localPosition = new Vector3(0.0f, miniHeroScreenRatioOffset, 2.0f);
 			  miniHeroTransform[0].localRotation = Quaternion.identity;
-			  miniHeroTransform[0].localScale = Vector3.one * MOVE_HOVER_DURATION;
+			  miniHeroTransform[0].localScale = Vector3.one * 0.05f;
 			  miniHero[0].layer = 5;
 			  miniHero[0].SetActive(true);
-			  miniHero[1] = (GameObject)GameObject.Instantiate(actionButtonAsset);
+			  miniHero[1] = (GameObject)GameObject.Instantiate(planeAsset);
 			  miniHero[1].name = "MiniHeroRed";
 			  miniHero[1].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniHeroRed");
 			  miniHeroScreenRatioOffset = 0.19f;
@@ -411,13 +411,13 @@ public partial class GameplayInterface
 			  // flicker when they overlap.
 			  miniHeroTransform[1].localPosition = new Vector3(0.0f, miniHeroScreenRatioOffset, 2.1f);
 			  miniHeroTransform[1].localRotation = Quaternion.identity;
-			  miniHeroTransform[1].localScale = Vector3.one * MOVE_HOVER_DURATION;
+			  miniHeroTransform[1].localScale = Vector3.one * 0.05f;
 			  miniHero[1].layer = 5;
 			  miniHero[1].SetActive(true);
 			}
 
 		// Instantiate mini opponent
-		miniOpponent = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		miniOpponent = (GameObject)GameObject.Instantiate(planeAsset);
 		miniOpponent.transform.parent = mapTransform;
 		miniOpponent.transform.localPosition = new Vector3(0.0045f, miniHeroScreenRatioOffset, 2.0f);
 		miniOpponent.transform.localRotation = Quaternion.identity;
@@ -465,7 +465,7 @@ public partial class GameplayInterface
 		    { if (j == 3 || j == 7 || j == 9 || j == 14 || j == 16)
 				continue;
 		    }
-			miniBlock[i, j] = (GameObject)GameObject.Instantiate(actionButtonAsset);
+			miniBlock[i, j] = (GameObject)GameObject.Instantiate(planeAsset);
 			miniBlock[i, j].name = "MiniBlock";
 			miniBlock[i, j].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniBlock");
 			miniBlockTransform[i, j] = miniBlock[i, j].transform;
@@ -484,7 +484,7 @@ public partial class GameplayInterface
 			for (int m = 0; m < 4; m++)
 			{ int k = m == 0 || m == 2 ? i * 2 : i * 2 + 1;
 			  int l = m == 0 || m == 1 ? j * 2 : j * 2 + 1;
-			  miniBlockSmall[k, l] = (GameObject)GameObject.Instantiate(actionButtonAsset);
+			  miniBlockSmall[k, l] = (GameObject)GameObject.Instantiate(planeAsset);
 			  miniBlockSmall[k, l].name = "MiniBlockSmall";
 			  miniBlockSmall[k, l].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniBlock");
 			  miniBlockSmallTransform[k, l] = miniBlockSmall[k, l].transform;
@@ -507,7 +507,7 @@ public partial class GameplayInterface
 		fallRandomMiniBlockTransform = new Transform[3];
 		isEnableFallRandomMiniBlock = new bool[3];
 		for (int i = 0; i < 3; i++)
-		{ fallRandomMiniBlock[i] = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		{ fallRandomMiniBlock[i] = (GameObject)GameObject.Instantiate(planeAsset);
 		  fallRandomMiniBlock[i].name = "FallRandomMiniBlock";
 		  fallRandomMiniBlock[i].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniBlock");
 		  fallRandomMiniBlockTransform[i] = fallRandomMiniBlock[i].transform;
@@ -596,7 +596,7 @@ public partial class GameplayInterface
 		onlineHeadline.SetActive(false);
 
 		// Instantiate black layer
-		blackLayer = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		blackLayer = (GameObject)GameObject.Instantiate(planeAsset);
 		blackLayer.name = "BlackLayer";
 		blackLayer.GetComponent<Renderer>().material = (Material)Resources.Load("Effect/BlackLayer");
 		Transform blackLayerTransform = blackLayer.transform;
@@ -621,7 +621,7 @@ public partial class GameplayInterface
 		// player's half in local speedrace.
 		blackLayerSide = new GameObject[2];
 		blackLayerSideMaterial = new Material[2];
-		blackLayerSide[0] = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		blackLayerSide[0] = (GameObject)GameObject.Instantiate(planeAsset);
 		blackLayerSide[0].name = "BlackLayerSide1";
 		blackLayerSide[0].GetComponent<Renderer>().material = (Material)Resources.Load("Effect/BlackLayerSide");
 		Transform blackLayerSideTransform = blackLayerSide[0].transform;
@@ -635,7 +635,7 @@ public partial class GameplayInterface
 		tempColor.a = 0.0f;
 		blackLayerSideMaterial[0].color = tempColor;
 		blackLayerSide[0].SetActive(false);
-		blackLayerSide[1] = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		blackLayerSide[1] = (GameObject)GameObject.Instantiate(planeAsset);
 		blackLayerSide[1].name = "BlackLayerSide2";
 		blackLayerSide[1].GetComponent<Renderer>().material = (Material)Resources.Load("Effect/BlackLayerSide");
 		blackLayerSideTransform = blackLayerSide[1].transform;
@@ -667,7 +667,7 @@ public partial class GameplayInterface
 		// string must contain a {0} placeholder.
 		beginningStageNumberTextMesh.text = string.Format(LocalizationManager.Instance.GetText("Stage"), PlayerState.Instance.indexStage + 1);
 		beginningStageNumberTextMesh.color = Color.white;
-		((Renderer)beginningStageNumber.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		beginningStageNumber.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		Transform beginningStageNumberTransform = beginningStageNumber.transform;
 		beginningStageNumberTransform.parent = cameraInterface.transform;
 		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
@@ -703,7 +703,7 @@ public partial class GameplayInterface
 		}
 		beginningStageNumberOutlineTextMesh.text = string.Format(LocalizationManager.Instance.GetText("Stage"), PlayerState.Instance.indexStage + 1);
 		beginningStageNumberOutlineTextMesh.color = new Color(0.4f, 0.4f, 0.4f);
-		((Renderer)beginningStageNumberOutline.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		beginningStageNumberOutline.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		Transform beginningStageNumberOutlineTransform = beginningStageNumberOutline.transform;
 		// The outline is a child of the main text, so it follows its moves and scale. The offset
 		// (0.3, -0.3) is in the text's local units, and z 0.2 puts it behind.
@@ -738,7 +738,7 @@ public partial class GameplayInterface
 		// stageName must have an entry for every stage index reached here.
 		beginningStageNameTextMesh.text = StageSetting.Instance.stageName[PlayerState.Instance.indexStage];
 		beginningStageNameTextMesh.color = Color.white;
-		((Renderer)beginningStageName.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		beginningStageName.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		Transform beginningStageNameTransform = beginningStageName.transform;
 		beginningStageNameTransform.parent = cameraInterface.transform;
 		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
@@ -772,7 +772,7 @@ public partial class GameplayInterface
 		beginningStageNameOutlineTextMesh.alignment = TextAlignment.Center;
 		beginningStageNameOutlineTextMesh.text = StageSetting.Instance.stageName[PlayerState.Instance.indexStage];
 		beginningStageNameOutlineTextMesh.color = new Color(0.4f, 0.4f, 0.4f);
-		((Renderer)beginningStageNameOutline.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		beginningStageNameOutline.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		Transform beginningStageNameOutlineTransform = beginningStageNameOutline.transform;
 		beginningStageNameOutlineTransform.parent = beginningStageName.transform;
 		beginningStageNameOutlineTransform.localPosition = new Vector3(0.3f, -0.3f, 0.2f);
@@ -798,7 +798,7 @@ public partial class GameplayInterface
 		// Help text starts empty and is filled in later.
 		additionalHelpTextMesh.text = string.Empty;
 		additionalHelpTextMesh.color = Color.white;
-		((Renderer)additionalHelp.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		additionalHelp.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		additionalHelpTransform = additionalHelp.transform;
 		additionalHelpTransform.parent = cameraInterface.transform;
 		additionalHelpTransform.localRotation = Quaternion.identity;
@@ -814,7 +814,7 @@ public partial class GameplayInterface
 		additionalHelpMaterial.color = tempColor;
 		additionalHelpInPosition = MultiresolutionUtility.CalculatePosition(396, new Vector2(0.975f, 0.175f), cameraInterface.GetComponent<Camera>());
 		// It hides to the right by a fraction of the screen width.
-		additionalHelpOutPosition = additionalHelpInPosition + new Vector3(HOLD_UNLOCK_PADLOCK_DURATION, 0.0f, 0.0f) * Screen.width;
+		additionalHelpOutPosition = additionalHelpInPosition + new Vector3(0.6f, 0.0f, 0.0f) * Screen.width;
 		additionalHelpTransform.localPosition = additionalHelpOutPosition;
 		additionalHelp.SetActive(false);
 		
@@ -827,7 +827,7 @@ public partial class GameplayInterface
 		// written to the outline too.
 		additionalHelpOutlineTextMesh.text = additionalHelpTextMesh.text;
 		additionalHelpOutlineTextMesh.color = new Color(0.4f, 0.4f, 0.4f);
-		((Renderer)additionalHelpOutline.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		additionalHelpOutline.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		Transform additionalHelpOutlineTransform = additionalHelpOutline.transform;
 		additionalHelpOutlineTransform.parent = additionalHelp.transform;
 		additionalHelpOutlineTransform.localPosition = new Vector3(0.3f, -0.3f, 0.2f);
@@ -858,7 +858,7 @@ public partial class GameplayInterface
 		  helpTitleTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
 		  helpTitleTextMesh.anchor = TextAnchor.MiddleCenter;
 		  helpTitleTextMesh.alignment = TextAlignment.Center;
-		  ((Renderer)helpTitle.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		  helpTitle.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		  Transform helpTitleTransform = helpTitle.transform;
 		  helpTitleTransform.parent = cameraInterface.transform;
 		  helpTitleTransform.localPosition = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.5f, 0.925f), cameraInterface.GetComponent<Camera>());
@@ -885,7 +885,7 @@ public partial class GameplayInterface
 		  for (int i = 0; i < StageSetting.Instance.helpData[PlayerState.Instance.indexStage].GetPartCount(); i++)
 		  { helpTitleString[i] = StageSetting.Instance.helpData[PlayerState.Instance.indexStage].GetHelpTitle(i);
 
-		    helpImage[i] = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		    helpImage[i] = (GameObject)GameObject.Instantiate(planeAsset);
 		    helpImage[i].name = "Help" + (PlayerState.Instance.indexStage + 1) + "-" + (i + 1);
 		    Transform helpImageTransform = helpImage[i].transform;
 		    helpImageTransform.parent = helpRoot.transform;
@@ -894,7 +894,7 @@ public partial class GameplayInterface
 		    // HELP_DISTANCE.
 		    helpImageTransform.localPosition = new Vector3(0.0f + i * HELP_DISTANCE, 10.0f, 180.0f);
 		    helpImageTransform.localRotation = Quaternion.Euler(180, 0, 90);
-		    helpImageTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, EXIT_TO_MENU_DURATION, EXIT_TO_MENU_DURATION, 1.0f);
+		    helpImageTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.55f, 0.55f, 1.0f);
 		    helpImage[i].layer = 5;
 		    // AssetLibrary.HELP must have an entry for every part of the stage, or the material
 		    // load fails.
@@ -913,7 +913,7 @@ public partial class GameplayInterface
 		  helpInfoTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
 		  helpInfoTextMesh.anchor = TextAnchor.MiddleCenter;
 		  helpInfoTextMesh.alignment = TextAlignment.Center;
-		  ((Renderer)helpInfo.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		  helpInfo.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		  Transform helpInfoTransform = helpInfo.transform;
 		  helpInfoTransform.parent = cameraInterface.transform;
 		  helpInfoTransform.localPosition = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.5f, 0.165f), cameraInterface.GetComponent<Camera>());
@@ -931,7 +931,7 @@ public partial class GameplayInterface
 		  helpInfo.SetActive(false);
 		
 		  // Instantiate swipe helper
-		  swipeArrowLeft = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		  swipeArrowLeft = (GameObject)GameObject.Instantiate(planeAsset);
 		  swipeArrowLeft.name = "SwipeArrowLeft";
 		  swipeArrowLeft.GetComponent<Renderer>().material = (Material)Resources.Load("MenuInterface/SwipeArrowFade");
 		  swipeArrowLeft.transform.parent = cameraInterface.transform;
@@ -946,7 +946,7 @@ public partial class GameplayInterface
 		  swipeArrowLeft.SetActive(false);
 		
 		  // Instantiate swipe arrow right
-		  swipeArrowRight = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		  swipeArrowRight = (GameObject)GameObject.Instantiate(planeAsset);
 		  swipeArrowRight.name = "SwipeArrowRight";
 		  swipeArrowRight.GetComponent<Renderer>().material = (Material)Resources.Load("MenuInterface/SwipeArrowFade");
 		  swipeArrowRight.transform.parent = cameraInterface.transform;
@@ -969,7 +969,7 @@ public partial class GameplayInterface
 		  toContinueTextMesh.anchor = TextAnchor.MiddleCenter;
 		  toContinueTextMesh.text = LocalizationManager.Instance.GetText("ConfirmToContinueMobile");
 		  toContinueTextMesh.color = Color.white;
-		  ((Renderer)toContinue.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		  toContinue.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		  toContinueTransform = toContinue.transform;
 		  toContinueTransform.parent = cameraInterface.transform;
 		  toContinueTransform.localPosition = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.5f, 0.07f), cameraInterface.GetComponent<Camera>());
@@ -979,7 +979,7 @@ public partial class GameplayInterface
 		  // stays disabled until the prompt is meant to take input.
 		  toContinueCollider = toContinue.AddComponent<BoxCollider>();
 		  toContinueCollider.isTrigger = true;
-		  ((BoxCollider)toContinueCollider).size *= 2.0f;
+		  toContinueCollider.size *= 2.0f;
 		  toContinueCollider.enabled = false;
 		  toContinueInstanceID = toContinueCollider.GetInstanceID();
 		  toContinue.layer = 5;
@@ -1007,7 +1007,7 @@ public partial class GameplayInterface
 		gamePausedTextMesh.alignment = TextAlignment.Center;
 		gamePausedTextMesh.text = LocalizationManager.Instance.GetText("GameplayGamePaused");
 		gamePausedTextMesh.color = Color.white;
-		((Renderer)gamePaused.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		gamePaused.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		gamePausedTransform = gamePaused.transform;
 		gamePausedTransform.parent = cameraInterface.transform;
 		gamePausedTransform.localRotation = Quaternion.identity;
@@ -1033,14 +1033,14 @@ public partial class GameplayInterface
 		hourglassTransform.parent = cameraInterface.transform;
 		hourglassTransform.localRotation = Quaternion.Euler(15.0f, 160.0f, 0.0f);
 		// This overload also scales Z, since the hourglass is a 3D model rather than a flat quad.
-		hourglassTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReferenceDepthIncluded(MultiresolutionUtility.ScreenReference.WIDTH, TWITCH_DURATION, TWITCH_DURATION, TWITCH_DURATION);
+		hourglassTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReferenceDepthIncluded(MultiresolutionUtility.ScreenReference.WIDTH, 0.08f, 0.08f, 0.08f);
 		// GetComponentsInChildren includes the root, so the whole model, with all its children, is
 		// put on the UI layer.
-		foreach (Transform gameOverChildTransform in hourglass.GetComponentsInChildren<Transform>())
-		{ gameOverChildTransform.gameObject.layer = 5;
+		foreach (Transform childTransform in hourglass.GetComponentsInChildren<Transform>())
+		{ childTransform.gameObject.layer = 5;
 		}
 		// Depth 200 places 3D models nearer the interface camera than the 380 text.
-		hourglassInPosition = MultiresolutionUtility.CalculatePosition(200, new Vector2(TWITCH_DURATION, 0.84f), cameraInterface.GetComponent<Camera>());
+		hourglassInPosition = MultiresolutionUtility.CalculatePosition(200, new Vector2(0.08f, 0.84f), cameraInterface.GetComponent<Camera>());
 		hourglassOutPosition = hourglassInPosition + new Vector3(0.0f, 0.3f, 0.0f) * Screen.width;
 		hourglassTransform.localPosition = hourglassOutPosition;
 		hourglass.SetActive(false);
@@ -1054,10 +1054,10 @@ public partial class GameplayInterface
 		padlockTransform.parent = cameraInterface.transform;
 		padlockTransform.localRotation = Quaternion.Euler(15.0f, 160.0f, 0.0f);
 		padlockTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReferenceDepthIncluded(MultiresolutionUtility.ScreenReference.WIDTH, 0.06f, 0.06f, 0.06f);
-		foreach (Transform gameOverChildTransform in padlock.GetComponentsInChildren<Transform>())
-		{ gameOverChildTransform.gameObject.layer = 5;
+		foreach (Transform childTransform in padlock.GetComponentsInChildren<Transform>())
+		{ childTransform.gameObject.layer = 5;
 		}
-		padlockInPosition = MultiresolutionUtility.CalculatePosition(200, new Vector2(TWITCH_DURATION, 0.58f), cameraInterface.GetComponent<Camera>());
+		padlockInPosition = MultiresolutionUtility.CalculatePosition(200, new Vector2(0.08f, 0.58f), cameraInterface.GetComponent<Camera>());
 		padlockOutPosition = padlockInPosition + new Vector3(-0.7f, 0.0f, 0.0f) * Screen.width;
 		padlockTransform.localPosition = padlockOutPosition;
 		padlock.SetActive(false);
@@ -1070,7 +1070,7 @@ public partial class GameplayInterface
 		challengesLockedTextMesh.alignment = TextAlignment.Center;
 		challengesLockedTextMesh.text = LocalizationManager.Instance.GetText("GameplayChallengesLocked");
 		challengesLockedTextMesh.color = Color.white;
-		((Renderer)challengesLocked.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		challengesLocked.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		challengesLockedTransform = challengesLocked.transform;
 		challengesLockedTransform.parent = cameraInterface.transform;
 		challengesLockedTransform.localRotation = Quaternion.identity;
@@ -1097,7 +1097,7 @@ public partial class GameplayInterface
 		challengeToUnlockTextMesh.alignment = TextAlignment.Center;
 		challengeToUnlockTextMesh.text = LocalizationManager.Instance.GetText("GameplayChallengeToUnlock");
 		challengeToUnlockTextMesh.color = Color.gray;
-		((Renderer)challengeToUnlock.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		challengeToUnlock.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		challengeToUnlockTransform = challengeToUnlock.transform;
 		challengeToUnlockTransform.parent = cameraInterface.transform;
 		challengeToUnlockTransform.localRotation = Quaternion.identity;
@@ -1136,12 +1136,12 @@ public partial class GameplayInterface
 		challengeInfoMaterial = new Material[StageSetting.Instance.challengeCount[PlayerState.Instance.indexStage]];
 		for (int i = 0; i < StageSetting.Instance.challengeCount[PlayerState.Instance.indexStage]; i++)
 		{
-		  challengeCheckbox[i] = (GameObject)GameObject.Instantiate(actionButtonAsset);
+		  challengeCheckbox[i] = (GameObject)GameObject.Instantiate(planeAsset);
 		  challengeCheckbox[i].name = "ChallengeCheckbox" + (i + 1);
 		  challengeCheckboxTransform[i] = challengeCheckbox[i].transform;
 		  challengeCheckboxTransform[i].parent = cameraInterface.transform;
 		  challengeCheckboxTransform[i].localRotation = Quaternion.Euler(180, 0, 90);
-		  challengeCheckboxTransform[i].localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.HEIGHT, TWITCH_DURATION, TWITCH_DURATION, TWITCH_DURATION);
+		  challengeCheckboxTransform[i].localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.HEIGHT, 0.08f, 0.08f, 0.08f);
 		  challengeCheckboxTransform[i].localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.HEIGHT, 0.075f, 0.075f, 0.075f);
 		  challengeCheckbox[i].layer = 5;
 		  challengeCheckboxRenderer[i] = challengeCheckbox[i].GetComponent<Renderer>();
@@ -1160,7 +1160,7 @@ public partial class GameplayInterface
 		  challengeCheckboxInPosition[i] = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.09f, 0.57f - 0.11f * i), cameraInterface.GetComponent<Camera>());
 		  // Rows step down 0.1075 of the screen per challenge. This write replaces the position
 		  // from the line above.
-		  challengeCheckboxInPosition[i] = MultiresolutionUtility.CalculatePosition(380, new Vector2(TWITCH_DURATION, HOLD_UNLOCK_PADLOCK_DURATION - 0.1075f * i), cameraInterface.GetComponent<Camera>());
+		  challengeCheckboxInPosition[i] = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.08f, 0.6f - 0.1075f * i), cameraInterface.GetComponent<Camera>());
 		  challengeCheckboxOutPosition[i] = challengeCheckboxInPosition[i] + new Vector3(-0.8f, 0, 0) * Screen.width;
 		  challengeCheckboxTransform[i].localPosition = challengeCheckboxOutPosition[i];
 		  challengeCheckbox[i].SetActive(false);
@@ -1173,7 +1173,7 @@ public partial class GameplayInterface
 		  // challengeData must hold at least challengeCount entries for this stage.
 		  challengeTitleTextMesh.text = StageSetting.Instance.challengeData[PlayerState.Instance.indexStage][i].GetDescription();
 		  challengeTitleTextMesh.color = Color.white;
-		  ((Renderer)challengeTitle[i].GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		  challengeTitle[i].GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		  challengeTitleTransform[i] = challengeTitle[i].transform;
 		  challengeTitleTransform[i].parent = cameraInterface.transform;
 		  challengeTitleTransform[i].localRotation = Quaternion.identity;
@@ -1188,7 +1188,7 @@ public partial class GameplayInterface
 		  tempColor = challengeTitleMaterial[i].color;
 		  tempColor.a = 0.0f;
 		  challengeTitleMaterial[i].color = tempColor;
-		  challengeTitleInPosition[i] = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.12f, HOLD_UNLOCK_PADLOCK_DURATION - 0.1075f * i), cameraInterface.GetComponent<Camera>());
+		  challengeTitleInPosition[i] = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.12f, 0.6f - 0.1075f * i), cameraInterface.GetComponent<Camera>());
 		  challengeTitleOutPosition[i] = challengeTitleInPosition[i] + new Vector3(-0.8f, 0, 0) * Screen.width;
 		  challengeTitleTransform[i].localPosition = challengeTitleOutPosition[i];
 		  challengeTitle[i].SetActive(false);
@@ -1201,7 +1201,7 @@ public partial class GameplayInterface
 		  // Info text starts empty and is filled in when the list is shown.
 		  challengeInfoTextMesh[i].text = string.Empty;
 		  challengeInfoTextMesh[i].color = Color.white;
-		  ((Renderer)challengeInfo[i].GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		  challengeInfo[i].GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		  challengeInfoTransform[i] = challengeInfo[i].transform;
 		  challengeInfoTransform[i].parent = cameraInterface.transform;
 		  challengeInfoTransform[i].localRotation = Quaternion.identity;
@@ -1229,7 +1229,7 @@ public partial class GameplayInterface
 		gameOverTextMesh.alignment = TextAlignment.Center;
 		gameOverTextMesh.text = LocalizationManager.Instance.GetText("GameplayGameOver");
 		gameOverTextMesh.color = Color.white;
-		((Renderer)gameOver.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		gameOver.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		gameOverTransform = gameOver.transform;
 		gameOverTransform.parent = cameraInterface.transform;
 		gameOverTransform.localRotation = Quaternion.identity;
@@ -1254,11 +1254,11 @@ public partial class GameplayInterface
 		skullTransform = skull.transform;
 		skullTransform.parent = cameraInterface.transform;
 		skullTransform.localRotation = Quaternion.Euler(12.0f, 160.0f, 0.0f);
-		skullTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReferenceDepthIncluded(MultiresolutionUtility.ScreenReference.WIDTH, TWITCH_DURATION, TWITCH_DURATION, TWITCH_DURATION);
-		foreach (Transform gameOverChildTransform in skull.GetComponentsInChildren<Transform>())
-		{ gameOverChildTransform.gameObject.layer = 5;
+		skullTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReferenceDepthIncluded(MultiresolutionUtility.ScreenReference.WIDTH, 0.08f, 0.08f, 0.08f);
+		foreach (Transform childTransform in skull.GetComponentsInChildren<Transform>())
+		{ childTransform.gameObject.layer = 5;
 		}
-		skullInPosition = MultiresolutionUtility.CalculatePosition(200, new Vector2(TWITCH_DURATION, 0.84f), cameraInterface.GetComponent<Camera>());
+		skullInPosition = MultiresolutionUtility.CalculatePosition(200, new Vector2(0.08f, 0.84f), cameraInterface.GetComponent<Camera>());
 		skullOutPosition = skullInPosition + new Vector3(0.0f, 0.3f, 0.0f) * Screen.width;
 		skullTransform.localPosition = skullOutPosition;
 		skull.SetActive(false);
@@ -1269,13 +1269,13 @@ public partial class GameplayInterface
 		almightreeMiniTransform = almightreeMini.transform;
 		almightreeMiniTransform.parent = cameraInterface.transform;
 		almightreeMiniTransform.localRotation = Quaternion.Euler(330.0f, 0.0f, 0.0f);
-		almightreeMiniTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReferenceDepthIncluded(MultiresolutionUtility.ScreenReference.WIDTH, MOVE_HOVER_DURATION, MOVE_HOVER_DURATION, MOVE_HOVER_DURATION);
-		foreach (Transform gameOverChildTransform in almightreeMini.GetComponentsInChildren<Transform>())
-		{ gameOverChildTransform.gameObject.layer = 5;
+		almightreeMiniTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReferenceDepthIncluded(MultiresolutionUtility.ScreenReference.WIDTH, 0.05f, 0.05f, 0.05f);
+		foreach (Transform childTransform in almightreeMini.GetComponentsInChildren<Transform>())
+		{ childTransform.gameObject.layer = 5;
 		}
 		almightreeMiniInPosition = MultiresolutionUtility.CalculatePosition(200, new Vector2(0.5f, 0.5f), cameraInterface.GetComponent<Camera>());
 		// The tree hides upward by a fraction of the screen width.
-		almightreeMiniOutPosition = almightreeMiniInPosition + new Vector3(0.0f, HOLD_UNLOCK_PADLOCK_DURATION, 0.0f) * Screen.width;
+		almightreeMiniOutPosition = almightreeMiniInPosition + new Vector3(0.0f, 0.6f, 0.0f) * Screen.width;
 		almightreeMiniTransform.localPosition = almightreeMiniOutPosition;
 		almightreeMini.SetActive(false);
 		
@@ -1287,7 +1287,7 @@ public partial class GameplayInterface
 		almightreeSeedlingTextMesh.alignment = TextAlignment.Center;
 		almightreeSeedlingTextMesh.text = LocalizationManager.Instance.GetText("GameplayAlmightreeSeedling");
 		almightreeSeedlingTextMesh.color = Color.white;
-		((Renderer)almightreeSeedling.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		almightreeSeedling.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		almightreeSeedlingTransform = almightreeSeedling.transform;
 		almightreeSeedlingTransform.parent = cameraInterface.transform;
 		almightreeSeedlingTransform.localRotation = Quaternion.identity;
@@ -1314,7 +1314,7 @@ public partial class GameplayInterface
 		resurrectedTextMesh.alignment = TextAlignment.Center;
 		resurrectedTextMesh.text = LocalizationManager.Instance.GetText("GameplayResurrected");
 		resurrectedTextMesh.color = Color.white;
-		((Renderer)resurrected.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		resurrected.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		resurrectedTransform = resurrected.transform;
 		resurrectedTransform.parent = cameraInterface.transform;
 		resurrectedTransform.localRotation = Quaternion.identity;
@@ -1337,12 +1337,12 @@ public partial class GameplayInterface
 		score = new GameObject("Score");
 		scoreTextMesh = score.AddComponent<TextMesh>();
 		// The score uses the same font as the sunsphere counter and starts as "0".
-		scoreTextMesh.font = (Font)tellatixAssetFont;
+		scoreTextMesh.font = tellatixAssetFont;
 		scoreTextMesh.anchor = TextAnchor.MiddleLeft;
 		scoreTextMesh.alignment = TextAlignment.Center;
 		scoreTextMesh.text = "0";
 		scoreTextMesh.color = Color.white;
-		((Renderer)score.GetComponent<Renderer>()).material = (Material)tellatixAssetFont.material;
+		score.GetComponent<Renderer>().material = tellatixAssetFont.material;
 		scoreTransform = score.transform;
 		scoreTransform.parent = cameraInterface.transform;
 		scoreTransform.localRotation = Quaternion.identity;
@@ -1371,7 +1371,7 @@ public partial class GameplayInterface
 		scoreTitleTextMesh.alignment = TextAlignment.Center;
 		scoreTitleTextMesh.text = LocalizationManager.Instance.GetText("GameplayScore");
 		scoreTitleTextMesh.color = Color.white;
-		((Renderer)scoreTitle.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		scoreTitle.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		scoreTitleTransform = scoreTitle.transform;
 		scoreTitleTransform.parent = cameraInterface.transform;
 		scoreTitleTransform.localRotation = Quaternion.identity;
@@ -1386,7 +1386,7 @@ public partial class GameplayInterface
 		tempColor.a = 0.0f;
 		scoreTitleMaterial.color = tempColor;
 		scoreTitleInPosition = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.825f, 0.65f), cameraInterface.GetComponent<Camera>());
-		      scoreTitleOutPosition = scoreTitleInPosition + new Vector3(HOLD_UNLOCK_PADLOCK_DURATION, 0, 0) * Screen.width;
+		      scoreTitleOutPosition = scoreTitleInPosition + new Vector3(0.6f, 0, 0) * Screen.width;
 		scoreTitleTransform.localPosition = scoreTitleOutPosition;
 		scoreTitle.SetActive(false);
 		
@@ -1400,7 +1400,7 @@ public partial class GameplayInterface
 		      // LocalizationKey.DIFFICULTY must list one key per enum value in declaration order.
 		      difficultyBonusTitleTextMesh.text = LocalizationManager.Instance.GetText("GameplayDifficultyBonus") + LocalizationManager.Instance.GetText(LocalizationKey.DIFFICULTY[(int)PlayerState.Instance.difficulty]);
 		difficultyBonusTitleTextMesh.color = Color.white;
-		((Renderer)difficultyBonusTitle.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		difficultyBonusTitle.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		difficultyBonusTitleTransform = difficultyBonusTitle.transform;
 		difficultyBonusTitleTransform.parent = cameraInterface.transform;
 		difficultyBonusTitleTransform.localRotation = Quaternion.identity;
@@ -1425,14 +1425,14 @@ public partial class GameplayInterface
 		trophyTransform = trophy.transform;
 		trophyTransform.parent = cameraInterface.transform;
 		trophyTransform.localRotation = Quaternion.Euler(15.0f, 180.0f, 0.0f);
-		trophyTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReferenceDepthIncluded(MultiresolutionUtility.ScreenReference.WIDTH, TWITCH_DURATION, TWITCH_DURATION, TWITCH_DURATION);
-		foreach (Transform gameOverChildTransform in trophy.GetComponentsInChildren<Transform>())
-		{ gameOverChildTransform.gameObject.layer = 5;
+		trophyTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReferenceDepthIncluded(MultiresolutionUtility.ScreenReference.WIDTH, 0.08f, 0.08f, 0.08f);
+		foreach (Transform childTransform in trophy.GetComponentsInChildren<Transform>())
+		{ childTransform.gameObject.layer = 5;
 		}
 		// In local speedrace the trophy is centred and somewhat lower (y 0.8), matching the
 		// centred victory titles.
 		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
-		{ trophyInPosition = MultiresolutionUtility.CalculatePosition(200, new Vector2(TWITCH_DURATION, 0.84f), cameraInterface.GetComponent<Camera>());
+		{ trophyInPosition = MultiresolutionUtility.CalculatePosition(200, new Vector2(0.08f, 0.84f), cameraInterface.GetComponent<Camera>());
 		  trophyOutPosition = trophyInPosition + new Vector3(0.0f, 0.3f, 0.0f) * Screen.width;
 		}
 		else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
@@ -1455,7 +1455,7 @@ public partial class GameplayInterface
 		victoryStageNumberTextMesh.alignment = TextAlignment.Center;
 		victoryStageNumberTextMesh.text = string.Format(LocalizationManager.Instance.GetText("Stage"), PlayerState.Instance.indexStage + 1);
 		victoryStageNumberTextMesh.color = Color.white;
-		((Renderer)victoryStageNumber.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		victoryStageNumber.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		victoryStageNumberTransform = victoryStageNumber.transform;
 		victoryStageNumberTransform.parent = cameraInterface.transform;
 		victoryStageNumberTransform.localRotation = Quaternion.identity;
@@ -1493,7 +1493,7 @@ public partial class GameplayInterface
 		victoryStageNameTextMesh.alignment = TextAlignment.Center;
 		victoryStageNameTextMesh.text = StageSetting.Instance.stageName[PlayerState.Instance.indexStage];
 		victoryStageNameTextMesh.color = Color.white;
-		((Renderer)victoryStageName.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		victoryStageName.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		victoryStageNameTransform = victoryStageName.transform;
 		victoryStageNameTransform.parent = cameraInterface.transform;
 		victoryStageNameTransform.localRotation = Quaternion.identity;
@@ -1525,7 +1525,7 @@ public partial class GameplayInterface
 		resumeTextMesh.anchor = TextAnchor.MiddleRight;
 		resumeTextMesh.text = LocalizationManager.Instance.GetText("GameplayResume");
 		resumeTextMesh.color = Color.white;
-		((Renderer)resume.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		resume.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		resumeTransform = resume.transform;
 		resumeTransform.parent = cameraInterface.transform;
 		resumeTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.HEIGHT, 0.007f, 0.007f, 0.0f);
@@ -1536,9 +1536,9 @@ public partial class GameplayInterface
 		resumeWidth = Mathf.Abs(resumeBounds.max.x - resumeBounds.min.x);
 		resumeHeight = Mathf.Abs(resumeBounds.max.y - resumeBounds.min.y);
 		resumeTransform.localRotation = Quaternion.identity;
-		Collider resumeCollider = resume.AddComponent<BoxCollider>();
+		BoxCollider resumeCollider = resume.AddComponent<BoxCollider>();
 		resumeCollider.isTrigger = true;
-		((BoxCollider)resumeCollider).size *= BEGINNING_STAGE_NUMBER_NAME_HOLD_DURATION;
+		resumeCollider.size *= 1.25f;
 		resumeInstanceID = resumeCollider.GetInstanceID();
 		resume.layer = 5;
 		resume.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
@@ -1567,7 +1567,7 @@ public partial class GameplayInterface
 		restartStageTextMesh.anchor = TextAnchor.MiddleRight;
 		restartStageTextMesh.text = LocalizationManager.Instance.GetText("GameplayRestartStage");
 		restartStageTextMesh.color = Color.white;
-		((Renderer)restartStage.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		restartStage.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		restartStageTransform = restartStage.transform;
 		restartStageTransform.parent = cameraInterface.transform;
 		restartStageTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.HEIGHT, 0.007f, 0.007f, 0.0f);
@@ -1575,9 +1575,9 @@ public partial class GameplayInterface
 		restartStageWidth = Mathf.Abs(restartStageBounds.max.x - restartStageBounds.min.x);
 		restartStageHeight = Mathf.Abs(restartStageBounds.max.y - restartStageBounds.min.y);
 		restartStageTransform.localRotation = Quaternion.identity;
-		Collider restartStageCollider = restartStage.AddComponent<BoxCollider>();
+		BoxCollider restartStageCollider = restartStage.AddComponent<BoxCollider>();
 		restartStageCollider.isTrigger = true;
-		((BoxCollider)restartStageCollider).size *= BEGINNING_STAGE_NUMBER_NAME_HOLD_DURATION;
+		restartStageCollider.size *= 1.25f;
 		restartStageInstanceID = restartStageCollider.GetInstanceID();
 		restartStage.layer = 5;
 		restartStage.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
@@ -1600,7 +1600,7 @@ public partial class GameplayInterface
 		exitToMenuTextMesh.anchor = TextAnchor.MiddleRight;
 		exitToMenuTextMesh.text = LocalizationManager.Instance.GetText("GameplayExitToMenu");
 		exitToMenuTextMesh.color = Color.white;
-		((Renderer)exitToMenu.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		exitToMenu.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		exitToMenuTransform = exitToMenu.transform;
 		exitToMenuTransform.parent = cameraInterface.transform;
 		      exitToMenuTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.HEIGHT, 0.007f, 0.007f, 0.0f);
@@ -1608,9 +1608,9 @@ public partial class GameplayInterface
 		exitToMenuWidth = Mathf.Abs(exitToMenuBounds.max.x - exitToMenuBounds.min.x);
 		exitToMenuHeight = Mathf.Abs(exitToMenuBounds.max.y - exitToMenuBounds.min.y);
 		exitToMenuTransform.localRotation = Quaternion.identity;
-		Collider exitToMenuCollider = exitToMenu.AddComponent<BoxCollider>();
+		BoxCollider exitToMenuCollider = exitToMenu.AddComponent<BoxCollider>();
 		exitToMenuCollider.isTrigger = true;
-		((BoxCollider)exitToMenuCollider).size *= BEGINNING_STAGE_NUMBER_NAME_HOLD_DURATION;
+		exitToMenuCollider.size *= 1.25f;
 		exitToMenuInstanceID = exitToMenuCollider.GetInstanceID();
 		exitToMenu.layer = 5;
 		exitToMenu.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;
@@ -1621,7 +1621,7 @@ public partial class GameplayInterface
 		tempColor = exitToMenuMaterial.color;
 		tempColor.a = 0.0f;
 		exitToMenuMaterial.color = tempColor;
-		exitToMenuInPosition = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.975f, TWITCH_DURATION), cameraInterface.GetComponent<Camera>());
+		exitToMenuInPosition = MultiresolutionUtility.CalculatePosition(380, new Vector2(0.975f, 0.08f), cameraInterface.GetComponent<Camera>());
 		exitToMenuOutPosition = exitToMenuInPosition + new Vector3(0.4f, 0, 0) * Screen.width;
 		exitToMenuTransform.localPosition = exitToMenuOutPosition;
 		exitToMenu.SetActive(false);
@@ -1633,7 +1633,7 @@ public partial class GameplayInterface
 		nextStageTextMesh.anchor = TextAnchor.MiddleRight;
 		nextStageTextMesh.text = LocalizationManager.Instance.GetText("GameplayNextStage");
 		nextStageTextMesh.color = Color.white;
-		((Renderer)nextStage.GetComponent<Renderer>()).material = (Material)LocalizationManager.Instance.GetSelectedLanguageFont().material;
+		nextStage.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
 		nextStageTransform = nextStage.transform;
 		nextStageTransform.parent = cameraInterface.transform;
 		nextStageTransform.localScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.HEIGHT, 0.007f, 0.007f, 0.0f);
@@ -1641,9 +1641,9 @@ public partial class GameplayInterface
 		nextStageWidth = Mathf.Abs(nextStageBounds.max.x - nextStageBounds.min.x);
 		nextStageHeight = Mathf.Abs(nextStageBounds.max.y - nextStageBounds.min.y);
 		nextStageTransform.localRotation = Quaternion.identity;
-		Collider nextStageCollider = nextStage.AddComponent<BoxCollider>();
+		BoxCollider nextStageCollider = nextStage.AddComponent<BoxCollider>();
 		nextStageCollider.isTrigger = true;
-		((BoxCollider)nextStageCollider).size *= BEGINNING_STAGE_NUMBER_NAME_HOLD_DURATION;
+		nextStageCollider.size *= 1.25f;
 		nextStageInstanceID = nextStageCollider.GetInstanceID();
 		nextStage.layer = 5;
 		nextStage.GetComponent<Renderer>().shadowCastingMode = UnityEngine.Rendering.ShadowCastingMode.Off;

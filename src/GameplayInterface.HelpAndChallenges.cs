@@ -254,10 +254,10 @@ public partial class GameplayInterface {
 		isSwipeGoing = false;
 		if (alignSign == 0) {
 			// A swipe counts as a page turn if it is either a quick flick or a long drag. A flick
-			// is farther than SWIPE_MIN_DISTANCE (a squared distance) in under 0.4 s. A long drag
+			// is farther than SWIPE_MIN_DISTANCE (a squared distance) in under SWIPE_MAX_TIME. A long drag
 			// is farther than √16000 ≈ 126.5 units at any speed. Otherwise the page snaps back to
 			// the nearest index.
-			if (((newSwipePosition - startSwipePosition).sqrMagnitude > SWIPE_MIN_DISTANCE && (finishSwipeTime - startSwipeTime) < 0.4f) || (newSwipePosition - startSwipePosition).sqrMagnitude > 16000f) {
+			if (((newSwipePosition - startSwipePosition).sqrMagnitude > SWIPE_MIN_DISTANCE && (finishSwipeTime - startSwipeTime) < SWIPE_MAX_TIME) || (newSwipePosition - startSwipePosition).sqrMagnitude > 16000f) {
 				if ((newSwipePosition.x - startSwipePosition.x) < 0f) {
 					// Step one page only if the drag has not already crossed a midpoint. If it
 					// has, currentAlignIndex already moved, and stepping again would skip a page.
@@ -335,8 +335,7 @@ public partial class GameplayInterface {
 			yield return new WaitForSeconds(0.01f);
 		}
 		
-		// The page reached here becomes the reference for the next swipe's double-step check at
-		// 233.
+		// The page reached here becomes the reference for the next swipe's double-step check above.
 		previousAlignIndex = currentAlignIndex;
 		isSwipeGoing = false;
 		isSwipeAligned = true;

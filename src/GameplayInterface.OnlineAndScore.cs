@@ -507,8 +507,8 @@ public partial class GameplayInterface{
 		// used directly as an index, so it must stay within the bounds of DIFFICULTY_BONUS and
 		// MINI_BLOCK_SCORE.
 		scoreTextMesh.text = DIFFICULTY_BONUS[(int)PlayerState.Instance.difficulty] + string.Empty;
-		// At 0.5 per second this is a hold of about 2 s before the bonus title is hidden.
-		for(float i = 0.0f; i < 1.0f; i += Time.deltaTime * 0.5f) {
+		// This is a hold of about SHOW_DIFFICULTY_BONUS_DURATION, 2 s, before the bonus title is hidden.
+		for(float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1.0f / SHOW_DIFFICULTY_BONUS_DURATION)) {
 			if(GameplayState.Instance.isInputVictoryScreen == true) {
 				break;
 			}

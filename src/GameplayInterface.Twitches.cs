@@ -39,13 +39,13 @@ public partial class GameplayInterface {
 		float t = 0f;
 		while (t < 1f)
 		{
-			// Progress t advances by Time.deltaTime * 12.5 per step, so each half of the twitch
-			// lasts about 1/12.5 = 0.08 s of game time no matter how many 0.01 s waits fit in it.
+			// Progress t advances by Time.deltaTime / TWITCH_DURATION per step, so each half of the twitch
+			// lasts about TWITCH_DURATION, 0.08 s, of game time no matter how many 0.01 s waits fit in it.
 			// With Time.timeScale at zero, t never grows and the loop does not end.
 			actionTargetButtonTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(actionButtonScale, actionButtonPressedScale, t);
 			actionSourceButtonTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(actionButtonScale, actionButtonPressedScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 
 		// The mode swap happens at the peak of the press, between shrink and grow, so the new
@@ -91,7 +91,7 @@ public partial class GameplayInterface {
 			actionTargetButtonTransform.localScale = Vector3.one * Mathfx.EaseInQuad(actionButtonPressedScale, actionButtonScale, t);
 			actionSourceButtonTransform.localScale = Vector3.one * Mathfx.EaseInQuad(actionButtonPressedScale, actionButtonScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 		// The last loop step can stop with t short of 1, so the resting scale is set outright to
 		// undo any leftover pressed size.
@@ -125,7 +125,7 @@ public partial class GameplayInterface {
 			}
 			cancelButtonTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(cancelButtonScale, cancelButtonPressedScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 
 		t = 0f;
@@ -137,7 +137,7 @@ public partial class GameplayInterface {
 			}
 			cancelButtonTransform.localScale = Vector3.one * Mathfx.EaseInQuad(cancelButtonPressedScale, cancelButtonScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 
 		// Checked once more after the last wait so a show that begins in that final frame keeps
@@ -181,7 +181,7 @@ public partial class GameplayInterface {
 		{
 			toContinueTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(toContinueScale, toContinuePressedScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 
 		t = 0f;
@@ -189,7 +189,7 @@ public partial class GameplayInterface {
 		{
 			toContinueTransform.localScale = Vector3.one * Mathfx.EaseInQuad(toContinuePressedScale, toContinueScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 		toContinueTransform.localScale = Vector3.one * toContinueScale;
 	}
@@ -201,7 +201,7 @@ public partial class GameplayInterface {
 		{
 			pauseButtonTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(sideTopButtonScale, sideTopButtonPressedScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 
 		t = 0f;
@@ -209,7 +209,7 @@ public partial class GameplayInterface {
 		{
 			pauseButtonTransform.localScale = Vector3.one * Mathfx.EaseInQuad(sideTopButtonPressedScale, sideTopButtonScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 		pauseButtonTransform.localScale = Vector3.one * sideTopButtonScale;
 	}
@@ -221,7 +221,7 @@ public partial class GameplayInterface {
 		{
 			undoButtonTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(sideTopButtonScale, sideTopButtonPressedScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 
 		t = 0f;
@@ -229,7 +229,7 @@ public partial class GameplayInterface {
 		{
 			undoButtonTransform.localScale = Vector3.one * Mathfx.EaseInQuad(sideTopButtonPressedScale, sideTopButtonScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 		undoButtonTransform.localScale = Vector3.one * sideTopButtonScale;
 	}
@@ -241,7 +241,7 @@ public partial class GameplayInterface {
 		{
 			resumeTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(screenInterfaceButtonScale, screenInterfaceButtonPressedScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 
 		t = 0f;
@@ -249,7 +249,7 @@ public partial class GameplayInterface {
 		{
 			resumeTransform.localScale = Vector3.one * Mathfx.EaseInQuad(screenInterfaceButtonPressedScale, screenInterfaceButtonScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 		resumeTransform.localScale = Vector3.one * screenInterfaceButtonScale;
 	}
@@ -261,7 +261,7 @@ public partial class GameplayInterface {
 		{
 			restartStageTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(screenInterfaceButtonScale, screenInterfaceButtonPressedScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 
 		t = 0f;
@@ -269,7 +269,7 @@ public partial class GameplayInterface {
 		{
 			restartStageTransform.localScale = Vector3.one * Mathfx.EaseInQuad(screenInterfaceButtonPressedScale, screenInterfaceButtonScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 		restartStageTransform.localScale = Vector3.one * screenInterfaceButtonScale;
 	}
@@ -281,7 +281,7 @@ public partial class GameplayInterface {
 		{
 			exitToMenuTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(screenInterfaceButtonScale, screenInterfaceButtonPressedScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 
 		t = 0f;
@@ -289,7 +289,7 @@ public partial class GameplayInterface {
 		{
 			exitToMenuTransform.localScale = Vector3.one * Mathfx.EaseInQuad(screenInterfaceButtonPressedScale, screenInterfaceButtonScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 		exitToMenuTransform.localScale = Vector3.one * screenInterfaceButtonScale;
 	}
@@ -301,7 +301,7 @@ public partial class GameplayInterface {
 		{
 			nextStageTransform.localScale = Vector3.one * Mathfx.EaseOutCubic(screenInterfaceButtonScale, screenInterfaceButtonPressedScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 
 		t = 0f;
@@ -309,7 +309,7 @@ public partial class GameplayInterface {
 		{
 			nextStageTransform.localScale = Vector3.one * Mathfx.EaseInQuad(screenInterfaceButtonPressedScale, screenInterfaceButtonScale, t);
 			yield return new WaitForSeconds(0.01f);
-			t += Time.deltaTime * 12.5f;
+			t += Time.deltaTime * (1f / TWITCH_DURATION);
 		}
 		nextStageTransform.localScale = Vector3.one * screenInterfaceButtonScale;
 	}
@@ -339,9 +339,7 @@ public partial class GameplayInterface {
 			renderer.material.color = new Color(renderColor.r, renderColor.g, renderColor.b, 1f);
 		}
 
-		GameObject cameraInterfaceObject;
-
-		cameraInterfaceObject = GameObject.FindGameObjectWithTag("CameraInterface");
+		GameObject cameraInterfaceObject = GameObject.FindGameObjectWithTag("CameraInterface");
 
 		// The notice is moved on screen through the camera tagged CameraInterface, so a scene
 		// without that tag fails here after the text has already been shown.

@@ -184,7 +184,7 @@ public partial class GameplayInterface : MonoBehaviour {
 		float targetHeightMiniBlockSmall1 = sourceHeightMiniBlockSmall1 + Random.Range (0.2f, 0.3f);
 		float targetHeightMiniBlockSmall2 = sourceHeightMiniBlockSmall2 + Random.Range (0.15f, 0.25f);
 		float targetHeightMiniBlockSmall3 = sourceHeightMiniBlockSmall3 + Random.Range (0.1f, 0.2f);
-		float targetHeightMiniBlockSmall4 = sourceHeightMiniBlockSmall4 + Random.Range (MOVE_HOVER_DURATION, 0.15f);
+		float targetHeightMiniBlockSmall4 = sourceHeightMiniBlockSmall4 + Random.Range (0.05f, 0.15f);
 		// Random length between 0.8 and 1.6 seconds, so blocks falling together land out of step.
 		float fallDuration = Random.Range (0.8f, 1.6f);
 
@@ -254,7 +254,7 @@ public partial class GameplayInterface : MonoBehaviour {
 		fallRandomMiniBlockTransform [index].localScale = Vector3.one * sourceScaleMiniBlockSmall;
 		float sourceHeightMiniBlockSmall = fallRandomMiniBlockTransform [index].localPosition.x;
 		float targetHeightMiniBlockSmall = sourceHeightMiniBlockSmall + Random.Range (0.2f, 0.5f);
-		float fallDuration = Random.Range(0.5f, UNLOCK_PADLOCK_DURATION);
+		float fallDuration = Random.Range(0.5f, 1.5f);
 		
 		// Animate falling.
 		for(float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1.0f / fallDuration)) {
@@ -277,7 +277,7 @@ public partial class GameplayInterface : MonoBehaviour {
 		fallRandomMiniBlock[index].SetActive (false);
 		// Cooldown grows every 5 phases: currentPhase / 5 is integer division, so phase 7 gives 1
 		// and a wait of 0.5 to 1.0 seconds, while phases 0 to 4 give 0 to 0.5 seconds.
-		yield return new WaitForSeconds (Random.Range (0.5f * Mathf.FloorToInt((float)(currentPhase / 5)), 0.5f * (Mathf.FloorToInt((float)(currentPhase / 5)) + 1)));
+		yield return new WaitForSeconds (Random.Range (0.5f * Mathf.FloorToInt(currentPhase / 5), 0.5f * (Mathf.FloorToInt(currentPhase / 5) + 1)));
 		isEnableFallRandomMiniBlock [index] = true;
 	}
 
@@ -386,7 +386,7 @@ public partial class GameplayInterface : MonoBehaviour {
 	/// </summary>
 	public IEnumerator ShowResume () {
 		// Slide takes 0.35 seconds, or 0.25 in local races.
-		float tempDuration = 0.35f;
+		float tempDuration = RESUME_DURATION;
 		if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE) {
 			tempDuration -= 0.1f;
 		}
@@ -417,7 +417,7 @@ public partial class GameplayInterface : MonoBehaviour {
 	/// Hides the resume.
 	/// </summary>
 	public IEnumerator HideResume () {
-		float tempDuration = 0.35f;
+		float tempDuration = RESUME_DURATION;
 		if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE) {
 			tempDuration -= 0.1f;
 		}
@@ -451,8 +451,8 @@ public partial class GameplayInterface : MonoBehaviour {
 	public IEnumerator ShowRestartStage () {
 		restartStage.SetActive (true);
 		
-		// 2.2222223 per second makes the slide last 0.45 seconds.
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 2.2222223f) {
+		// The slide lasts RESTART_STAGE_DURATION, 0.45 seconds.
+		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1f / RESTART_STAGE_DURATION)) {
 			// Position.
 			restartStageTransform.localPosition = new Vector3 (Mathfx.EaseOutCubic (restartStageOutPosition.x, restartStageInPosition.x, i),
 			                                             Mathfx.EaseOutCubic (restartStageOutPosition.y, restartStageInPosition.y, i),
@@ -477,7 +477,7 @@ public partial class GameplayInterface : MonoBehaviour {
 	/// Hides the restart stage.
 	/// </summary>
 	public IEnumerator HideRestartStage () {
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 2.2222223f) {
+		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1f / RESTART_STAGE_DURATION)) {
 			// Position.
 			restartStageTransform.localPosition = new Vector3 (Mathfx.EaseInCubic (restartStageInPosition.x, restartStageOutPosition.x, i),
 			                                                   Mathfx.EaseInCubic (restartStageInPosition.y, restartStageOutPosition.y, i),
@@ -505,8 +505,8 @@ public partial class GameplayInterface : MonoBehaviour {
 	public IEnumerator ShowExitToMenu () {
 		exitToMenu.SetActive (true);
 		
-		// 1.8181818 per second makes the slide last 0.55 seconds.
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 1.8181818f) {
+		// The slide lasts EXIT_TO_MENU_DURATION, 0.55 seconds.
+		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1f / EXIT_TO_MENU_DURATION)) {
 			// Position.
 			exitToMenuTransform.localPosition = new Vector3 (Mathfx.EaseOutCubic (exitToMenuOutPosition.x, exitToMenuInPosition.x, i),
 			                                                   Mathfx.EaseOutCubic (exitToMenuOutPosition.y, exitToMenuInPosition.y, i),
@@ -546,7 +546,7 @@ public partial class GameplayInterface : MonoBehaviour {
 	/// Hides the exit to menu.
 	/// </summary>
 	public IEnumerator HideExitToMenu () {
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 1.8181818f) {
+		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1f / EXIT_TO_MENU_DURATION)) {
 			// Position.
 			exitToMenuTransform.localPosition = new Vector3 (Mathfx.EaseInCubic (exitToMenuInPosition.x, exitToMenuOutPosition.x, i),
 			                                                   Mathfx.EaseInCubic (exitToMenuInPosition.y, exitToMenuOutPosition.y, i),
@@ -574,8 +574,8 @@ public partial class GameplayInterface : MonoBehaviour {
 	public IEnumerator ShowNextStage () {
 		nextStage.SetActive (true);
 		
-		// 2.857143 per second makes the slide last 0.35 seconds.
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 2.857143f) {
+		// The slide lasts NEXT_STAGE_DURATION, 0.35 seconds.
+		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1f / NEXT_STAGE_DURATION)) {
 			// Position.
 			nextStageTransform.localPosition = new Vector3 (Mathfx.EaseOutCubic (nextStageOutPosition.x, nextStageInPosition.x, i),
 			                                             Mathfx.EaseOutCubic (nextStageOutPosition.y, nextStageInPosition.y, i),
@@ -600,7 +600,7 @@ public partial class GameplayInterface : MonoBehaviour {
 	/// Hides the next stage.
 	/// </summary>
 	public IEnumerator HideNextStage () {
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 2.857143f) {
+		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1f / NEXT_STAGE_DURATION)) {
 			// Position.
 			nextStageTransform.localPosition = new Vector3 (Mathfx.EaseInCubic (nextStageInPosition.x, nextStageOutPosition.x, i),
 			                                                   Mathfx.EaseInCubic (nextStageInPosition.y, nextStageOutPosition.y, i),
@@ -631,7 +631,7 @@ public partial class GameplayInterface : MonoBehaviour {
 		// that entry sits.
 		nextStageTransform.localPosition = restartStageOutPosition;
 
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 2.857143f) {
+		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1f / NEXT_STAGE_DURATION)) {
 			// Position.
 			nextStageTransform.localPosition = new Vector3 (Mathfx.EaseOutCubic (restartStageOutPosition.x, restartStageInPosition.x, i),
 			                                                Mathfx.EaseOutCubic (restartStageOutPosition.y, restartStageInPosition.y, i),
@@ -656,7 +656,7 @@ public partial class GameplayInterface : MonoBehaviour {
 	/// Hides the online next stage.
 	/// </summary>
 	public IEnumerator HideOnlineNextStage () {
-		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * 2.857143f) {
+		for (float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1f / NEXT_STAGE_DURATION)) {
 			// Position.
 			nextStageTransform.localPosition = new Vector3 (Mathfx.EaseInCubic (restartStageInPosition.x, restartStageOutPosition.x, i),
 			                                                Mathfx.EaseInCubic (restartStageInPosition.y, restartStageOutPosition.y, i),
