@@ -509,14 +509,14 @@ public class HeroEffectGameplay
     public void ShowArmPlant()
     {
         // The crossfade reuses the 0.1 s aura hide duration as its fade time.
-        armPlant1Animation.CrossFade("Grow", AURA_SCALE_HIDE_DURATION);
-        armPlant2Animation.CrossFade("Grow", AURA_SCALE_HIDE_DURATION);
+        armPlant1Animation.CrossFade("Grow", 0.1f);
+        armPlant2Animation.CrossFade("Grow", 0.1f);
     }
 
     public void HideArmPlant()
     {
-        armPlant1Animation.CrossFade("Shrink", AURA_SCALE_HIDE_DURATION);
-        armPlant2Animation.CrossFade("Shrink", AURA_SCALE_HIDE_DURATION);
+        armPlant1Animation.CrossFade("Shrink", 0.1f);
+        armPlant2Animation.CrossFade("Shrink", 0.1f);
     }
 
     public Vector3 GetPlantsportationTargetPosition()

@@ -512,12 +512,12 @@ public class Story1ActionTrigger : MonoBehaviour
 			break;
 		case 18:
 			heroExpression.ChangeExpression(HeroFace.MEDIUM_PAIN);
-			almightreeSeedlingAnimation.CrossFade("Rise", AURA_SCALE_HIDE_DURATION);
+			almightreeSeedlingAnimation.CrossFade("Rise", 0.1f);
 			almightreeSeedlingParticle.Play();
 			break;
 		case 19:
 			heroExpression.ChangeExpression(HeroFace.LOW_PAIN_RIGHT);
-			almightreeSeedlingAnimation.CrossFade("IdleAlive", AURA_SCALE_HIDE_DURATION);
+			almightreeSeedlingAnimation.CrossFade("IdleAlive", 0.1f);
 			break;
 		case 20:
 			heroEffectStory1.HideArmPlant();
@@ -545,7 +545,7 @@ public class Story1ActionTrigger : MonoBehaviour
 			}
 			break;
 		case 26:
-			almightreeAnimation.CrossFade("LeafFall", AURA_SCALE_HIDE_DURATION);
+			almightreeAnimation.CrossFade("LeafFall", 0.1f);
 			break;
 		case 27:
 			// Events 27 to 34 switch both cameras off and on in pairs; each off must be followed
@@ -637,9 +637,8 @@ public class Story1ActionTrigger : MonoBehaviour
 
 		// fall start
 		float sourceHeight = objectTransform.localPosition.y;
-		// The drop distance is this 1.5 constant, so each object sinks 1.5 units below where the
-		// shake left it.
-		float targetHeight = sourceHeight - DECORATION_SHAKE_DELTA_ROTATION;
+		// Each object sinks 1.5 units below where the shake left it.
+		float targetHeight = sourceHeight - 1.5f;
 		// fall duration
 		float fallDuration = UnityEngine.Random.Range(MIN_FALL_DURATION, MAX_FALL_DURATION);
 		for (float t = 0.0f; t < 1.0f; t += Time.deltaTime * (1.0f / fallDuration))

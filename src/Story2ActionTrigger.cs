@@ -301,9 +301,8 @@ public class Story2ActionTrigger : MonoBehaviour {
 		}
 		
 		float sourceHeight = objectTransform.localPosition.y;
-		// The drop distance reuses DECORATION_SHAKE_DELTA_ROTATION, so every object sinks 1.5
-		// units whatever its tag.
-		float targetHeight = sourceHeight - DECORATION_SHAKE_DELTA_ROTATION;
+		// Every object sinks 1.5 units whatever its tag.
+		float targetHeight = sourceHeight - 1.5f;
 		
 		float fallDuration = UnityEngine.Random.Range(MIN_FALL_DURATION, MAX_FALL_DURATION);
 		for ( float counter = 0.0f; counter < 1.0f; counter += Time.deltaTime * (1.0f / fallDuration) ) {
