@@ -12,7 +12,7 @@ public partial class GameplayInterface
 		GameObject planeAsset = (GameObject)Resources.Load("Geometry/ModifiedPlane");
 		// This font is used for the sunsphere counter and the score digits. Other text takes its
 		// font from the localization manager.
-		Font tellatixAssetFont = (Font)Resources.Load("Font/Monoalphabet");
+		Font monoalphabetFont = (Font)Resources.Load("Font/Monoalphabet");
 		
 		// Get cameraInterface for child
 		GameObject cameraInterface = GameObject.FindGameObjectWithTag("CameraInterface");
@@ -304,11 +304,11 @@ public partial class GameplayInterface
 		
 		sunsphereNumber = new GameObject("SunsphereNumber");
 		sunsphereNumberTextMesh = sunsphereNumber.AddComponent<TextMesh>();
-		sunsphereNumberTextMesh.font = tellatixAssetFont;
+		sunsphereNumberTextMesh.font = monoalphabetFont;
 		sunsphereNumberTextMesh.anchor = TextAnchor.MiddleCenter;
 		// The count starts as "0" until gameplay updates it.
 		sunsphereNumberTextMesh.text = "0";
-		sunsphereNumber.GetComponent<Renderer>().material = tellatixAssetFont.material;
+		sunsphereNumber.GetComponent<Renderer>().material = monoalphabetFont.material;
 		Transform sunsphereNumberTransform = sunsphereNumber.transform;
 		sunsphereNumberTransform.parent = cameraInterface.transform;
 		      sunsphereNumberTransform.localPosition = MultiresolutionUtility.CalculatePosition(395, new Vector2(0.0625f, 0.725f), cameraInterface.GetComponent<Camera>());
@@ -1337,12 +1337,12 @@ public partial class GameplayInterface
 		score = new GameObject("Score");
 		scoreTextMesh = score.AddComponent<TextMesh>();
 		// The score uses the same font as the sunsphere counter and starts as "0".
-		scoreTextMesh.font = tellatixAssetFont;
+		scoreTextMesh.font = monoalphabetFont;
 		scoreTextMesh.anchor = TextAnchor.MiddleLeft;
 		scoreTextMesh.alignment = TextAlignment.Center;
 		scoreTextMesh.text = "0";
 		scoreTextMesh.color = Color.white;
-		score.GetComponent<Renderer>().material = tellatixAssetFont.material;
+		score.GetComponent<Renderer>().material = monoalphabetFont.material;
 		scoreTransform = score.transform;
 		scoreTransform.parent = cameraInterface.transform;
 		scoreTransform.localRotation = Quaternion.identity;
