@@ -31,7 +31,7 @@ public class DifficultySettingInterface
 		circleScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.15f, 0.15f, 1.0f);
 		string[] circleName = { "EasyCircle", "NormalCircle", "HardCircle" };
 		for (int i = 0; i < 3; i++) {
-			circle[i] = (GameObject)Object.Instantiate(tempPlane);
+			circle[i] = Object.Instantiate(tempPlane);
 			circle[i].name = circleName[i];
 			circle[i].GetComponent<Renderer>().material = (Material)Resources.Load("DifficultySetting/DifficultyCircle");
 			Transform circleTransform = circle[i].transform;

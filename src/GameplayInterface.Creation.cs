@@ -24,7 +24,7 @@ public partial class GameplayInterface
 		switch (PlayerState.Instance.controlType)
 		{ case ControlType.DIRECTIONAL_PAD:
 		  	// Instantiate up button
-			  upButton = (GameObject)GameObject.Instantiate(planeAsset);
+			  upButton = GameObject.Instantiate(planeAsset);
 			  upButton.name = "UpButton";
 			  upButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ArrowButton");
 			  upButtonTransform = upButton.transform;
@@ -60,7 +60,7 @@ public partial class GameplayInterface
 		      upButton.SetActive(false);
 
 			  // Instantiate right button
-			  rightButton = (GameObject)GameObject.Instantiate(planeAsset);
+			  rightButton = GameObject.Instantiate(planeAsset);
 			  rightButton.name = "RightButton";
 			  rightButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ArrowButton");
 			  rightButtonTransform = rightButton.transform;
@@ -79,7 +79,7 @@ public partial class GameplayInterface
 		      rightButton.SetActive(false);
 		
 			  // Instantiate down button
-			  downButton = (GameObject)GameObject.Instantiate(planeAsset);
+			  downButton = GameObject.Instantiate(planeAsset);
 			  downButton.name = "DownButton";
 			  downButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ArrowButton");
 			  downButtonTransform = downButton.transform;
@@ -98,7 +98,7 @@ public partial class GameplayInterface
 		      downButton.SetActive(false);
 			
 			  // Instantiate left button
-			  leftButton = (GameObject)GameObject.Instantiate(planeAsset);
+			  leftButton = GameObject.Instantiate(planeAsset);
 			  leftButton.name = "LeftButton";
 			  leftButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ArrowButton");
 			  leftButtonTransform = leftButton.transform;
@@ -165,7 +165,7 @@ public partial class GameplayInterface
 		}
 
 		// Instantiate action target button
-		actionTargetButton = (GameObject)GameObject.Instantiate(planeAsset);
+		actionTargetButton = GameObject.Instantiate(planeAsset);
 		actionTargetButton.name = "ActionTargetButton";
 		actionTargetButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ActionTargetButton");
 		actionTargetButtonTransform = actionTargetButton.transform;
@@ -190,7 +190,7 @@ public partial class GameplayInterface
 		actionTargetButton.SetActive(false);
 
 		// Instantiate action source button
-		actionSourceButton = (GameObject)GameObject.Instantiate(planeAsset);
+		actionSourceButton = GameObject.Instantiate(planeAsset);
 		actionSourceButton.name = "ActionSourceButton";
 		actionSourceButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/ActionSourceButton");
 		actionSourceButtonTransform = actionSourceButton.transform;
@@ -214,7 +214,7 @@ public partial class GameplayInterface
 		actionButtonPressedScale = actionButtonScale * 0.925f;
 
 		// Instantiate cancel button
-		cancelButton = (GameObject)GameObject.Instantiate(planeAsset);
+		cancelButton = GameObject.Instantiate(planeAsset);
 		cancelButton.name = "CancelButton";
 		cancelButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/CancelButton");
 		cancelButtonTransform = cancelButton.transform;
@@ -241,7 +241,7 @@ public partial class GameplayInterface
 		cancelButtonPressedScale = cancelButtonScale * 0.85f;
 		
 		// Instantiate pause button
-		pauseButton = (GameObject)GameObject.Instantiate(planeAsset);
+		pauseButton = GameObject.Instantiate(planeAsset);
 		pauseButton.name = "PauseButton";
 		pauseButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/PauseButton");
 		pauseButtonTransform = pauseButton.transform;
@@ -261,7 +261,7 @@ public partial class GameplayInterface
 		pauseButton.SetActive(false);
 		
 		// Instantiate undo button
-		undoButton = (GameObject)GameObject.Instantiate(planeAsset);
+		undoButton = GameObject.Instantiate(planeAsset);
 		undoButton.name = "UndoButton";
 		undoButton.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/UndoButton");
 		undoButtonTransform = undoButton.transform;
@@ -286,7 +286,7 @@ public partial class GameplayInterface
 		sideTopButtonPressedScale = sideTopButtonScale * 0.875f;
 
 		// Instantiate Sunsphere UI
-		sunsphereDock = (GameObject)GameObject.Instantiate(planeAsset);
+		sunsphereDock = GameObject.Instantiate(planeAsset);
 		sunsphereDock.name = "SunsphereDock";
 		sunsphereDock.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/SunsphereDock");
 		sunsphereDockTransform = sunsphereDock.transform;
@@ -344,7 +344,7 @@ public partial class GameplayInterface
 		mapVictoryPosition = MultiresolutionUtility.CalculatePosition(395, new Vector2(0.5f, 0.5f), cameraInterface.GetComponent<Camera>());
 		map.SetActive(false);
 		
-		miniMap = (GameObject)GameObject.Instantiate(planeAsset);
+		miniMap = GameObject.Instantiate(planeAsset);
 		miniMap.name = "MiniMap";
 		miniMap.GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniMap");
 		miniMapTransform = miniMap.transform;
@@ -369,7 +369,7 @@ public partial class GameplayInterface
 			if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER || PlayerState.Instance.gameMode == GameMode.ONLINE_SPEEDRACE)
 			{ miniHero = new GameObject[1];
 			  miniHeroTransform = new Transform[1];
-			  miniHero[0] = (GameObject)GameObject.Instantiate(planeAsset);
+			  miniHero[0] = GameObject.Instantiate(planeAsset);
 			  miniHero[0].name = "MiniHero";
 			  miniHero[0].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniHero");
 			  // The offset puts the hero at the top of the strip (y 0.19, just past the strip's
@@ -390,7 +390,7 @@ public partial class GameplayInterface
 			else if (PlayerState.Instance.gameMode == GameMode.LOCAL_SPEEDRACE)
 			{ miniHero = new GameObject[2];
 			  miniHeroTransform = new Transform[2];
-			  miniHero[0] = (GameObject)GameObject.Instantiate(planeAsset);
+			  miniHero[0] = GameObject.Instantiate(planeAsset);
 			  miniHero[0].name = "MiniHeroBlue";
 			  miniHero[0].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniHeroBlue");
 			  miniHeroScreenRatioOffset = 0.19f;
@@ -401,7 +401,7 @@ public partial class GameplayInterface
 			  miniHeroTransform[0].localScale = Vector3.one * 0.05f;
 			  miniHero[0].layer = 5;
 			  miniHero[0].SetActive(true);
-			  miniHero[1] = (GameObject)GameObject.Instantiate(planeAsset);
+			  miniHero[1] = GameObject.Instantiate(planeAsset);
 			  miniHero[1].name = "MiniHeroRed";
 			  miniHero[1].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniHeroRed");
 			  miniHeroScreenRatioOffset = 0.19f;
@@ -417,7 +417,7 @@ public partial class GameplayInterface
 			}
 
 		// Instantiate mini opponent
-		miniOpponent = (GameObject)GameObject.Instantiate(planeAsset);
+		miniOpponent = GameObject.Instantiate(planeAsset);
 		miniOpponent.transform.parent = mapTransform;
 		miniOpponent.transform.localPosition = new Vector3(0.0045f, miniHeroScreenRatioOffset, 2.0f);
 		miniOpponent.transform.localRotation = Quaternion.identity;
@@ -465,7 +465,7 @@ public partial class GameplayInterface
 		    { if (j == 3 || j == 7 || j == 9 || j == 14 || j == 16)
 				continue;
 		    }
-			miniBlock[i, j] = (GameObject)GameObject.Instantiate(planeAsset);
+			miniBlock[i, j] = GameObject.Instantiate(planeAsset);
 			miniBlock[i, j].name = "MiniBlock";
 			miniBlock[i, j].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniBlock");
 			miniBlockTransform[i, j] = miniBlock[i, j].transform;
@@ -484,7 +484,7 @@ public partial class GameplayInterface
 			for (int m = 0; m < 4; m++)
 			{ int k = m == 0 || m == 2 ? i * 2 : i * 2 + 1;
 			  int l = m == 0 || m == 1 ? j * 2 : j * 2 + 1;
-			  miniBlockSmall[k, l] = (GameObject)GameObject.Instantiate(planeAsset);
+			  miniBlockSmall[k, l] = GameObject.Instantiate(planeAsset);
 			  miniBlockSmall[k, l].name = "MiniBlockSmall";
 			  miniBlockSmall[k, l].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniBlock");
 			  miniBlockSmallTransform[k, l] = miniBlockSmall[k, l].transform;
@@ -507,7 +507,7 @@ public partial class GameplayInterface
 		fallRandomMiniBlockTransform = new Transform[3];
 		isEnableFallRandomMiniBlock = new bool[3];
 		for (int i = 0; i < 3; i++)
-		{ fallRandomMiniBlock[i] = (GameObject)GameObject.Instantiate(planeAsset);
+		{ fallRandomMiniBlock[i] = GameObject.Instantiate(planeAsset);
 		  fallRandomMiniBlock[i].name = "FallRandomMiniBlock";
 		  fallRandomMiniBlock[i].GetComponent<Renderer>().material = (Material)Resources.Load("GameplayInterface/MiniBlock");
 		  fallRandomMiniBlockTransform[i] = fallRandomMiniBlock[i].transform;
@@ -596,7 +596,7 @@ public partial class GameplayInterface
 		onlineHeadline.SetActive(false);
 
 		// Instantiate black layer
-		blackLayer = (GameObject)GameObject.Instantiate(planeAsset);
+		blackLayer = GameObject.Instantiate(planeAsset);
 		blackLayer.name = "BlackLayer";
 		blackLayer.GetComponent<Renderer>().material = (Material)Resources.Load("Effect/BlackLayer");
 		Transform blackLayerTransform = blackLayer.transform;
@@ -621,7 +621,7 @@ public partial class GameplayInterface
 		// player's half in local speedrace.
 		blackLayerSide = new GameObject[2];
 		blackLayerSideMaterial = new Material[2];
-		blackLayerSide[0] = (GameObject)GameObject.Instantiate(planeAsset);
+		blackLayerSide[0] = GameObject.Instantiate(planeAsset);
 		blackLayerSide[0].name = "BlackLayerSide1";
 		blackLayerSide[0].GetComponent<Renderer>().material = (Material)Resources.Load("Effect/BlackLayerSide");
 		Transform blackLayerSideTransform = blackLayerSide[0].transform;
@@ -635,7 +635,7 @@ public partial class GameplayInterface
 		tempColor.a = 0.0f;
 		blackLayerSideMaterial[0].color = tempColor;
 		blackLayerSide[0].SetActive(false);
-		blackLayerSide[1] = (GameObject)GameObject.Instantiate(planeAsset);
+		blackLayerSide[1] = GameObject.Instantiate(planeAsset);
 		blackLayerSide[1].name = "BlackLayerSide2";
 		blackLayerSide[1].GetComponent<Renderer>().material = (Material)Resources.Load("Effect/BlackLayerSide");
 		blackLayerSideTransform = blackLayerSide[1].transform;
@@ -885,7 +885,7 @@ public partial class GameplayInterface
 		  for (int i = 0; i < StageSetting.Instance.helpData[PlayerState.Instance.indexStage].GetPartCount(); i++)
 		  { helpTitleString[i] = StageSetting.Instance.helpData[PlayerState.Instance.indexStage].GetHelpTitle(i);
 
-		    helpImage[i] = (GameObject)GameObject.Instantiate(planeAsset);
+		    helpImage[i] = GameObject.Instantiate(planeAsset);
 		    helpImage[i].name = "Help" + (PlayerState.Instance.indexStage + 1) + "-" + (i + 1);
 		    Transform helpImageTransform = helpImage[i].transform;
 		    helpImageTransform.parent = helpRoot.transform;
@@ -931,7 +931,7 @@ public partial class GameplayInterface
 		  helpInfo.SetActive(false);
 		
 		  // Instantiate swipe helper
-		  swipeArrowLeft = (GameObject)GameObject.Instantiate(planeAsset);
+		  swipeArrowLeft = GameObject.Instantiate(planeAsset);
 		  swipeArrowLeft.name = "SwipeArrowLeft";
 		  swipeArrowLeft.GetComponent<Renderer>().material = (Material)Resources.Load("MenuInterface/SwipeArrowFade");
 		  swipeArrowLeft.transform.parent = cameraInterface.transform;
@@ -946,7 +946,7 @@ public partial class GameplayInterface
 		  swipeArrowLeft.SetActive(false);
 		
 		  // Instantiate swipe arrow right
-		  swipeArrowRight = (GameObject)GameObject.Instantiate(planeAsset);
+		  swipeArrowRight = GameObject.Instantiate(planeAsset);
 		  swipeArrowRight.name = "SwipeArrowRight";
 		  swipeArrowRight.GetComponent<Renderer>().material = (Material)Resources.Load("MenuInterface/SwipeArrowFade");
 		  swipeArrowRight.transform.parent = cameraInterface.transform;
@@ -1136,7 +1136,7 @@ public partial class GameplayInterface
 		challengeInfoMaterial = new Material[StageSetting.Instance.challengeCount[PlayerState.Instance.indexStage]];
 		for (int i = 0; i < StageSetting.Instance.challengeCount[PlayerState.Instance.indexStage]; i++)
 		{
-		  challengeCheckbox[i] = (GameObject)GameObject.Instantiate(planeAsset);
+		  challengeCheckbox[i] = GameObject.Instantiate(planeAsset);
 		  challengeCheckbox[i].name = "ChallengeCheckbox" + (i + 1);
 		  challengeCheckboxTransform[i] = challengeCheckbox[i].transform;
 		  challengeCheckboxTransform[i].parent = cameraInterface.transform;

@@ -26,7 +26,7 @@ public class LanguageSettingInterface
 		buttonScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.18f, 0.08f, 1.0f);
 		Vector3 textScale = MultiresolutionUtility.CalculateScaleOneScreenReference(MultiresolutionUtility.ScreenReference.WIDTH, 0.0035f, 0.0035f, 1.0f);
 		for (int i = 0; i < LANGUAGE_NAME.Length; i++) {
-			GameObject button = (GameObject)Object.Instantiate(tempPlane);
+			GameObject button = Object.Instantiate(tempPlane);
 			button.name = BUTTON_NAME[i];
 			button.GetComponent<Renderer>().material = (Material)Resources.Load("LanguageSetting/LanguageButton");
 			buttonTransform[i] = button.transform;

@@ -98,7 +98,7 @@ public class PopupInterface
         popupRoot.layer = 5;
         popupRoot.SetActive(true);
         
-        blackLayer = (GameObject)GameObject.Instantiate(planeModified);
+        blackLayer = GameObject.Instantiate(planeModified);
         blackLayer.name = "BlackLayer";
         blackLayer.renderer.material = (Material)Resources.Load("Effect/BlackLayer");
         blackLayer.transform.parent = popupRoot.transform;
