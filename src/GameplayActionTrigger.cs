@@ -1749,10 +1749,10 @@ public class GameplayActionTrigger : MonoBehaviour
 		if (PlayerState.Instance.gameMode == GameMode.SINGLE_PLAYER)
 		{
 			// Stage index 19 leads to the Story2 scene instead of another stage. Gallery progress
-			// moves past 10 only when it is exactly 10.
+			// moves past GalleryData.STORY_2 only when it is exactly that.
 			if (PlayerState.Instance.indexStage == 19)
 			{
-				if (PlayerState.Instance.galleryCompleted == 10)
+				if (PlayerState.Instance.galleryCompleted == (int)GalleryData.STORY_2)
 				{
 					PlayerState.Instance.galleryCompleted++;
 					if (!GameState.Instance.isDebugPlayerState)

@@ -527,11 +527,10 @@ public partial class GameplayInterface{
 		// The count starts from the difficulty bonus and climbs by the block score only. For
 		// example, 12 blocks give 12 * 0.25 = 3 s of counting.
 		int currentScore = DIFFICULTY_BONUS[(int)PlayerState.Instance.difficulty];
-		int totalScore = miniBlockCount * MINI_BLOCK_SCORE[(int)PlayerState.Instance.difficulty];
-		int totalScoreTemp = totalScore;
+		int remainingScore = miniBlockCount * MINI_BLOCK_SCORE[(int)PlayerState.Instance.difficulty];
 
 		float countingDuration = miniBlockCount * 0.25f;
-		float countingDurationTemp = countingDuration;
+		float remainingDuration = countingDuration;
 
 		for(float i = 0.0f; i < 1.0f; i += Time.deltaTime * (1.0f / countingDuration)) {
 			if(GameplayState.Instance.isInputVictoryScreen == true) {
@@ -541,12 +540,12 @@ public partial class GameplayInterface{
 			// Each frame adds the remaining points divided by the remaining time, so rounding
 			// errors are absorbed by later frames. For example, with 600 points left over 3 s and
 			// a 0.02 s frame, 200 * 0.02 = 4 points are added.
-			int deltaScore = Mathf.RoundToInt((totalScoreTemp / countingDurationTemp) * Time.deltaTime);
+			int deltaScore = Mathf.RoundToInt((remainingScore / remainingDuration) * Time.deltaTime);
 			currentScore += deltaScore;
 			scoreTextMesh.text = currentScore + string.Empty;
 
-			totalScoreTemp -= deltaScore;
-			countingDurationTemp -= Time.deltaTime;
+			remainingScore -= deltaScore;
+			remainingDuration -= Time.deltaTime;
 
 			yield return new WaitForSeconds(0.01f);
 		}

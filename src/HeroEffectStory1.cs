@@ -183,7 +183,6 @@ public class HeroEffectStory1
 
     public void ShowArmPlant()
     {
-        // The crossfade reuses the 0.1 s aura hide duration as its fade time.
         armPlant1Animation.CrossFade("Grow", 0.1f);
         armPlant2Animation.CrossFade("Grow", 0.1f);
     }

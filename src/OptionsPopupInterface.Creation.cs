@@ -290,7 +290,7 @@ public partial class OptionsPopupInterface  {
         difficultyEasyTextMesh.alignment = TextAlignment.Center;
 		// The difficulty labels are read from LocalizationKey.DIFFICULTY at indices 1, 2 and 3.
 		// Index 0 is not used by this popup.
-		difficultyEasyTextMesh.text = LocalizationManager.Instance.GetText(LocalizationKey.DIFFICULTY[1]);
+		difficultyEasyTextMesh.text = LocalizationManager.Instance.GetText(LocalizationKey.DIFFICULTY[(int)Difficulty.EASY]);
         difficultyEasyTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
         difficultyEasyTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
         difficultyEasyTransform = difficultyEasy.transform;
@@ -324,7 +324,7 @@ public partial class OptionsPopupInterface  {
 		difficultyNormalTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
         difficultyNormalTextMesh.anchor = TextAnchor.MiddleCenter;
         difficultyNormalTextMesh.alignment = TextAlignment.Center;
-		difficultyNormalTextMesh.text = LocalizationManager.Instance.GetText(LocalizationKey.DIFFICULTY[2]);
+		difficultyNormalTextMesh.text = LocalizationManager.Instance.GetText(LocalizationKey.DIFFICULTY[(int)Difficulty.NORMAL]);
         difficultyNormalTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
         difficultyNormalTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
         difficultyNormalTransform = difficultyNormal.transform;
@@ -356,7 +356,7 @@ public partial class OptionsPopupInterface  {
 		difficultyHardTextMesh.font = LocalizationManager.Instance.GetSelectedLanguageFont();
         difficultyHardTextMesh.anchor = TextAnchor.MiddleCenter;
         difficultyHardTextMesh.alignment = TextAlignment.Center;
-		difficultyHardTextMesh.text = LocalizationManager.Instance.GetText(LocalizationKey.DIFFICULTY[3]);
+		difficultyHardTextMesh.text = LocalizationManager.Instance.GetText(LocalizationKey.DIFFICULTY[(int)Difficulty.HARD]);
         difficultyHardTextMesh.color = new Color(0.5f, 0.5f, 0.5f);
         difficultyHardTextMesh.GetComponent<Renderer>().material = LocalizationManager.Instance.GetSelectedLanguageFont().material;
         difficultyHardTransform = difficultyHard.transform;
