@@ -507,7 +507,6 @@ public partial class GameplayInterface {
 
 //	MY SHIT!
 
-	private const float MOVE_HOVER_DURATION = 0.05f;
 	/// <summary>
 	/// As with HELP_DISTANCE, the screen width is captured once at type initialization. With a
 	/// 1080-pixel-wide screen this offset is 21.6.

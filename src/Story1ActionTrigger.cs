@@ -43,8 +43,6 @@ public class Story1ActionTrigger : MonoBehaviour
 
 	private const float AURA_SCALE_SHOW_DURATION = 0.30f;
 
-	private const float AURA_SCALE_HIDE_DURATION = 0.10f;
-
 	private const float AURA_SPIN_SPEED = 50.0f;
 
 	private const float CAMERA_MAX_FIELD_OF_VIEW = 36.0f;
